@@ -1,0 +1,21 @@
+using elbeRo.Database;
+using elbeRo.EventSystems.Database;
+using elbeRo.EventSystems.Events;
+using HorseHotel.Database;
+using HorseHotel.GameLogic.Player;
+using UnityEngine;
+
+namespace HorseHotel.Events.Player
+{
+
+    /// <summary>
+    /// Pooled event raised with the player once initialization is done.
+    /// </summary>
+    public sealed class PlayerInitializedEvent : AbstractPlayerEvent
+    {
+        public PlayerInitializedEvent()
+        {
+        }
+    }
+
+}

@@ -1,0 +1,19 @@
+using elbeRo.Database;
+using elbeRo.EventSystems.Database;
+using elbeRo.EventSystems.Events;
+using HorseHotel.Database;
+using HorseHotel.GameLogic.Quests.Records;
+using UnityEngine;
+
+namespace HorseHotel.Events.Quests {
+
+	/// <summary>
+	/// Pooled event raised when a quest starts.
+	/// </summary>
+	public sealed class QuestStarted : AbstractQuestEvent {
+		public QuestStarted()
+		{
+		}
+	}
+	
+}

@@ -1,0 +1,29 @@
+using elbeRo.StateMachine.Parameters;
+using UnityEngine;
+using HorseHotel.GameLogic.Horses;
+
+namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
+{
+	[AddComponentMenu("HorseHotel/Horses/Get Agent")]
+	public sealed class GetAgent : AbstractHorseAction
+	{
+		#region RESULT AGENT
+		[SerializeField]
+		private GameObjectParameter result;
+		#endregion
+
+		/// <summary>
+		/// Leaves the result unchanged when the horse has no controller.
+		/// </summary>
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+
+			var horseController = HorseController;
+			if (horseController)
+			{
+				result.Value = horseController.HorseAgent.cachedGameObject;
+			}
+		}
+	}
+}

@@ -1,0 +1,41 @@
+namespace HorseHotel.GameLogic.World.Buildings
+{
+	using elbeRo.General;
+	using elbeRo.Pooling;
+	using UnityEngine;
+
+	[AddComponentMenu("HorseHotel/GameLogic/World/Buildings/Dirt")]
+	public class Dirt : CachedMonoBehaviour
+	{
+		[SerializeField]
+        [Header("Highlight")]
+		private GameObject highlightFX;
+		[SerializeField]
+		private Vector3 highlightOffset;
+
+		
+        private GameObject highlightInstance = null;
+
+		/// <summary>
+		/// Calling show twice spawns a second instance and loses the reference to the first, so
+		/// only the latest one can be returned.
+		/// </summary>
+		public void ShowHighlight(bool show)
+		{
+			if(show)
+			{
+				if(highlightFX)
+				{
+					// The instance is parented to this dirt and placed at its position plus
+					// highlightOffset.
+					this.highlightInstance = GameObjectPool.Instantiate(highlightFX, this.cachedTransform, this.cachedTransform.position + highlightOffset);
+				}
+			}
+			else if(this.highlightInstance)
+			{
+				GameObjectPool.ReturnToPool(this.highlightInstance);
+				this.highlightInstance = null;
+			}
+		}
+	}
+}
