@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using HorseHotel.GameLogic.Horses;
-using HorseHotel.GameLogic.LevelSystem;
 using HorseHotel.GameLogic.Minigames.Lunge;
 using HorseHotel.GameLogic.Minigames.StateMachine;
 using HorseHotel.GameLogic.Minigames.StateMachine.Actions;

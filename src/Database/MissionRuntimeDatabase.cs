@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using UnityEngine;
 using elbeRo.Database;
 using elbeRo.Localization;
-using elbeRo.Debugging.Log;
 
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Missions;

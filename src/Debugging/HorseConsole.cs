@@ -151,7 +151,7 @@ namespace HorseHotel.Debugging
                 {
                     // Jumps the mission to its last day so it can be finished at once.
                     horseRecord.Mission.CurrentDay = horseRecord.Mission.Duration;
-                    LocalPlayer.Instance.TryFinishMission(horseRecord.Mission);
+                    LocalPlayer.Instance.TryFinishMission(horseRecord.Mission, null);
                 }
                 GUILayout.BeginHorizontal();
                 GUILayout.Label("Current Day");

@@ -8,7 +8,6 @@ using System.Linq;
 using UnityEngine;
 using HorseHotel.Events.Quests;
 using System;
-using HorseHotel.GameLogic.Quests.Runtime;
 
 namespace HorseHotel.Debugging
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using elbeRo;
-using elbeRo.Attributes.Specialized;
 using elbeRo.Debugging.Logging;
 using elbeRo.Platform;
 using elbeRo.Singleton;

@@ -1,5 +1,4 @@
 using elbeRo.Database;
-using elbeRo.EventSystems.Database;
 using elbeRo.EventSystems.Events;
 using HorseHotel.Database;
 using HorseHotel.GameLogic.Player;

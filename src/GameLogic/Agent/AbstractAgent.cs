@@ -1,4 +1,3 @@
-using elbeRo.General.Coroutines;
 using HorseHotel.Input;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -93,7 +93,7 @@ namespace HorseHotel.GameLogic.Horses
 				delay: 0.1f,
 				endCallBack: () => { HorseHotel.UI.Menus.AbstractMenuSingleton<HorseHotel.UI.Menus.UIHUDMenu.UIHUDMenu>.Instance.HighlightCollect(itemRecord); },
 				trailParticles: null
-			), automaticallyStart: true);
+			), autoStart: true);
 		}
 
 		public void DropRandomItem()

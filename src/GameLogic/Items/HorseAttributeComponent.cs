@@ -7,7 +7,6 @@ using elbeRo.Attributes;
 using elbeRo.Debugging;
 using elbeRo.EventSystems;
 
-using HorseHotel.Events.Player.Horses;
 using HorseHotel.Events.Player.Inventory;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Player;

@@ -131,7 +131,7 @@ namespace HorseHotel.GameLogic.Missions
         {
             if (StartMissionsOnDayCycle)
             {
-                MinigameRuntimeManager.StartMinigame(MinigameDatabase.StartMissionsMinigame);
+                MinigameRuntimeManager.StartMinigame(MinigameDatabase.StartMissionsMinigame, null);
             }
         }
     }

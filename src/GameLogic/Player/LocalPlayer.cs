@@ -27,6 +27,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using UnityEngine;
+using Coroutine = elbeRo.General.Coroutine;
 
 namespace HorseHotel.GameLogic.Player
 {

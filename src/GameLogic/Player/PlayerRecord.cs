@@ -358,7 +358,7 @@ namespace HorseHotel.GameLogic.Player
         public bool AddMission(MissionRecord missionRecord)
         {
             bool result = Missions.Add(missionRecord);
-            if (result) { QuestManager.ReportQuestProgress(QuestProgress.Create<MissionGoal>().AddParameter("record", missionRecord).AddParameter("trigger", "accept")); }
+            if (result) { QuestManager.ReportQuestProgress(QuestProgress.Create<MissionGoal>(1).AddParameter("record", missionRecord).AddParameter("trigger", "accept")); }
 
             return result;
         }
@@ -366,7 +366,7 @@ namespace HorseHotel.GameLogic.Player
         public bool RemoveMission(MissionRecord missionRecord)
         {
             bool result = Missions.Remove(missionRecord);
-            if (result) { QuestManager.ReportQuestProgress(QuestProgress.Create<MissionGoal>().AddParameter("record", missionRecord).AddParameter("trigger", "finish")); }
+            if (result) { QuestManager.ReportQuestProgress(QuestProgress.Create<MissionGoal>(1).AddParameter("record", missionRecord).AddParameter("trigger", "finish")); }
 
             return result;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using HorseHotel.GameLogic.Items;
-using HorseHotel.GameLogic.Localizable;
 using HorseHotel.GameLogic.Quests.Goals;
 using HorseHotel.GameLogic.Quests.Tokens;
 using elbeRo.AssetVerifier.Attributes;

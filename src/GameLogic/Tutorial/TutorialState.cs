@@ -1,6 +1,5 @@
 namespace HorseHotel.GameLogic.Tutorial
 {
-	using HorseHotel.GameLogic.Services;
 	using HorseHotel.GameLogic.Shared.StateMachine.Actions;
 	using HorseHotel.GameLogic.World.Tutorial.Actions;
 	using elbeRo.Database;

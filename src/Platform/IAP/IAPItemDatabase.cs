@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using elbeRo.Attributes.Database;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Database;
 using UnityEngine;

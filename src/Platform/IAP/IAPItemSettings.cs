@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using HorseHotel.GameLogic.Player;
 using elbeRo;
 using elbeRo.Attributes;
-using elbeRo.Attributes.Database;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Audio;
 using elbeRo.Database;

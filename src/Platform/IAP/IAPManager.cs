@@ -2,7 +2,6 @@ using System;
 using HorseHotel.GameLogic.Player;
 using HorseHotel.Platform;
 using HorseHotel.Platform.IAP;
-using elbeRo.Platform.Common;
 using elbeRo.Platform.IAP;
 using UnityEngine;
 

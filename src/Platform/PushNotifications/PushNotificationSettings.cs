@@ -1,6 +1,5 @@
 using elbeRo;
 using elbeRo.Attributes;
-using elbeRo.Attributes.Database;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Database;
 using UnityEngine;

@@ -57,7 +57,7 @@ namespace HorseHotel.UI.Dialogs
 				UpdateDataInternal();
 			}
 
-			if (Input.GetKeyUp(KeyCode.Escape) || Input.GetButtonUp("Cancel"))
+			if (UnityEngine.Input.GetKeyUp(KeyCode.Escape) || UnityEngine.Input.GetButtonUp("Cancel"))
 			{
 				if (UseBackButton)
 				{

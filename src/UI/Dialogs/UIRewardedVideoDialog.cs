@@ -5,8 +5,6 @@ namespace HorseHotel.UI.Dialogs
     using global::HorseHotel.GameLogic.Missions;
     using global::HorseHotel.GameLogic.Player;
     using global::HorseHotel.Platform.Ads;
-    using global::HorseHotel.Platform.Analytics;
-    using global::HorseHotel.Platform.Analytics.Events;
     using global::HorseHotel.Platform.Social.Achievements;
     using elbeRo.UI.UGUI;
     using System;
@@ -15,7 +13,6 @@ namespace HorseHotel.UI.Dialogs
     using elbeRo.Singleton;
     using elbeRo.General;
     using elbeRo.Extensions;
-    using global::HorseHotel.Extensions.Animator;
     using elbeRo.UI;
 
     /// <summary>

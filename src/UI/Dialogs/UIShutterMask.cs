@@ -2,7 +2,6 @@ namespace HorseHotel.UI.Dialogs
 {
     using System;
     using HorseHotel.Extensions;
-    using HorseHotel.Extensions.Animator;
     using elbeRo.UI;
     using UnityEngine;
 

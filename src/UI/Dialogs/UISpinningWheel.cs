@@ -10,7 +10,6 @@ namespace HorseHotel.UI.Dialogs
     using elbeRo.Extensions;
     using elbeRo.Attributes;
 
-    using UILinkedListNode = elbeRo.Collections.LinkedListNode<UISpinningWheelItem>;
     using elbeRo.Audio;
     using HorseHotel.GameLogic.Items;
 

@@ -7,7 +7,6 @@ namespace HorseHotel.UI.Dialogs
     using elbeRo.Pooling;
     using elbeRo.Extensions;
     using elbeRo.Attributes;
-    using UILinkedListNode = elbeRo.Collections.LinkedListNode<UISpinningWheelItem>;
     using HorseHotel.GameLogic.Items;
     using HorseHotel.Extensions;
 

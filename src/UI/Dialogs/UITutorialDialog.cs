@@ -1,6 +1,5 @@
 namespace  HorseHotel.UI.Dialogs
 {
-    using HorseHotel.Audio;
     using elbeRo.Localization;
     using elbeRo.UI.UGUI;
     using UnityEngine;

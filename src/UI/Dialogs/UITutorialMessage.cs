@@ -2,10 +2,7 @@ namespace HorseHotel.UI.Dialogs
 {
     using global::HorseHotel.Extensions;
     using global::HorseHotel.GameLogic;
-    using global::HorseHotel.UI.Windows;
     using elbeRo.Audio;
-    using elbeRo.DataServices;
-    using elbeRo.DataServices.Actions;
     using elbeRo.EventSystems;
     using elbeRo.General;
     using elbeRo.Localization;
@@ -18,6 +15,7 @@ namespace HorseHotel.UI.Dialogs
     using UnityEngine;
     using UnityEngine.UI;
     using Coroutine = elbeRo.General.Coroutine;
+    using AssetVerifier = elbeRo.AssetVerifier;
 
     /// <summary>
     /// Dialog that shows tutorial hints one at a time from a queue; each hint closes on a tap on

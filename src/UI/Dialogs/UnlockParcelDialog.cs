@@ -11,6 +11,7 @@ namespace HorseHotel.UI.Dialogs
     using elbeRo.Audio;
     using elbeRo.Extensions;
     using elbeRo.UI.UGUI;
+    using AssetVerifier = elbeRo.AssetVerifier;
 
     /// <summary>
     /// Dialog that shows a parcel's price and details and unlocks it when the player pays in coins.

@@ -49,7 +49,7 @@ namespace HorseHotel.UI.Menus
         {
             // Back is handled only after activation finishes and while no blocking dialog is open,
             // so a dialog gets the key first.
-            if (Input.GetKeyUp(KeyCode.Escape) || Input.GetButtonUp("Cancel"))
+            if (UnityEngine.Input.GetKeyUp(KeyCode.Escape) || UnityEngine.Input.GetButtonUp("Cancel"))
             {
                 if (this.EnableBackButton && !MonoBehaviourSingleton<MenuManager>.Instance.IsAnyBlockingDialogActive)
                 {

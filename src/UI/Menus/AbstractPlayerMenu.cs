@@ -6,8 +6,8 @@ namespace HorseHotel.UI.Menus
     using global::HorseHotel.GameLogic.Items;
     using global::HorseHotel.GameLogic.Player;
     using global::HorseHotel.UI.Dialogs;
-    using global::HorseHotel.UI.UTK;
     using elbeRo.AssetVerifier.Attributes;
+    using AssetVerifier = elbeRo.AssetVerifier;
     using elbeRo.Audio;
     using elbeRo.EventSystems;
     using elbeRo.Extensions;

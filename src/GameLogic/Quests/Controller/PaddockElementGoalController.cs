@@ -5,7 +5,6 @@ using HorseHotel.GameLogic.Quests.Goals;
 using HorseHotel.GameLogic.Quests.Records;
 using HorseHotel.GameLogic.World.Paddock;
 using elbeRo.Attributes;
-using elbeRo.Attributes.Conditions;
 using elbeRo.Database;
 using elbeRo.EventSystems.Events;
 

@@ -10,7 +10,7 @@ using UnityEngine;
 
 namespace HorseHotel.GameLogic.Quests.Goals
 {
-    [DisallowMultipleComponent(typeof(AbstractQuestGoal))]
+    [DisallowMultipleComponentAttribute(typeof(AbstractQuestGoal))]
 	public abstract class AbstractQuestGoal : IdAsset
     {
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using HorseHotel.GameLogic.Items;
-using HorseHotel.GameLogic.Localizable;
 using HorseHotel.GameLogic.Quests.Controller;
 using HorseHotel.GameLogic.Quests.Records;
 using elbeRo.AssetVerifier.Attributes;

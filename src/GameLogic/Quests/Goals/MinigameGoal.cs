@@ -17,7 +17,7 @@ public sealed class MinigameGoal : AbstractQuestGoal
   private MinigameSettings minigame;
   [SerializeField]
   [EnumFlagMask]
-  private HorseType horseType = (HorseType) -1;
+  private HorseType horseType = (HorseType) (-1);
 
   public MinigameSettings Minigame
   {

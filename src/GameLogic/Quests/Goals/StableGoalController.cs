@@ -1,6 +1,5 @@
 #region
 
-using HorseHotel.Events.Player.Stable;
 using HorseHotel.GameLogic.Quests.Controller;
 using HorseHotel.GameLogic.Quests.Records;
 

@@ -3,7 +3,6 @@ namespace HorseHotel.GameLogic.World.Paddock
 	using System.Xml.Schema;
 	using System.Xml.Serialization;
 	using elbeRo.General;
-	using elbeRo.Model;
 	using UnityEngine;
 
 	/// <summary>

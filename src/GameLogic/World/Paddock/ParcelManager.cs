@@ -9,7 +9,6 @@ namespace HorseHotel.GameLogic.World.Paddock
 
 	using elbeRo.General;
 	using elbeRo.Localization;
-	using elbeRo.Model;
 	using elbeRo.Serialization;
 	using elbeRo.Singleton;
 

@@ -1,7 +1,6 @@
 using System;
 using HorseHotel.GameLogic.Player;
 using elbeRo.Attributes;
-using elbeRo.Attributes.Database;
 using elbeRo.AssetVerifier.Attributes;
 using elbeRo.Database;
 using elbeRo.Platform;

@@ -106,7 +106,7 @@ namespace HorseHotel.Platform.Social.Achievements
 		/// Adds progress to every achievement tied to eventName, then reports each one; an unknown
 		/// event changes nothing.
 		/// </summary>
-		public static void TrackAchievement(string eventName, float progress, bool notify = true)
+		public static void TrackAchievement(string eventName, float progress = 1, bool notify = true)
 		{
 			AchievementDatabase.ForEachAchievement(delegate(AchievementSettings achievement)
 			{

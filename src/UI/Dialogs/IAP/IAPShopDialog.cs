@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using HorseHotel.Platform.IAP;
-using HorseHotel.UI.AbstractTypes;
 using HorseHotel.UI.Menus;
 using HorseHotel.UI.Menus.UIHUDMenu;
 using elbeRo.Audio;

@@ -1,10 +1,7 @@
 using System;
 using elbeRo.Attributes;
-using elbeRo.Platform.Attributes;
-using elbeRo.Utils;
 using elbeRo.Singleton;
 using elbeRo.AssetVerifier.Attributes;
-using elbeRo.Config.Scriptables;
 using elbeRo.Extensions;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
@@ -14,15 +11,11 @@ using elbeRo.Localization;
 using elbeRo.UI.Localization;
 using elbeRo.Debugging;
 using UnityEngine;
-using HorseHotel.Config.Scriptables;
-using HorseHotel.Configuration;
 using UnityEngine.UI;
 using elbeRo.Platform.Social.Achievements;
 using HorseHotel.Platform.Social.Achievements;
 using HorseHotel.UI.Dialogs;
-using HorseHotel.UI.Dialogs.Bridle;
 using HorseHotel.UI.Dialogs.IAP;
-using HorseHotel.UI.Dialogs.Security;
 
 using HorseHotel.Platform.IAP;
 using elbeRo.General;
@@ -192,7 +185,7 @@ namespace HorseHotel.UI.Menus.MainMenu
 				UIShutterMask.Instance.Hide();
 
 				// The player is loaded after the shutter starts hiding.
-				Player.LocalPlayer.Instance.Load();
+				LocalPlayer.Instance.Load();
 			},true);
 		}
 

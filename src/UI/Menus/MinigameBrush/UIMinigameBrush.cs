@@ -4,7 +4,6 @@ using UnityEngine;
 
 using HorseHotel.Camera;
 using HorseHotel.Input;
-using HorseHotel.Database.Configuration;
 using HorseHotel.GameLogic.Minigames;
 
 using elbeRo.Singleton;
@@ -18,8 +17,6 @@ using elbeRo.UI.Dialogs;
 using elbeRo.UI.Dialogs.Attributes;
 using elbeRo.UI.Window;
 
-using HorseHotel.Database.Configuration.Enumerations;
-using HorseHotel.GameLogic.Rooms;
 using HorseHotel.UI.Menus.MainMenu;
 
 using UnityEngine.EventSystems;

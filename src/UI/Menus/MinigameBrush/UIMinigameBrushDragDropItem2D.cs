@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 using HorseHotel.Input;
-using HorseHotel.Database.Configuration;
 using HorseHotel.Camera;
 
 using elbeRo.AssetVerifier.Attributes;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 using HorseHotel.Input;
-using HorseHotel.Database.Configuration;
 using HorseHotel.Camera;
 
 using elbeRo.AssetVerifier.Attributes;

@@ -11,7 +11,7 @@ using elbeRo.Pooling;
 using elbeRo.Singleton;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
-using p31.Internationalization;
+using elbeRo.AssetVerifier.Attributes;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,10 +1,7 @@
-using HorseHotel.Events.Player.Inventory.MinigameMedicine;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Minigames;
 using HorseHotel.GameLogic.Player;
-using HorseHotel.GameLogic.World.Interactables;
 using HorseHotel.Input;
-using HorseHotel.UI.Menus.Stable;
 using elbeRo.EventSystems;
 using elbeRo.Extensions;
 using elbeRo.Pooling;

@@ -5,6 +5,7 @@ using HorseHotel.GameLogic.World.Buildings.Stable;
 using HorseHotel.Input;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
+using elbeRo.AssetVerifier.Attributes;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -6,6 +6,7 @@ using HorseHotel.Input;
 using elbeRo.General;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
+using elbeRo.AssetVerifier.Attributes;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -12,6 +12,7 @@ using elbeRo.Pooling;
 using UnityEngine.UI;
 using elbeRo.General;
 using elbeRo.Singleton;
+using elbeRo.AssetVerifier.Attributes;
 
 namespace HorseHotel.UI.Menus.MinigameTreat
 {

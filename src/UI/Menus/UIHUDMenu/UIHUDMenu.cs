@@ -2,22 +2,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using HorseHotel.Camera;
-using HorseHotel.Configuration;
-using HorseHotel.Database.Configuration;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Minigames;
-using HorseHotel.UI.Testing;
 using HorseHotel.UI.Dialogs;
 using UnityEngine;
-using GameAnalytics;
 using elbeRo.Input;
-using elbeRo.Platform.Attributes;
-using elbeRo.Security;
 using elbeRo.StateMachine;
 using elbeRo.UI.Localization;
 using elbeRo.UI.UGUI;
 using UnityEngine.SceneManagement;
 using HorseHotel.GameLogic.Player;
+using Player = HorseHotel.GameLogic.Player;
 using HorseHotel.UI.Menus.MainMenu;
 using HorseHotel.Platform;
 using HorseHotel.Platform.IAP;
@@ -28,13 +23,9 @@ using elbeRo.Pooling;
 using elbeRo.Extensions;
 using elbeRo.AssetVerifier.Attributes;
 using HorseHotel.Platform.Social.Achievements;
-using HorseHotel.UI.Dialogs.Bridle;
 using HorseHotel.UI.Dialogs.IAP;
-using HorseHotel.UI.Dialogs.Security;
-using HorseHotel.UI.Dialogs.SelectAttibute;
 
 using UnityEngine.UI;
-using elbeRo.Database.Configuration.Enumerations;
 using Coroutine = elbeRo.General.Coroutine;
 
 namespace HorseHotel.UI.Menus.UIHUDMenu

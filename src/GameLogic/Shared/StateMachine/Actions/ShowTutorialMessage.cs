@@ -1,5 +1,4 @@
 using System.Collections;
-using HorseHotel.UI.Data;
 using HorseHotel.UI.Dialogs;
 using elbeRo.Attributes;
 using elbeRo.General;

@@ -1,12 +1,9 @@
 namespace HorseHotel.GameLogic.Shared.Tutorial.Actions
 {
-	using HorseHotel.GameLogic.Services;
-	using HorseHotel.GameLogic.World.Horses;
 	using HorseHotel.GameLogic.World.Tutorial;
 	using HorseHotel.GameLogic.World.Tutorial.Actions;
 	using HorseHotel.UI;
 	using HorseHotel.UI.Dialogs;
-	using elbeRo.Services.Titanium;
 	using elbeRo.StateMachine;
 	using elbeRo.StateMachine.Actions;
 	using elbeRo.StateMachine.Conditions;

@@ -2,11 +2,9 @@ namespace HorseHotel.GameLogic.Shared.Tutorial.Actions
 {
 	using HorseHotel.Database;
 	using HorseHotel.GameLogic.Player;
-	using HorseHotel.GameLogic.Services;
 	using HorseHotel.GameLogic.World.Buildings.Stable;
 	using HorseHotel.GameLogic.World.Paddock;
 	using HorseHotel.GameLogic.World.Tutorial.Actions;
-	using elbeRo.Services.Titanium;
 	using elbeRo.StateMachine.Parameters;
 	using UnityEngine;
 

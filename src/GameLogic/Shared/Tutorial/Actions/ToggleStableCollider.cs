@@ -1,9 +1,7 @@
 namespace HorseHotel.GameLogic.Shared.Tutorial.Actions
 {
-	using HorseHotel.GameLogic.Services;
 	using HorseHotel.GameLogic.World.Buildings.Stable;
 	using HorseHotel.GameLogic.World.Tutorial.Actions;
-	using elbeRo.Services.Titanium;
 	using elbeRo.StateMachine.Parameters;
 
 	[UnityEngine.AddComponentMenu("HorseHotel/Shared/Tutorials/Toggle Stable Collider")]

@@ -7,25 +7,17 @@ namespace HorseHotel.GameLogic.World.Buildings.Stable
     using elbeRo.Extensions;
     using elbeRo.General;
     using elbeRo.Localization;
-    using elbeRo.Model;
     using elbeRo.Pooling;
     using elbeRo.Serialization;
     using elbeRo.UI;
 
-    using HorseHotel.EventSystems;
     using HorseHotel.GameLogic.Items;
     using HorseHotel.GameLogic.Minigames;
 	using HorseHotel.GameLogic.Minigames.StateMachine;
-	using HorseHotel.GameLogic.Minigames.Events;
     using HorseHotel.GameLogic.Player;
-    using HorseHotel.GameLogic.Player.Events;
     using HorseHotel.Input;
-	using HorseHotel.AdvertisingSystem;
     using HorseHotel.UI;
     using HorseHotel.UI.Dialogs;
-    using HorseHotel.UI.Effects;
-    using HorseHotel.UI.Minigames.Events;
-    using HorseHotel.UI.Tutorials;
 
     // -------------------------------------------
 	[AddComponentMenu("HorseHotel/GameLogic/World/Buildings/StableController")]

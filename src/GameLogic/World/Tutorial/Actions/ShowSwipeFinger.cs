@@ -1,11 +1,9 @@
 using elbeRo.UI.Desktop;
 using elbeRo.UI.Window;
 using UnityEngine;
-using elbeRo._3rdParty.DragonBones.Demo;
 using elbeRo.Singleton;
 using UnityEngine.Events;
 using elbeRo.StateMachine.Parameters;
-using HorseHotel.UI.Data;
 using HorseHotel.UI.Dialogs;
 
 namespace HorseHotel.GameLogic.World.Tutorial.Actions

@@ -1,4 +1,3 @@
-using elbeRo.ApplicationFramework.Web;
 using elbeRo.StateMachine.Parameters;
 using elbeRo.UI.Control;
 using elbeRo.UI.Window;

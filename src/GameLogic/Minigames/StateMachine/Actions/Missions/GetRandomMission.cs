@@ -3,7 +3,6 @@ using elbeRo.StateMachine.Parameters;
 using UnityEngine;
 using HorseHotel.GameLogic.Missions;
 using HorseHotel.GameLogic.Player;
-using HorseHotel.GameLogic.Statemachine.Player.Actions.Missions;
 
 namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Missions
 {

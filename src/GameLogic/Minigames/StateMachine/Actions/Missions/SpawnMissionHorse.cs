@@ -4,7 +4,6 @@ using elbeRo.Singleton;
 using UnityEngine;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Missions;
-using HorseHotel.GameLogic.LevelSystem;
 using HorseHotel.UI.Dialogs;
 using HorseHotel.GameLogic.Player;
 

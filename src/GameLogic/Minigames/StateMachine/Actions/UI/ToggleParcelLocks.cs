@@ -1,8 +1,4 @@
 using HorseHotel.GameLogic.Horses;
-using HorseHotel.GameLogic.Minigames.Tutorial.UI.Controls;
-using HorseHotel.GameLogic.Minigames.UI;
-using HorseHotel.GameLogic.Minigames.UI.Controls;
-using HorseHotel.GameLogic.Minigames.UI.Elements;
 using HorseHotel.GameLogic.Player;
 using HorseHotel.GameLogic.Tutorial;
 using HorseHotel.GameLogic.World.Paddock;

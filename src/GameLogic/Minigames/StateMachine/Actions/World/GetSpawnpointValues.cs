@@ -1,4 +1,3 @@
-using HorseHotel.GameLogic.Minigames.UI.Controls;
 using HorseHotel.GameLogic.World.Buildings;
 using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;

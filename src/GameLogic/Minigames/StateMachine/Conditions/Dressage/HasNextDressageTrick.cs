@@ -6,7 +6,6 @@ using elbeRo.EventSystems;
 using elbeRo.Input;
 using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.Utils;
 using UnityEngine;
 
 namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Dressage

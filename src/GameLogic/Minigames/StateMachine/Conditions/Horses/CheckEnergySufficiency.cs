@@ -5,7 +5,6 @@ using elbeRo.Localization;
 using elbeRo.Serialization;
 using elbeRo.Singleton;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.Utils;
 using UnityEngine;
 
 namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses

@@ -2,7 +2,6 @@ using HorseHotel.GameLogic.Horses;
 using elbeRo.GameObjectStateMachine.Conditions;
 using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.Utils;
 using UnityEngine;
 using UnityEngine.EventSystems;
 

@@ -1,7 +1,6 @@
 using HorseHotel.GameLogic.Horses;
 using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.Utils;
 using UnityEngine;
 
 namespace HorseHotel.GameLogic.Minigames.Statemachine.Conditions.Horses

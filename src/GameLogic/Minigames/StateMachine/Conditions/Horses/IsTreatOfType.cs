@@ -1,6 +1,4 @@
 using HorseHotel.GameLogic.Horses;
-using HorseHotel.GameLogic.Minigames.UI;
-using HorseHotel.GameLogic.Minigames.UI.Controls;
 using HorseHotel.UI.Menus.MinigameTreat;
 using elbeRo.Attributes;
 using elbeRo.StateMachine.Parameters;

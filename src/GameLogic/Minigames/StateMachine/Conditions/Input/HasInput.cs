@@ -1,4 +1,3 @@
-using HorseHotel.GameLogic.Minigames.UI.Controls;
 using HorseHotel.GameLogic.Tutorial.Conditions;
 using elbeRo.GameObjectStateMachine.Conditions;
 using elbeRo.Input;

@@ -56,7 +56,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
 
             executedAction = false;
 
-            if(Minigames.MinigameRuntimeManager.Current == null)
+            if(GameLogic.Minigames.MinigameRuntimeManager.Current == null)
             {
                 ExecuteRandomAction();
             }
@@ -66,7 +66,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
         {
             base.OnStateUpdated();
 
-            if(!this.executedAction && Minigames.MinigameRuntimeManager.Current == null)
+            if(!this.executedAction && GameLogic.Minigames.MinigameRuntimeManager.Current == null)
             {
                 ExecuteRandomAction();
             }

@@ -2,7 +2,6 @@ using UnityEngine;
 using elbeRo.StateMachine.Parameters;
 using HorseHotel.GameLogic.World.Buildings;
 using HorseHotel.GameLogic.Horses;
-using HorseHotel.GameLogic.Player.Record;
 using elbeRo.Serialization;
 using HorseHotel.Camera;
 

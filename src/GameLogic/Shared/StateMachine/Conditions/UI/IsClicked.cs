@@ -3,7 +3,6 @@ using elbeRo.StateMachine.Parameters;
 using elbeRo.UI.Minigames;
 using elbeRo.UI.UGUI;
 using UnityEngine;
-using HorseHotel.GameLogic.StateMachine.Conditions;
 using UnityEngine.EventSystems;
 
 namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.UI

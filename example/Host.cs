@@ -1,0 +1,125 @@
+// The host: plays Unity's part for the game, headless. It keeps the save under a data folder, adds the start to an empty
+// GameObject, runs frames on simulated time and carries out the commands of README.md, one a line.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+namespace HorseHotel.Host
+{
+	public sealed class Host
+	{
+		public const float FrameTime = 1f / 30f;
+
+		public Host(string dataPath)
+		{
+			EngineLoop.Reset();
+			Application.persistentDataPath = dataPath;
+			new GameObject("Start");
+			this.RunFrame();
+		}
+
+		public void RunFrame()
+		{
+			EngineLoop.RunFrame(FrameTime);
+		}
+
+		public void Wait(float seconds)
+		{
+			for (int i = 0; i < Mathf.RoundToInt(seconds / FrameTime); i++)
+			{
+				this.RunFrame();
+			}
+		}
+
+		// Carries out one command line and returns what it shows; null for `quit`.
+		public string Execute(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#"))
+			{
+				return "";
+			}
+			string rest = line.Trim().Substring(words[0].Length).Trim();
+			switch (words[0])
+			{
+				case "wait":
+					this.Wait(float.Parse(rest, CultureInfo.InvariantCulture));
+					return "";
+				case "tap":
+					PointerInput.Tap(Find(rest));
+					this.RunFrame();
+					return "";
+				case "drag":
+					PointerInput.Drag(Find(words[1]), words.Skip(2).Select(Point).ToList(), this.RunFrame);
+					return "";
+				case "path":
+					PointerInput.Path(words.Skip(1).Select(Point).ToList(), this.RunFrame);
+					return "";
+				case "key":
+					UnityEngine.Input.PressKey(rest == "escape" ? KeyCode.Escape : (KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
+					this.RunFrame();
+					this.RunFrame();
+					return "";
+				case "gui":
+					GUIHost.Press(rest);
+					this.RunFrame();
+					return GUIHost.LastPressTaken ? "" : "no button " + rest + "\n";
+				case "show":
+					return Show();
+				case "quit":
+					PlayerPrefs.Save();
+					return null;
+				default:
+					return "unknown command " + words[0] + "\n";
+			}
+		}
+
+		// The active object with that name, or with that path (from a root, or ending in it).
+		public static GameObject Find(string nameOrPath)
+		{
+			GameObject found = GameObject.Find(nameOrPath);
+			if (found != null)
+			{
+				return found;
+			}
+			foreach (Transform transform in UnityEngine.Object.FindObjectsOfType<Transform>())
+			{
+				if (transform.gameObject.activeInHierarchy && (PathOf(transform) + "/").EndsWith("/" + nameOrPath + "/"))
+				{
+					return transform.gameObject;
+				}
+			}
+			throw new ArgumentException("no active object " + nameOrPath);
+		}
+
+		static string PathOf(Transform transform)
+		{
+			return transform.parent == null ? "/" + transform.name : PathOf(transform.parent) + "/" + transform.name;
+		}
+
+		static Vector2 Point(string text)
+		{
+			string[] xy = text.Split(',');
+			if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x))
+			{
+				return new Vector2(x, float.Parse(xy[1], CultureInfo.InvariantCulture));
+			}
+			return PointerInput.ScreenPositionOf(Find(text));
+		}
+
+		// The screen: what the last IMGUI pass drew.
+		public static string Show()
+		{
+			StringBuilder text = new StringBuilder();
+			foreach (GUIHost.Drawn drawn in GUIHost.Controls)
+			{
+				text.Append("  gui ").Append(drawn).Append('\n');
+			}
+			return text.ToString();
+		}
+	}
+}

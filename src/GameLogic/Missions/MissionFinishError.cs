@@ -1,0 +1,11 @@
+using System;
+
+namespace HorseHotel.GameLogic.Missions
+{
+	[Flags]
+	public enum MissionFinishError
+	{
+		None			= 0,
+		AlreadyFinished	= 1 << 0,
+	}
+}

@@ -1,0 +1,52 @@
+// Stand-in for the Facebook SDK (Facebook.Unity): initializes at once and keeps what it is given; sends nothing.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Facebook.Unity
+{
+	public static class FB
+	{
+		private static bool hooked;
+
+		public static bool IsInitialized { get; private set; }
+
+		public static int ActivateAppCount { get; private set; }
+
+		// Price and currency of each logged purchase.
+		public static readonly List<KeyValuePair<float, string>> LoggedPurchases = new List<KeyValuePair<float, string>>();
+
+		public static void Init(Action onInitComplete)
+		{
+			if (!hooked)
+			{
+				hooked = true;
+				EngineLoop.Resetting += Reset;
+			}
+			IsInitialized = true;
+			if (onInitComplete != null)
+			{
+				onInitComplete();
+			}
+		}
+
+		public static void ActivateApp()
+		{
+			ActivateAppCount++;
+		}
+
+		public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
+		{
+			LoggedPurchases.Add(new KeyValuePair<float, string>(logPurchase, currency));
+		}
+
+		private static void Reset()
+		{
+			IsInitialized = false;
+			ActivateAppCount = 0;
+			LoggedPurchases.Clear();
+			EngineLoop.Resetting -= Reset;
+			hooked = false;
+		}
+	}
+}

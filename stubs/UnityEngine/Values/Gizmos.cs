@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: Gizmos, editor-only drawing (nothing is drawn headless).
+namespace UnityEngine
+{
+	public static class Gizmos
+	{
+		public static Color color { get; set; } = Color.white;
+
+		public static void DrawSphere(Vector3 center, float radius) { }
+	}
+}

@@ -1,0 +1,35 @@
+// Replacement for the maker's framework (elbeRo): actions that set controller parameters, for the graphs' data.
+using System;
+using UnityEngine;
+using elbeRo.StateMachine.Parameters;
+
+namespace elbeRo.StateMachine.Actions
+{
+	[Serializable]
+	public class SetBoolParameter : SerializedAction, IStateMachineAction
+	{
+		[SerializeField]
+		private BoolParameter target = new BoolParameter();
+		[SerializeField]
+		private bool value;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			target.Value = value;
+		}
+	}
+
+	[Serializable]
+	public class SetTriggerParameter : SerializedAction, IStateMachineAction
+	{
+		[SerializeField]
+		private TriggerParameter trigger = new TriggerParameter();
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			trigger.Value = true;
+		}
+	}
+}
