@@ -5,8 +5,15 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
+using elbeRo.Debugging.Console;
+using elbeRo.UI.Window;
+using HorseHotel.GameLogic.Horses;
+using HorseHotel.GameLogic.Player;
+using HorseHotel.GameLogic.World;
+using HorseHotel.GameLogic.World.Paddock;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.UI;
 
 namespace HorseHotel.Host
 {
@@ -18,7 +25,7 @@ namespace HorseHotel.Host
 		{
 			EngineLoop.Reset();
 			Application.persistentDataPath = dataPath;
-			new GameObject("Start");
+			new GameObject("Start").AddComponent<GameStart>();
 			this.RunFrame();
 		}
 
@@ -68,6 +75,10 @@ namespace HorseHotel.Host
 					GUIHost.Press(rest);
 					this.RunFrame();
 					return GUIHost.LastPressTaken ? "" : "no button " + rest + "\n";
+				case "cmd":
+					string answer = TextConsole.Execute(rest);
+					this.RunFrame();
+					return answer + "\n";
 				case "show":
 					return Show();
 				case "quit":
@@ -111,15 +122,92 @@ namespace HorseHotel.Host
 			return PointerInput.ScreenPositionOf(Find(text));
 		}
 
-		// The screen: what the last IMGUI pass drew.
+		// The screen: the active menus and dialogs with their buttons and texts, the world, and what the last IMGUI pass drew.
 		public static string Show()
 		{
 			StringBuilder text = new StringBuilder();
+			MenuManager menuManager = MenuManager.Instance;
+			if (menuManager != null)
+			{
+				for (int i = 0; i < menuManager.transform.childCount; i++)
+				{
+					Transform window = menuManager.transform.GetChild(i);
+					if (!window.gameObject.activeInHierarchy)
+					{
+						continue;
+					}
+					if (window.GetComponent<Menu>() != null)
+					{
+						text.Append("menu ").Append(window.name).Append('\n');
+					}
+					else if (window.GetComponent<IModalDialog>() != null)
+					{
+						text.Append("dialog ").Append(window.name).Append('\n');
+					}
+					else
+					{
+						continue;
+					}
+					ShowContent(window, text);
+				}
+			}
+			ShowWorld(text);
 			foreach (GUIHost.Drawn drawn in GUIHost.Controls)
 			{
 				text.Append("  gui ").Append(drawn).Append('\n');
 			}
 			return text.ToString();
+		}
+
+		// What a window shows: the objects that take a click, and the texts.
+		static void ShowContent(Transform window, StringBuilder text)
+		{
+			foreach (Transform child in window.GetComponentsInChildren<Transform>())
+			{
+				if (child == window)
+				{
+					continue;
+				}
+				if (child.GetComponent<IPointerClickHandler>() != null)
+				{
+					text.Append("  button ").Append(child.name).Append('\n');
+				}
+				Text label = child.GetComponent<Text>();
+				if (label != null && label.enabled && !string.IsNullOrEmpty(label.text))
+				{
+					text.Append("  text ").Append(child.name).Append(": ").Append(label.text.Replace("\n", " / ")).Append('\n');
+				}
+			}
+		}
+
+		// The world: the player's record, horses with their attributes, parcels and collectibles.
+		static void ShowWorld(StringBuilder text)
+		{
+			LocalPlayer player = LocalPlayer.Instance;
+			if (!player.IsInitialized)
+			{
+				return;
+			}
+			text.Append("world\n");
+			text.Append("  player credits ").Append(player.Record.Credits).Append(", day ").Append(player.Record.Days)
+				.Append(", items ").Append(player.Record.Items.Count).Append('\n');
+			foreach (HorseRecord horse in player.Record.Horses)
+			{
+				text.Append("  horse ").Append(horse.GetLocalizedName()).Append(": ")
+					.Append(string.Join(", ", horse.Attributes.All.Select(a => a.Type + " " + a.Value))).Append('\n');
+			}
+			foreach (Parcel parcel in UnityEngine.Object.FindObjectsOfType<Parcel>().OrderBy(p => p.name))
+			{
+				bool unlocked = parcel.Record != null && parcel.Record.IsUnlocked;
+				text.Append("  parcel ").Append(parcel.name).Append(unlocked ? ": unlocked" : ": locked, price " + parcel.Settings.CoinPrice).Append('\n');
+			}
+			foreach (Collectible collectible in UnityEngine.Object.FindObjectsOfType<Collectible>())
+			{
+				if (collectible.gameObject.activeInHierarchy && collectible.CollectibleRecord != null)
+				{
+					text.Append("  collectible ").Append(collectible.CollectibleRecord.ItemRecord.GetLocalizedName()).Append('\n');
+				}
+			}
 		}
 	}
 }

@@ -1,5 +1,6 @@
 namespace HorseHotel.GameLogic.Horses
 {
+	using Agent;
 	using Behaviour;
 	using elbeRo.Database;
 	using GameLogic.Minigames;

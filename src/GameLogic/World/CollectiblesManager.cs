@@ -6,6 +6,7 @@ namespace HorseHotel.GameLogic.World
     using System;
 
     using elbeRo.Attributes;
+    using elbeRo.General;
     using elbeRo.AssetVerifier.Attributes;
     using elbeRo.Extensions;
     using elbeRo.Pooling;

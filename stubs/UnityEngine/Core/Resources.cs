@@ -93,8 +93,9 @@ namespace UnityEngine
 			if (json == null) return null;
 			string fileName = path.Substring(path.LastIndexOf('/') + 1);
 			Type type = json["$type"] != null ? FindType((string)json["$type"]) : null;
-			bool prefab = type == typeof(GameObject) || json["components"] != null || json["children"] != null
-				|| (type == null && (requested == typeof(GameObject) || typeof(Component).IsAssignableFrom(requested)));
+			// An asset whose "$type" names it (e.g. one with a "components" field of its own) is no prefab.
+			bool prefab = type == typeof(GameObject) || (type == null && (json["components"] != null || json["children"] != null
+				|| requested == typeof(GameObject) || typeof(Component).IsAssignableFrom(requested)));
 			if (prefab)
 			{
 				Context context = new Context();
@@ -172,7 +173,7 @@ namespace UnityEngine
 			if (json["children"] is JArray children)
 			{
 				foreach (JToken child in children)
-					if (child is JObject childJson) Build(childJson, t, context, "GameObject");
+					if (child is JObject childJson) Build(childJson, go.transformComponent, context, "GameObject");
 			}
 			return go;
 		}

@@ -49,7 +49,13 @@ namespace UnityEngine
 					depth++;
 					try
 					{
+						// What the type requires comes first, also while a prefab is being built (a blank layout group has its RectTransform).
+						foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+							foreach (Type t in new[] { required.m_Type0, required.m_Type1, required.m_Type2 })
+								if (t != null && child.GetComponent(t) == null) Lifecycle.AddComponent(child, t, false);
 						Component component = Lifecycle.AddComponent(child, type, false);
+						// Blank art catches no pointer: it must not block what lies under it.
+						if (component is UI.Graphic graphic) graphic.raycastTarget = false;
 						if (component != null && !Serializer.IsEngineType(type)) Serializer.ApplyDefaults(component, child, 0);
 						return component;
 					}

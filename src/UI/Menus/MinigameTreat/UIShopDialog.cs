@@ -178,7 +178,7 @@ namespace HorseHotel.UI.Menus.MinigameTreat
                     // The item icon flies from the dialog icon to the item's target position on
                     // the canvas.
                     var toPos = UICanvas.GetTargetPosition(currentItem);
-                    UICanvas.ShowItemCollectMessage(currentItem.Image, null, currentItem.PickSound, currentItem.RewardSound , icon.transform.position, toPos);
+                    UICanvas.ShowItemCollectMessage(currentItem.Image, null, currentItem.PickSound, null , icon.transform.position, toPos);
                 }
             }
             
@@ -213,7 +213,7 @@ namespace HorseHotel.UI.Menus.MinigameTreat
                 LocalPlayer.Instance.AddItem(addedRecord);
                 AchievementsManager.TrackAchievement("Treat_Buy");
 
-                UICanvas.ShowItemCollectMessage(bundleComponent.BundleItems[i].Image, null, bundleComponent.BundleItems[i].PickSound, bundleComponent.BundleItems[i].RewardSound, bundleIcon.transform.position, toPos );
+                UICanvas.ShowItemCollectMessage(bundleComponent.BundleItems[i].Image, null, bundleComponent.BundleItems[i].PickSound, null, bundleIcon.transform.position, toPos );
                 yield return new WaitForSeconds(0.1f);
             }
             

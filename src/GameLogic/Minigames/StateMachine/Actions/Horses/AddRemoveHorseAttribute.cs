@@ -2,6 +2,7 @@ using elbeRo.Attributes;
 using elbeRo.StateMachine.Parameters;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.World.Tutorial.Actions;
+using HorseHotel.UI.Dialogs;
 using UnityEngine;
 
 namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses

@@ -1,6 +1,7 @@
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Items;
 using HorseHotel.GameLogic.Player;
+using HorseHotel.UI.Dialogs;
 using elbeRo.StateMachine.Parameters;
 using UnityEngine;
 

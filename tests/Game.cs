@@ -1,0 +1,58 @@
+// The game as the host runs it, for a test: its own save folder, the start, frames and the host's commands.
+using System;
+using System.IO;
+using HorseHotel.GameLogic.Player;
+using Xunit;
+
+// The engine is static: one game at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace HorseHotel.Tests
+{
+	public sealed class Game : IDisposable
+	{
+		public readonly string DataPath = Path.Combine(Path.GetTempPath(), "horsehotel-test-" + Guid.NewGuid().ToString("N"));
+		Host.Host host;
+
+		public Game()
+		{
+			host = new Host.Host(DataPath);
+		}
+
+		// Runs the command lines and gives back what they showed.
+		public string Run(params string[] lines)
+		{
+			string shown = "";
+			foreach (string line in lines)
+			{
+				shown += host.Execute(line);
+			}
+			return shown;
+		}
+
+		// `quit`, and the process ends: the player goes with it. Then a new start on the same save.
+		public void Restart()
+		{
+			Run("quit");
+			EndProcess();
+			host = new Host.Host(DataPath);
+		}
+
+		static void EndProcess()
+		{
+			if (LocalPlayer.Instance.IsInitialized)
+			{
+				LocalPlayer.Instance.Shutdown();
+			}
+		}
+
+		public void Dispose()
+		{
+			EndProcess();
+			if (Directory.Exists(DataPath))
+			{
+				Directory.Delete(DataPath, true);
+			}
+		}
+	}
+}
