@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using elbeRo.Audio;
 using elbeRo.General;
 using elbeRo.Pooling;
-using elbeRo.UI.World;
 using UnityEngine;
 
 namespace HorseHotel.GameLogic.Horses

@@ -1,7 +1,6 @@
 using System;
 using elbeRo.General;
 using elbeRo.UI.UGUI;
-using elbeRo.UI.Attributes;
 using UnityEngine;
 
 

@@ -1,7 +1,6 @@
 using HorseHotel.UI.Dialogs;
 using elbeRo.Debugging.Logging;
 using elbeRo.Platform;
-using elbeRo.Platform.Store;
 using elbeRo.Singleton;
 using UnityEngine;
 

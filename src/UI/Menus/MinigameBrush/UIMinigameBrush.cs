@@ -13,8 +13,6 @@ using elbeRo.UI.UGUI;
 using elbeRo.Extensions;
 using elbeRo.Input;
 using elbeRo.General;
-using elbeRo.UI.Dialogs;
-using elbeRo.UI.Dialogs.Attributes;
 using elbeRo.UI.Window;
 
 using HorseHotel.UI.Menus.MainMenu;

@@ -7,7 +7,6 @@ using elbeRo.Extensions;
 using elbeRo.Pooling;
 using elbeRo.StateMachine;
 using elbeRo.UI.UGUI;
-using elbeRo.UI.WorldSpace;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

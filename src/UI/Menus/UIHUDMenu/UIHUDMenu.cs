@@ -8,7 +8,6 @@ using HorseHotel.UI.Dialogs;
 using UnityEngine;
 using elbeRo.Input;
 using elbeRo.StateMachine;
-using elbeRo.UI.Localization;
 using elbeRo.UI.UGUI;
 using UnityEngine.SceneManagement;
 using HorseHotel.GameLogic.Player;

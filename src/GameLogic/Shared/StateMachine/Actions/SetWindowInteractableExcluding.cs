@@ -4,7 +4,6 @@ using elbeRo.Attributes;
 using elbeRo.Singleton;
 using elbeRo.StateMachine.Parameters;
 using elbeRo.StateMachine.Actions;
-using elbeRo.StateMachine.Actions.UI.Animations;
 using elbeRo.UI.UGUI;
 using elbeRo.UI.Window;
 

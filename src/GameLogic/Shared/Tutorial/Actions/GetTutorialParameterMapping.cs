@@ -3,7 +3,6 @@ using elbeRo.Singleton;
 using HorseHotel.GameLogic.World.Tutorial.Actions;
 using UnityEngine;
 using elbeRo.UI.Window;
-using elbeRo.UI.Desktop;
 using HorseHotel.GameLogic.Tutorial;
 
 namespace HorseHotel.GameLogic.Shared.Tutorial.Actions

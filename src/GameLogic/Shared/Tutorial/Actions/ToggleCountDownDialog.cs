@@ -9,7 +9,6 @@ namespace HorseHotel.GameLogic.Shared.Tutorial.Actions
 	using elbeRo.StateMachine.Conditions;
 	using elbeRo.StateMachine.Parameters;
 	using elbeRo.UI.Window;
-	using elbeRo.UI.UGUI.Flash;
 
 	[UnityEngine.AddComponentMenu("HorseHotel/Shared/Tutorials/Toggle Countdown Dialog")]
 	public sealed class ToggleCountDownDialog : AbstractTutorialAction

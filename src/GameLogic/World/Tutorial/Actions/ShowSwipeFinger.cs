@@ -1,4 +1,3 @@
-using elbeRo.UI.Desktop;
 using elbeRo.UI.Window;
 using UnityEngine;
 using elbeRo.Singleton;

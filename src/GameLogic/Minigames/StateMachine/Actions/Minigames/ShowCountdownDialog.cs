@@ -1,5 +1,4 @@
 using elbeRo.StateMachine.Parameters;
-using elbeRo.UI.Control;
 using elbeRo.UI.Window;
 using elbeRo.Singleton;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using HorseHotel.GameLogic.Horses;
 using elbeRo.StateMachine.Parameters;
-using elbeRo.UI.Minigames;
 using elbeRo.UI.UGUI;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -9,9 +9,7 @@ using elbeRo.UI.Window;
 using HorseHotel.GameLogic.World.Tutorial.Actions;
 using elbeRo.Database;
 using elbeRo.UI;
-using elbeRo.UI.Toasts;
 using HorseHotel.UI;
-using elbeRo.Popups;
 using elbeRo.StateMachine;
 
 namespace HorseHotel.GameLogic.Shared.Tutorial.Actions.Minigames

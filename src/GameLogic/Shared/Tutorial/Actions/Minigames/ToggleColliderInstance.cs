@@ -9,7 +9,6 @@ using elbeRo.UI.Window;
 using HorseHotel.GameLogic.World.Tutorial.Actions;
 using elbeRo.Database;
 using elbeRo.UI;
-using elbeRo.UI.Toasts;
 using HorseHotel.UI;
 
 namespace HorseHotel.GameLogic.Shared.Tutorial.Actions.Minigames
