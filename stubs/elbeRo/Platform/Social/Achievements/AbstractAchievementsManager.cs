@@ -1,7 +1,6 @@
 // Replacement for the maker's framework (elbeRo): the achievements manager. Sign-in goes through the Google Play Games
 // stand-in, which never authenticates; reported progress is kept locally in the prefs and stays pending.
 using System;
-using System.Reflection;
 using elbeRo.Singleton;
 using GooglePlayGames;
 using UnityEngine;
@@ -54,30 +53,6 @@ namespace elbeRo.Platform.Social.Achievements
 				}
 				if (callback != null) callback(success);
 			});
-		}
-
-		// Progress 1 for an event, through T's own TrackAchievement(string, float, bool) where it has one,
-		// otherwise for the achievement with that id.
-		public static void TrackAchievement(string eventName)
-		{
-			MethodInfo track = typeof(T).GetMethod("TrackAchievement", BindingFlags.Public | BindingFlags.Static | BindingFlags.DeclaredOnly,
-				null, new Type[] { typeof(string), typeof(float), typeof(bool) }, null);
-			if (track != null)
-			{
-				track.Invoke(null, new object[] { eventName, 1f, true });
-				return;
-			}
-
-			AbstractAchievementsManager<T> manager = Instance as AbstractAchievementsManager<T>;
-			if (!manager) return;
-			foreach (IAchievement achievement in manager.Achievements)
-			{
-				if (achievement.AchievementsId == eventName)
-				{
-					achievement.Progress += 1f;
-					manager.ReportAchievement(achievement.AchievementsId, achievement.PercentageCompleted, true);
-				}
-			}
 		}
 
 		public bool HasUnlockedAchievement(string achievementId)
