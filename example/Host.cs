@@ -191,10 +191,21 @@ namespace HorseHotel.Host
 			text.Append("world\n");
 			text.Append("  player credits ").Append(player.Record.Credits).Append(", day ").Append(player.Record.Days)
 				.Append(", items ").Append(player.Record.Items.Count).Append('\n');
+			text.Append("  stable water ").Append(player.HasWater ? "yes" : "no").Append(", food ").Append(player.HasFood ? "yes" : "no")
+				.Append(", clean ").Append(player.IsClean ? "yes" : "no").Append('\n');
 			foreach (HorseRecord horse in player.Record.Horses)
 			{
 				text.Append("  horse ").Append(horse.GetLocalizedName()).Append(": ")
 					.Append(string.Join(", ", horse.Attributes.All.Select(a => a.Type + " " + a.Value))).Append('\n');
+				// Where the horse is and what its AI graph is doing.
+				if (horse.HorseController)
+				{
+					Transform body = horse.HorseController.HorseAgent.transform;
+					elbeRo.GameObjectStateMachine.GameObjectRuntime ai = body.GetComponent<elbeRo.GameObjectStateMachine.GameObjectRuntime>();
+					text.Append("    ai ").Append(ai != null && ai.Runtime != null && ai.Runtime.CurrentState != null ? ai.Runtime.CurrentState.UniqueName : "none")
+						.Append(", at ").Append(body.position.x.ToString("0.0", CultureInfo.InvariantCulture))
+						.Append(", ").Append(body.position.z.ToString("0.0", CultureInfo.InvariantCulture)).Append('\n');
+				}
 			}
 			foreach (Parcel parcel in UnityEngine.Object.FindObjectsOfType<Parcel>().OrderBy(p => p.name))
 			{

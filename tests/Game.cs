@@ -1,6 +1,7 @@
 // The game as the host runs it, for a test: its own save folder, the start, frames and the host's commands.
 using System;
 using System.IO;
+using System.Reflection;
 using HorseHotel.GameLogic.Player;
 using Xunit;
 
@@ -44,6 +45,8 @@ namespace HorseHotel.Tests
 			{
 				LocalPlayer.Instance.Shutdown();
 			}
+			// GameSettings keeps its loaded asset in a static; a new process loads it afresh (else its items are the old start's).
+			typeof(GameLogic.GameSettings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		}
 
 		public void Dispose()

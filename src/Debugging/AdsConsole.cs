@@ -37,10 +37,10 @@ namespace HorseHotel.Debugging
             if (GUILayout.Button("Preload and Show Interstitial"))
             {
                 // Loads the default interstitial, shows it, and logs the result.
-                IronSourceManager.Instance.PreloadAndShowInterstitial("DefaultInterstitial", (bool success) =>
+                elbeRo.General.Coroutine.Create(IronSourceManager.Instance.PreloadAndShowInterstitial("DefaultInterstitial", (bool success) =>
                 {
                     Debug.Log("Success " + success);
-                }, 0);
+                }, 0));
             }
         }
     }

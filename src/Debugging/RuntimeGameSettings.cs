@@ -24,6 +24,13 @@ namespace HorseHotel.Debugging
 
         public static void Initialize()
         {
+            TextConsole.Register("help", PrintHelp);
+            TextConsole.Register("rosebud", AddCredits);
+            TextConsole.Register("playerprefs", HandlePlayerPrefsCommands);
+            TextConsole.Register("player", HandlePlayerCommands);
+            TextConsole.Register("screenshot", HandleScreenshotCommands);
+            TextConsole.Register("achievements", HandleAchievementsCommands);
+            TextConsole.Register("stats", HandleStatsCommands);
         }
 
         private static string PrintHelp(string[] args)
@@ -35,7 +42,7 @@ namespace HorseHotel.Debugging
             builder.Append("rosebud - 1000 credits\n");
             builder.Append("playerprefs - playerprefs commands\n");
             builder.Append("screenshot - screen shot commands\n");
-            builder.Append("achievements - screen shot commands\n");
+            builder.Append("achievements - achievements commands\n");
             builder.Append("stats - game client stats commands\n");
 
             return builder.ToString();
@@ -75,7 +82,7 @@ namespace HorseHotel.Debugging
                 }
                 if (args[0] == "--help")
                 {
-                    return "--skip - skip tutorial";
+                    return "--deleteall - delete all keys\n--delete <key> - delete one key";
                 }
             }
 

@@ -204,8 +204,9 @@ namespace UnityEngine
 				}
 				foreach (FieldInfo f in Serializer.StateFields(type))
 				{
-					foreach (string former in Serializer.FormerNames(f)) byName[former] = f;
-					byName[f.Name] = f;
+					// Fields come derived class first: a field a subclass declares again under a base field's name is the subclass's.
+					foreach (string former in Serializer.FormerNames(f)) if (!byName.ContainsKey(former) || byName[former] is PropertyInfo) byName[former] = f;
+					if (!byName.ContainsKey(f.Name) || byName[f.Name] is PropertyInfo) byName[f.Name] = f;
 				}
 				members[type] = byName;
 			}

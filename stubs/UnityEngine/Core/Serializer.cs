@@ -166,7 +166,8 @@ namespace UnityEngine
 					if (type == typeof(string)) value = "";
 					else if (type.IsArray && type.GetArrayRank() == 1) value = Array.CreateInstance(type.GetElementType(), 0);
 					else if (IsListType(type)) value = Activator.CreateInstance(type);
-					else if (typeof(Object).IsAssignableFrom(type)) value = Placeholders.Applies(type) ? Placeholders.Create(type, owner, field.Name) : null;
+					// Deep inside an asset (a graph's actions and conditions) an object field nothing set stays empty: no free-standing blank object.
+					else if (typeof(Object).IsAssignableFrom(type)) value = Placeholders.Applies(type) && !(owner == null && depth > 1 && Placeholders.IsHierarchyType(type)) ? Placeholders.Create(type, owner, field.Name) : null;
 					else if (IsPlainSerializable(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters) value = NewInstance(type);
 					if (value != null) field.SetValue(target, value);
 				}

@@ -126,7 +126,8 @@ namespace UnityEngine.AI
 			float left = distance - stoppingDistance;
 			if (left <= 0f || distance <= 0f) return;
 			Vector3 direction = toTarget / distance;
-			float step = Mathf.Min(speed * deltaTime, left);
+			// The last step ends a hair inside the stopping distance, so remainingDistance <= stoppingDistance holds on arrival.
+			float step = Mathf.Min(speed * deltaTime, left + 0.001f);
 			transform.position = position + direction * step;
 			if (deltaTime > 0f) currentVelocity = direction * (step / deltaTime);
 			Vector3 flat = new Vector3(direction.x, 0f, direction.z);

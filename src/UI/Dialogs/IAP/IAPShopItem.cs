@@ -97,9 +97,9 @@ namespace HorseHotel.UI.Dialogs.IAP
 		#endregion Variables
 
 		#region Draw
-		protected override void Awake()
+		protected override void OnEnable()
         {
-            base.Awake();
+            base.OnEnable();
 
 			// Register callbacks
 			UGUIEventListener.Get(buyButton).onPointerClick	-= HandleBuyButtonClickEvent;
@@ -282,7 +282,7 @@ namespace HorseHotel.UI.Dialogs.IAP
         #region IGameObjectPoolEvent Event Handling
         /// <summary>
         /// Detaches all handlers and the bound item so a pooled cell no longer reacts to purchases;
-        /// Awake registers them again.
+        /// OnEnable registers them again.
         /// </summary>
         void OnReturnedToPool()
         {

@@ -32,4 +32,20 @@ namespace elbeRo.StateMachine.Actions
 			trigger.Value = true;
 		}
 	}
+
+	// Adds the amount to an int parameter (a counter, e.g. the index of the current trick).
+	[Serializable]
+	public class AddIntParameter : SerializedAction, IStateMachineAction
+	{
+		[SerializeField]
+		private IntParameter target = new IntParameter();
+		[SerializeField]
+		private int amount = 1;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			target.Value = target.Value + amount;
+		}
+	}
 }

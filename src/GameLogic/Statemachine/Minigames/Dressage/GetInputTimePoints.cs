@@ -37,8 +37,9 @@ namespace HorseHotel.GameLogic.Statemachine.Minigames.Dressage
             // Sets the target length: half the point count of the trick's reference gesture.
             DressageTrickSettings trickGesture = (DressageTrickSettings) currentTrick.Value;
             sufficientTimePointCount = trickGesture.Gesture.points.Count;
-            // Points from an earlier run are dropped so each attempt starts empty.
+            // Points and the flag from an earlier run are dropped so each attempt starts empty.
             timePoints.Clear();
+            hasSufficientInput.Value = false;
         }
 
         public override void OnStateUpdated()

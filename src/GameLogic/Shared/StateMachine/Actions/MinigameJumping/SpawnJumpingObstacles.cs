@@ -52,10 +52,9 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.MinigameJumping {
         }
 
         void SpawnObstacles() {
-            // Compares the squared distance of the position from the world origin against the
-            // squared course length, so the loop ends where intended only when startPoint is at
-            // the origin.
-            while (nextObstaclePosition.sqrMagnitude <= (endPoint.Value - startPoint.Value).sqrMagnitude) {
+            // Compares the squared distance of the position from startPoint against the squared
+            // course length.
+            while ((nextObstaclePosition - startPoint.Value).sqrMagnitude <= (endPoint.Value - startPoint.Value).sqrMagnitude) {
                 RollObstacle();
             }
             // The loop always runs at least once (the start position passes the check), so the

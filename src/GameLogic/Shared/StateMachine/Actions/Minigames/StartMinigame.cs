@@ -55,8 +55,8 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.Minigames {
         }
 
         private void HandleMinigameStopped(MinigameRuntime minigame) {
-            // Compares the stopped runtime to the configured minigame value by reference.
-            if (minigame == this.minigame.Value) {
+            // Compares the stopped runtime's settings to the configured minigame by Id.
+            if (minigame.MinigameSettingsInstance.Id == (this.minigame.Value as MinigameSettings).Id) {
                 IsFinished = true;
             }
         }

@@ -1,0 +1,174 @@
+// J16-J19 and J07: the close-up hub, brush, treat, medicine and the treat shop.
+using System.Linq;
+using HorseHotel.GameLogic.Horses;
+using HorseHotel.GameLogic.Minigames;
+using HorseHotel.GameLogic.Player;
+using Xunit;
+
+namespace HorseHotel.Tests
+{
+	public class MinigameCareTests
+	{
+		const string Horse = "Horse(Clone)";
+
+		// A game in the paddock with one horse from a mission (the Horses console), the tutorial skipped and its message closed.
+		static Game GameWithHorse()
+		{
+			Game game = new Game();
+			game.Run("tap Play", "wait 1", "gui Console", "gui Player", "gui Skip Tutorial", "gui Horses", "gui Add Horse with new type", "gui Console", "wait 1",
+				"tap UITutorialMessage/background", "wait 1");
+			return game;
+		}
+
+		static HorseRecord TheHorse()
+		{
+			return LocalPlayer.Instance.Record.Horses.First();
+		}
+
+		static int Value(HorseAttributeType type)
+		{
+			return TheHorse().Attributes.GetAttribute(type).Value;
+		}
+
+		static string Zones(params string[] zones)
+		{
+			// Three frames on each zone: the state is entered, the input is seen, the zone is passed.
+			return string.Join("", zones.Select(zone => string.Concat(Enumerable.Repeat(" " + Horse + "/" + zone, 3))));
+		}
+
+		// Each close-up waits 4 s: the horse's AI holds it still once a graze, shake or visit runs out.
+		[Fact]
+		public void J16_TappingAHorseOpensTheCloseUpAndBackReturnsToThePaddock()
+		{
+			using (Game game = GameWithHorse())
+			{
+				string closeUp = game.Run("tap " + Horse, "wait 4", "show");
+
+				Assert.StartsWith("menu MinigameCloseUp\n", closeUp);
+				foreach (string button in new[] { "Back", "BrushButton", "TreatButton", "MedicineButton", "DressageButton", "LungeButton", "JumpingButton", "PetButton", "HorseFileButton" })
+				{
+					Assert.Contains("  button " + button + "\n", closeUp);
+				}
+				Assert.Contains("  text HorseName: " + TheHorse().GetLocalizedName() + "\n", closeUp);
+
+				string paddock = game.Run("key escape", "wait 1", "show");
+
+				Assert.StartsWith("menu HUD\n", paddock);
+				Assert.Null(MinigameRuntimeManager.Current);
+			}
+		}
+
+		[Fact]
+		public void J16_TooLittleEnergyIsRefusedWithAMessage()
+		{
+			using (Game game = GameWithHorse())
+			{
+				// Each "-" takes 10 from every attribute that has 10 left: energy ends below the brush's cost.
+				game.Run("gui Console", "gui Horses", "gui -", "gui -", "gui -", "gui -", "gui -", "gui -", "gui -", "gui -", "gui -", "gui Console");
+				int energy = Value(HorseAttributeType.Energy);
+				Assert.True(energy < 10);
+
+				string screen = game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "show");
+
+				Assert.StartsWith("menu MinigameCloseUp\n", screen);
+				Assert.Contains("  text messageText: Your horse is too tired for that.\n", screen);
+				Assert.Equal(energy, Value(HorseAttributeType.Energy));
+			}
+		}
+
+		[Fact]
+		public void J17_BrushingBodyManeFaceAndTailRaisesCareForEnergy()
+		{
+			using (Game game = GameWithHorse())
+			{
+				int care = Value(HorseAttributeType.Care), energy = Value(HorseAttributeType.Energy);
+
+				// Back cancels: nothing changes.
+				Assert.StartsWith("menu HUD\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "tap Back", "wait 1", "show"));
+				Assert.Equal(care, Value(HorseAttributeType.Care));
+
+				game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1");
+				string result = game.Run("drag BrushItem" + Zones("Body", "Mane", "Face", "Tail"), "show");
+
+				Assert.StartsWith("menu HUD\n", result);
+				Assert.Contains("dialog UIMinigameResultDialog\n", result);
+				Assert.Contains("  text deltaText: +10\n", result);
+				Assert.Equal(care + 10, Value(HorseAttributeType.Care));
+				Assert.Equal(energy - 10, Value(HorseAttributeType.Energy));
+				Assert.Null(MinigameRuntimeManager.Current);
+			}
+		}
+
+		[Fact]
+		public void J07_PressingATreatTheHorseHasNoneOfOpensTheShopAndBuysWithCredits()
+		{
+			using (Game game = GameWithHorse())
+			{
+				string shop = game.Run("tap " + Horse, "wait 4", "tap TreatButton", "wait 1", "tap TreatItem(Clone)/Image", "wait 1", "show");
+
+				Assert.Contains("dialog UIShopDialog\n", shop);
+				Assert.Contains("  text priceText: 50\n  text itemTitleText: Apple\n", shop);
+
+				// Unaffordable: refused.
+				game.Run("tap buyButton", "wait 1");
+				Assert.Equal(0, LocalPlayer.Instance.Record.Credits);
+				Assert.Equal(0, LocalPlayer.Instance.Record.Items.Count);
+
+				LocalPlayer.Instance.AddCredits(100);
+				game.Run("tap buyButton", "wait 1");
+				Assert.Equal(50, LocalPlayer.Instance.Record.Credits);
+				Assert.Equal("Item.Apple.Name", LocalPlayer.Instance.Record.Items.Single().ItemSettings.Name);
+			}
+		}
+
+		[Fact]
+		public void J18_DraggingAnOwnedTreatOntoTheHorseConsumesItAndRaisesItsAttribute()
+		{
+			using (Game game = GameWithHorse())
+			{
+				LocalPlayer.Instance.AddCredits(50);
+				game.Run("tap " + Horse, "wait 4", "tap TreatButton", "wait 1", "tap TreatItem(Clone)/Image", "wait 1", "tap buyButton", "wait 1", "tap closeButton", "wait 1");
+				Assert.StartsWith("menu MinigameTreat\n", game.Run("show"));
+				int care = Value(HorseAttributeType.Care), energy = Value(HorseAttributeType.Energy);
+
+				string result = game.Run("drag TreatItem(Clone) " + Horse + " " + Horse, "wait 0.5", "show");
+
+				Assert.StartsWith("menu HUD\n", result);
+				Assert.Contains("  text deltaText: +10\n", result);
+				Assert.Equal(care + 10, Value(HorseAttributeType.Care));
+				Assert.Equal(energy - 5, Value(HorseAttributeType.Energy));
+				Assert.Equal(0, LocalPlayer.Instance.Record.Items.Count);
+			}
+		}
+
+		[Fact]
+		public void J19_ASickHorseGetsItsRemedyOnceADay()
+		{
+			using (Game game = GameWithHorse())
+			{
+				// Missions bring healthy or sick horses: a healthy one goes and another comes until one is sick.
+				game.Run("gui Console", "gui Horses");
+				for (int i = 0; i < 30 && TheHorse().Disease == HorseDisease.Healthy; i++)
+				{
+					game.Run("gui Kill", "gui Add Horse with new type");
+				}
+				game.Run("gui Console", "wait 1");
+				Assert.NotEqual(HorseDisease.Healthy, TheHorse().Disease);
+				int health = Value(HorseAttributeType.Health);
+
+				game.Run("tap " + Horse, "wait 4", "tap MedicineButton", "wait 1");
+				string result = game.Run("drag MedicineItem " + Horse + " " + Horse, "wait 0.5", "show");
+
+				Assert.StartsWith("menu HUD\n", result);
+				Assert.Contains("  text deltaText: +20\n", result);
+				Assert.Equal(health + 20, Value(HorseAttributeType.Health));
+				Assert.True(TheHorse().RecievedMedicineToday);
+
+				// The same day again: refused, the close-up stays.
+				string again = game.Run("wait 2", "tap " + Horse, "wait 4", "tap MedicineButton", "wait 1", "show");
+				Assert.StartsWith("menu MinigameCloseUp\n", again);
+				Assert.Equal(health + 20, Value(HorseAttributeType.Health));
+			}
+		}
+	}
+}

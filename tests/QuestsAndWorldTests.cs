@@ -1,0 +1,159 @@
+// J24-J27: quests, collectibles, parcels and the main tutorial.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using HorseHotel.GameLogic.Player;
+using HorseHotel.GameLogic.World;
+using HorseHotel.GameLogic.World.Paddock;
+using Xunit;
+
+namespace HorseHotel.Tests
+{
+	public class QuestsAndWorldTests
+	{
+		// The main tutorial runs on every new game; a developer skips it from the Player console.
+		const string SkipTutorial = "gui Skip Tutorial";
+
+		static JsonElement SavedPref(Game game, string key)
+		{
+			return JsonDocument.Parse(File.ReadAllText(Path.Combine(game.DataPath, "PlayerPrefs.json"))).RootElement.GetProperty(key);
+		}
+
+		// The names of the player's quests, sorted.
+		static string QuestNames()
+		{
+			return string.Join(",", LocalPlayer.Instance.Record.Quests.Select(q => q.Settings.name).OrderBy(name => name));
+		}
+
+		[Fact]
+		public void J24_QuestsAdvanceOnGameEventsAndFinishingOneHandsOutTheNext()
+		{
+			using (Game game = new Game())
+			{
+				game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "gui Console", "wait 1");
+				Assert.Equal("CollectCoins,EarnCredits,UnlockParcel", QuestNames());
+
+				string popup = game.Run("tap Coin(Clone)", "wait 1", "show");
+				Assert.Contains("dialog UIQuestUpdateDialog\n", popup);
+				Assert.Contains("  text descriptionText: Collect 2 coins in the paddock.\n", popup);
+				Assert.Contains("  text valueText: 1/2\n", popup);
+
+				game.Run("gui Console", "gui Player", "gui Add 10.000 Credits", "gui Console", "wait 4");
+				string quests = game.Run("tap Quests", "wait 1", "show");
+				Assert.Contains("dialog UIQuestsDialog\n", quests);
+				Assert.Contains("  text descriptionText: Earn 100 credits.\n", quests);
+				Assert.Contains("  text valueText: 100/100\n", quests);
+
+				string after = game.Run("tap Quest2/finishQuestButton", "wait 2", "show");
+				Assert.Equal(10010 + 50, LocalPlayer.Instance.Record.Credits);
+				Assert.Equal("CollectCoins,FinishDay,UnlockParcel", QuestNames());
+				Assert.Contains("  text descriptionText: Finish a day.\n", after);
+				Assert.Equal(1, SavedPref(game, "Achievements.Progress.Quest_Complete").GetDouble());
+
+				game.Restart();
+				game.Run("tap Play", "wait 1");
+				Assert.Equal("CollectCoins,FinishDay,UnlockParcel", QuestNames());
+				Assert.Equal(3, LocalPlayer.Instance.Record.LastQuestChainIndex);
+			}
+		}
+
+		[Fact]
+		public void J25_CollectiblesSpawnUpToTheCapAndATapCollectsOne()
+		{
+			using (Game game = new Game())
+			{
+				string screen = game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "gui Console", "show");
+				Assert.Single(LocalPlayer.Instance.Record.Collectibles);
+
+				// Spawns are timed by the device clock: ten minutes away, as if the clock moved on.
+				LocalPlayer.Instance.Record.NextCollectibleSpawn = DateTime.Now.AddMinutes(-10);
+				screen = game.Run("wait 1", "show");
+				Assert.Equal(3, screen.Split('\n').Count(line => line == "  collectible Coin"));
+				Assert.Equal(3, LocalPlayer.Instance.Record.Collectibles.Count);
+
+				screen = game.Run("tap Coin(Clone)", "wait 2", "show");
+				Assert.Equal(2, screen.Split('\n').Count(line => line == "  collectible Coin"));
+				Assert.Contains("  player credits 10,", screen);
+				Assert.Equal(1, SavedPref(game, "Achievements.Progress.Collect").GetDouble());
+
+				game.Restart();
+				screen = game.Run("tap Play", "wait 1", "show");
+				Assert.Equal(2, screen.Split('\n').Count(line => line == "  collectible Coin"));
+				Assert.Equal(10, LocalPlayer.Instance.Record.Credits);
+			}
+		}
+
+		[Fact]
+		public void J26_ALockedParcelUnlocksWhenPaidAndIsRefusedWhenUnaffordable()
+		{
+			using (Game game = new Game())
+			{
+				game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "gui Console");
+				string refused = game.Run("tap Meadow", "wait 1", "tap unlockButton", "wait 1", "show");
+				Assert.Contains("dialog UnlockParcelDialog\n", refused);
+				Assert.Contains("  text softCurrencyText: 500\n", refused);
+				Assert.Contains("  parcel Meadow: locked, price 500\n", refused);
+				Assert.Equal(1, LocalPlayer.Instance.AvailableHorseSlots);
+
+				game.Run("tap UnlockParcelDialog/closeButton", "wait 1", "gui Console", "gui Player", "gui Add 10.000 Credits", "gui Console");
+				string unlocked = game.Run("tap Meadow", "wait 1", "tap unlockButton", "wait 1", "show");
+				Assert.DoesNotContain("dialog UnlockParcelDialog", unlocked);
+				Assert.Contains("  parcel Meadow: unlocked\n", unlocked);
+				Assert.Equal(9500, LocalPlayer.Instance.Record.Credits);
+				Assert.Equal(2, LocalPlayer.Instance.AvailableHorseSlots);
+				Parcel meadow = Host.Host.Find("Meadow").GetComponent<Parcel>();
+				Assert.StartsWith("ParcelUnlocked", meadow.ModelInstance.name);
+				Assert.Equal(1, SavedPref(game, "Achievements.Progress.Parcel_Unlock").GetDouble());
+
+				game.Restart();
+				Assert.Contains("  parcel Meadow: unlocked\n", game.Run("tap Play", "wait 1", "show"));
+			}
+		}
+
+		[Fact]
+		public void J27_TheTutorialRunsOnANewGameResumesAfterARestartAndFinishes()
+		{
+			using (Game game = new Game())
+			{
+				string welcome = game.Run("tap Play", "wait 1", "show");
+				Assert.Contains("  text messageText: Welcome to your horse hotel! Tap to go on.\n", welcome);
+				Assert.False(LocalPlayer.Instance.TutorialFinished);
+
+				string mission = game.Run("tap UITutorialMessage/background", "wait 1", "show");
+				Assert.Contains("dialog UIMissionStartDialog\n", mission);
+				string horse = game.Run("tap acceptButton", "wait 2", "show");
+				Assert.Contains("dialog UITutorialFinger\n", horse);
+				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", horse);
+				Assert.Single(LocalPlayer.Instance.Record.Horses);
+
+				game.Restart();
+				string resumed = game.Run("tap Play", "wait 1", "show");
+				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", resumed);
+				Assert.Single(LocalPlayer.Instance.Record.Horses);
+
+				game.Run("tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1");
+				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				Assert.Equal(3, LocalPlayer.Instance.Record.Quests.Count);
+
+				game.Restart();
+				string finished = game.Run("tap Play", "wait 1", "show");
+				Assert.DoesNotContain("dialog UITutorialMessage", finished);
+				Assert.True(LocalPlayer.Instance.TutorialFinished);
+			}
+		}
+
+		[Fact]
+		public void J27_SkipTutorialFromThePlayerConsoleFinishesIt()
+		{
+			using (Game game = new Game())
+			{
+				game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "wait 1");
+
+				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				Assert.Equal(3, LocalPlayer.Instance.Record.Quests.Count);
+				Assert.Empty(LocalPlayer.Instance.Record.Horses);
+			}
+		}
+	}
+}
