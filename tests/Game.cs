@@ -17,6 +17,8 @@ namespace HorseHotel.Tests
 
 		public Game()
 		{
+			// The same random numbers each run: a test sees the same horses, missions and paths.
+			UnityEngine.Random.InitState(1);
 			host = new Host.Host(DataPath);
 		}
 

@@ -9,6 +9,7 @@ namespace HorseHotel.Tests
 {
 	public class MinigameCareTests
 	{
+		// The horse as the host finds it. Each close-up waits 4 s: the horse's AI holds it still once a graze, shake or visit runs out.
 		const string Horse = "Horse(Clone)";
 
 		// A game in the paddock with one horse from a mission (the Horses console), the tutorial skipped and its message closed.
@@ -36,7 +37,6 @@ namespace HorseHotel.Tests
 			return string.Join("", zones.Select(zone => string.Concat(Enumerable.Repeat(" " + Horse + "/" + zone, 3))));
 		}
 
-		// Each close-up waits 4 s: the horse's AI holds it still once a graze, shake or visit runs out.
 		[Fact]
 		public void J16_TappingAHorseOpensTheCloseUpAndBackReturnsToThePaddock()
 		{
@@ -109,10 +109,15 @@ namespace HorseHotel.Tests
 				Assert.Contains("dialog UIShopDialog\n", shop);
 				Assert.Contains("  text priceText: 50\n  text itemTitleText: Apple\n", shop);
 
-				// Unaffordable: refused.
-				game.Run("tap buyButton", "wait 1");
+				// Unaffordable: refused; a treat the player has none of gives the horse nothing.
+				int energy = Value(HorseAttributeType.Energy);
+				game.Run("tap buyButton", "wait 1", "tap UIShopDialog/closeButton", "wait 1");
 				Assert.Equal(0, LocalPlayer.Instance.Record.Credits);
 				Assert.Equal(0, LocalPlayer.Instance.Record.Items.Count);
+				Assert.StartsWith("menu MinigameTreat\n", game.Run("drag TreatItem(Clone) " + Horse + " " + Horse, "wait 0.5", "show"));
+				Assert.Equal(energy, Value(HorseAttributeType.Energy));
+
+				game.Run("tap TreatItem(Clone)/Image", "wait 1");
 
 				LocalPlayer.Instance.AddCredits(100);
 				game.Run("tap buyButton", "wait 1");
@@ -127,7 +132,7 @@ namespace HorseHotel.Tests
 			using (Game game = GameWithHorse())
 			{
 				LocalPlayer.Instance.AddCredits(50);
-				game.Run("tap " + Horse, "wait 4", "tap TreatButton", "wait 1", "tap TreatItem(Clone)/Image", "wait 1", "tap buyButton", "wait 1", "tap closeButton", "wait 1");
+				game.Run("tap " + Horse, "wait 4", "tap TreatButton", "wait 1", "tap TreatItem(Clone)/Image", "wait 1", "tap buyButton", "wait 1", "tap UIShopDialog/closeButton", "wait 1");
 				Assert.StartsWith("menu MinigameTreat\n", game.Run("show"));
 				int care = Value(HorseAttributeType.Care), energy = Value(HorseAttributeType.Energy);
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using HorseHotel.GameLogic.Player;
-using HorseHotel.GameLogic.World;
 using HorseHotel.GameLogic.World.Paddock;
 using Xunit;
 
@@ -139,6 +138,25 @@ namespace HorseHotel.Tests
 				game.Restart();
 				string finished = game.Run("tap Play", "wait 1", "show");
 				Assert.DoesNotContain("dialog UITutorialMessage", finished);
+				Assert.True(LocalPlayer.Instance.TutorialFinished);
+			}
+		}
+
+		[Fact]
+		public void J27_AfterHomeAndPlayTheTutorialGoesOnAndItsEndIsSaved()
+		{
+			using (Game game = new Game())
+			{
+				game.Run("tap Play", "wait 1", "tap UITutorialMessage/background", "wait 1", "tap acceptButton", "wait 2", "tap Home", "wait 2");
+				string again = game.Run("tap Play", "wait 2", "show");
+				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", again);
+
+				// The message shown before Home, the horse's again, the quests'.
+				game.Run("tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1");
+				Assert.True(LocalPlayer.Instance.TutorialFinished);
+
+				game.Restart();
+				Assert.DoesNotContain("dialog UITutorialMessage", game.Run("tap Play", "wait 1", "show"));
 				Assert.True(LocalPlayer.Instance.TutorialFinished);
 			}
 		}

@@ -63,7 +63,7 @@ namespace HorseHotel.GameLogic.Player
 		}
 
 		public bool					TutorialFinished {
-			get { return Record.Tutorials.FindFirst(tutorial => tutorial.GetBool("TutorialFinished")); }
+			get { return TutorialRuntimeManager.Current.Record.GetBool("TutorialFinished"); }
 		}
 		
 		public PlayerRecord 		Initialize(PlayerRecord record)
@@ -138,6 +138,7 @@ namespace HorseHotel.GameLogic.Player
 				MinigameRuntimeManager.StopAllMinigames();
 				CollectiblesManager.Shutdown();
 				QuestManager.Shutdown();
+				TutorialRuntimeManager.StopAllTutorials();
 
 				if(OnShutdown != null)
 				{

@@ -7,6 +7,11 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 
+		public static void InitState(int seed)
+		{
+			generator = new System.Random(seed);
+		}
+
 		// 0..1, both ends included, as Unity's.
 		public static float value
 		{
