@@ -38,8 +38,6 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string version { get; set; } = "1.0";
-		public static int targetFrameRate { get; set; } = 30;
-		internal static bool isQuitting;
 
 		// The URLs the game asked to open, oldest first.
 		public static readonly List<string> OpenedURLs = new List<string>();
@@ -50,14 +48,6 @@ namespace UnityEngine
 			Debug.Log("OpenURL: " + url);
 		}
 
-		public static void Quit()
-		{
-			if (isQuitting) return;
-			isQuitting = true;
-			EngineLoop.CallOnAll("OnApplicationQuit", null);
-			PlayerPrefs.SaveIfLoaded();
-		}
-
 		internal static void RaiseLog(string message, string stackTrace, LogType type)
 		{
 			logMessageReceived?.Invoke(message, stackTrace, type);
@@ -66,7 +56,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			OpenedURLs.Clear();
-			isQuitting = false;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			platform = RuntimePlatform.Android;
 		}
@@ -76,7 +65,6 @@ namespace UnityEngine
 	{
 		public static int width { get; set; } = 1080;
 		public static int height { get; set; } = 1920;
-		public static float dpi { get; set; } = 420f;
 	}
 
 	public sealed class PlayerPrefs
@@ -119,8 +107,6 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void DeleteAll() { Values.Clear(); }
-
-		internal static void SaveIfLoaded() { if (values != null) Save(); }
 
 		public static void Save()
 		{

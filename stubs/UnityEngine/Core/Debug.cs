@@ -7,8 +7,6 @@ namespace UnityEngine
 
 	public sealed class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		static void Write(LogType type, string message, string stackTrace)
 		{
 			string prefix = type == LogType.Log ? "" : type + ": ";
@@ -18,13 +16,10 @@ namespace UnityEngine
 
 		public static void Log(object message) { Write(LogType.Log, Convert.ToString(message), null); }
 		public static void Log(object message, Object context) { Log(message); }
-		public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, Convert.ToString(message), null); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, Convert.ToString(message), null); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace); Console.Error.WriteLine(exception.StackTrace); }
 		public static void LogException(Exception exception, Object context) { LogException(exception); }
 

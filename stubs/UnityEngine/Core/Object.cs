@@ -71,9 +71,6 @@ namespace UnityEngine
 
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Lifecycle.DestroyNow(obj); }
 
-		// One scene only: nothing is unloaded, so this keeps everything anyway.
-		public static void DontDestroyOnLoad(Object target) { }
-
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null, null); }
 		public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, null, null); }
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null); }

@@ -106,12 +106,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return localRotationValue.eulerAngles; }
-			set { localRotationValue = Quaternion.Euler(value); }
-		}
-
 		public Vector3 lossyScale
 		{
 			get { return parentTransform != null ? Vector3.Scale(parentTransform.lossyScale, localScaleValue) : localScaleValue; }
@@ -154,8 +148,6 @@ namespace UnityEngine
 			return parentTransform != null ? parentTransform.TransformVector(v) : v;
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
-
 		static Vector3 Inverse(Vector3 scale) { return new Vector3(Divide(1f, scale.x), Divide(1f, scale.y), Divide(1f, scale.z)); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
@@ -185,12 +177,6 @@ namespace UnityEngine
 		public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
 		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
-
-		public Vector2 anchoredPosition
-		{
-			get { Vector3 p = localPosition; return new Vector2(p.x, p.y); }
-			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-		}
 
 		// The size from sizeDelta plus the anchors' share of the parent's size (the screen at the root).
 		public Rect rect

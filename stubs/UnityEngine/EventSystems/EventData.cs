@@ -74,11 +74,7 @@ namespace UnityEngine.EventSystems
 			}
 		}
 
-		public Camera enterEventCamera { get { return pointerCurrentRaycast.eventCamera; } }
-
 		public Camera pressEventCamera { get { return pointerPressRaycast.eventCamera; } }
-
-		public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
 
 	}
 

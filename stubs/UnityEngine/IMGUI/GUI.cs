@@ -6,8 +6,6 @@ namespace UnityEngine
 {
 	public class GUIContent
 	{
-		public static GUIContent none { get { return new GUIContent(""); } }
-
 		public GUIContent() : this("") { }
 
 		public GUIContent(string text)
@@ -23,8 +21,6 @@ namespace UnityEngine
 
 	public sealed class GUIStyle
 	{
-		public static GUIStyle none { get { return new GUIStyle(); } }
-
 		public GUIStyle() { name = ""; }
 
 		public GUIStyle(GUIStyle other) { name = other.name; }
@@ -54,22 +50,13 @@ namespace UnityEngine
 		public GUIStyle button { get { return m_button; } set { m_button = value; } }
 		public GUIStyle label { get { return m_label; } set { m_label = value; } }
 		public GUIStyle toggle { get { return m_toggle; } set { m_toggle = value; } }
-		public GUIStyle textField { get { return m_textField; } set { m_textField = value; } }
 		public GUIStyle window { get { return m_window; } set { m_window = value; } }
-		public GUIStyle scrollView { get { return m_scrollView; } set { m_scrollView = value; } }
 
 		public GUIStyle FindStyle(string styleName)
 		{
 			foreach (GUIStyle style in new[] { m_box, m_button, m_label, m_toggle, m_textField, m_window, m_scrollView })
 				if (style != null && string.Equals(style.name, styleName, StringComparison.OrdinalIgnoreCase)) return style;
 			return null;
-		}
-
-		public GUIStyle GetStyle(string styleName)
-		{
-			GUIStyle style = FindStyle(styleName);
-			if (style == null) Debug.LogWarning("Unable to find style '" + styleName + "' in skin '" + name + "'");
-			return style != null ? style : GUIStyle.none;
 		}
 	}
 

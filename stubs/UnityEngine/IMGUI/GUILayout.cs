@@ -59,8 +59,6 @@ namespace UnityEngine
 		public static void BeginVertical(params GUILayoutOption[] options) { }
 		public static void BeginVertical(GUIStyle style, params GUILayoutOption[] options) { }
 		public static void EndVertical() { }
-		public static void BeginArea(Rect screenRect) { }
-		public static void EndArea() { }
 
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, params GUILayoutOption[] options) { return scrollPosition; }
 		public static Vector2 BeginScrollView(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) { return scrollPosition; }

@@ -54,16 +54,10 @@ namespace UnityEngine
 			{ "Fire1", KeyCode.Mouse0 }
 		};
 
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool touchSupported { get { return true; } }
-		public static bool mousePresent { get { return true; } }
-
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-		public static bool GetButton(string buttonName) { return GetKey(ButtonKey(buttonName)); }
-		public static bool GetButtonDown(string buttonName) { return GetKeyDown(ButtonKey(buttonName)); }
 		public static bool GetButtonUp(string buttonName) { return GetKeyUp(ButtonKey(buttonName)); }
 
 		static KeyCode ButtonKey(string buttonName)

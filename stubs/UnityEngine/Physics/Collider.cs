@@ -13,9 +13,6 @@ namespace UnityEngine
 			set { enabledValue = value; }
 		}
 
-		// Settings are plain fields named as Unity's properties, so data and copies carry them.
-		public bool isTrigger;
-
 		// Unity's Collider.Raycast ignores the layers but not a disabled or inactive collider.
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{

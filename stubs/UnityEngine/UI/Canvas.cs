@@ -31,24 +31,6 @@ namespace UnityEngine
 
 		public Canvas() { UnityEngine.UI.CanvasUpdate.Hook(); }
 
-		public RenderMode renderMode
-		{
-			get { return m_RenderMode; }
-			set { m_RenderMode = value; }
-		}
-
-		public Camera worldCamera
-		{
-			get { return m_Camera; }
-			set { m_Camera = value; }
-		}
-
-		public float planeDistance
-		{
-			get { return m_PlaneDistance; }
-			set { m_PlaneDistance = value; }
-		}
-
 		public bool overrideSorting
 		{
 			get { return m_OverrideSorting; }
@@ -180,9 +162,5 @@ namespace UnityEngine
 		public Color GetColor() { return m_Color; }
 
 		public void SetColor(Color color) { m_Color = color; }
-
-		public float GetAlpha() { return m_Color.a; }
-
-		public void SetAlpha(float alpha) { m_Color.a = alpha; }
 	}
 }

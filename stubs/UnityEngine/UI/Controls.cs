@@ -65,12 +65,6 @@ namespace UnityEngine.UI
 			set { m_MaxValue = value; Set(m_Value); }
 		}
 
-		public bool wholeNumbers
-		{
-			get { return m_WholeNumbers; }
-			set { m_WholeNumbers = value; Set(m_Value); }
-		}
-
 		public virtual float value
 		{
 			get { return m_WholeNumbers ? (float)Math.Round(m_Value) : m_Value; }
@@ -88,8 +82,6 @@ namespace UnityEngine.UI
 			get { return m_OnValueChanged; }
 			set { m_OnValueChanged = value; }
 		}
-
-		public void SetValueWithoutNotify(float input) { Set(input, false); }
 
 		protected virtual void Set(float input) { Set(input, true); }
 

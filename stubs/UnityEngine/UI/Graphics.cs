@@ -99,14 +99,6 @@ namespace UnityEngine.UI
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		[SerializeField]
-		bool m_Maskable = true;
-
-		public bool maskable
-		{
-			get { return m_Maskable; }
-			set { m_Maskable = value; }
-		}
 	}
 
 	public class Image : MaskableGraphic
@@ -119,15 +111,6 @@ namespace UnityEngine.UI
 			Filled
 		}
 
-		public enum FillMethod
-		{
-			Horizontal,
-			Vertical,
-			Radial90,
-			Radial180,
-			Radial360
-		}
-
 		[SerializeField]
 		Sprite m_Sprite;
 
@@ -136,12 +119,6 @@ namespace UnityEngine.UI
 
 		[SerializeField]
 		Type m_Type = Type.Simple;
-
-		[SerializeField]
-		bool m_PreserveAspect;
-
-		[SerializeField]
-		FillMethod m_FillMethod = FillMethod.Radial360;
 
 		[SerializeField]
 		float m_FillAmount = 1f;
@@ -162,18 +139,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Type; }
 			set { m_Type = value; }
-		}
-
-		public bool preserveAspect
-		{
-			get { return m_PreserveAspect; }
-			set { m_PreserveAspect = value; }
-		}
-
-		public FillMethod fillMethod
-		{
-			get { return m_FillMethod; }
-			set { m_FillMethod = value; }
 		}
 
 		public float fillAmount
@@ -207,9 +172,6 @@ namespace UnityEngine.UI
 		Font m_Font;
 
 		[SerializeField]
-		int m_FontSize = 14;
-
-		[SerializeField]
 		protected string m_Text = string.Empty;
 
 		public virtual string text
@@ -222,12 +184,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Font; }
 			set { m_Font = value; }
-		}
-
-		public int fontSize
-		{
-			get { return m_FontSize; }
-			set { m_FontSize = value; }
 		}
 	}
 }

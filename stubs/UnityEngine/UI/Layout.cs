@@ -96,28 +96,10 @@ namespace UnityEngine.UI
 		[SerializeField]
 		protected int m_ConstraintCount = 2;
 
-		public Vector2 cellSize
-		{
-			get { return m_CellSize; }
-			set { m_CellSize = value; }
-		}
-
 		public Vector2 spacing
 		{
 			get { return m_Spacing; }
 			set { m_Spacing = value; }
-		}
-
-		public Constraint constraint
-		{
-			get { return m_Constraint; }
-			set { m_Constraint = value; }
-		}
-
-		public int constraintCount
-		{
-			get { return m_ConstraintCount; }
-			set { m_ConstraintCount = Mathf.Max(1, value); }
 		}
 
 		public override void SetLayout()
@@ -141,15 +123,6 @@ namespace UnityEngine.UI
 	{
 		// Layouts are placed again after every frame's LateUpdate; a marked one waits for that.
 		public static void MarkLayoutForRebuild(RectTransform rect) { }
-
-		// Places the layout groups on the rect and below it now, innermost first.
-		public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
-		{
-			if (layoutRoot == null) return;
-			LayoutGroup[] groups = layoutRoot.GetComponentsInChildren<LayoutGroup>();
-			for (int i = groups.Length - 1; i >= 0; i--)
-				if (groups[i].isActiveAndEnabled) groups[i].SetLayout();
-		}
 	}
 
 	[RequireComponent(typeof(Canvas))]
@@ -174,12 +147,6 @@ namespace UnityEngine.UI
 		[SerializeField]
 		protected float m_MatchWidthOrHeight = 0f;
 
-		public ScaleMode uiScaleMode
-		{
-			get { return m_UiScaleMode; }
-			set { m_UiScaleMode = value; }
-		}
-
 		public float scaleFactor
 		{
 			get { return m_ScaleFactor; }
@@ -190,12 +157,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_ReferenceResolution; }
 			set { m_ReferenceResolution = value; }
-		}
-
-		public float matchWidthOrHeight
-		{
-			get { return m_MatchWidthOrHeight; }
-			set { m_MatchWidthOrHeight = value; }
 		}
 
 		// The canvas scale: fixed, or the screen against the reference resolution, matched between width and height.

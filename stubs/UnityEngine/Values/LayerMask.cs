@@ -45,12 +45,6 @@ namespace UnityEngine
 			layerNames[layer] = layerName;
 		}
 
-		public static string LayerToName(int layer)
-		{
-			if (layer < 0 || layer > 31) return "";
-			return layerNames[layer];
-		}
-
 		public static int NameToLayer(string layerName)
 		{
 			if (string.IsNullOrEmpty(layerName)) return -1;
@@ -59,17 +53,6 @@ namespace UnityEngine
 				if (layerNames[i] == layerName) return i;
 			}
 			return -1;
-		}
-
-		public static int GetMask(params string[] layerNames)
-		{
-			int mask = 0;
-			foreach (string name in layerNames)
-			{
-				int layer = NameToLayer(name);
-				if (layer != -1) mask |= 1 << layer;
-			}
-			return mask;
 		}
 	}
 }

@@ -29,13 +29,11 @@ namespace UnityEngine
 	{
 		internal int nameHash;
 		internal int pathHash;
-		internal int stateTagHash;
 		internal float stateNormalizedTime;
 		internal float stateLength;
 
 		public int shortNameHash { get { return nameHash; } }
 		public int fullPathHash { get { return pathHash; } }
-		public int tagHash { get { return stateTagHash; } }
 		public float normalizedTime { get { return stateNormalizedTime; } }
 		public float length { get { return stateLength; } }
 
@@ -44,8 +42,6 @@ namespace UnityEngine
 			int hash = Animator.StringToHash(name);
 			return hash == nameHash || hash == pathHash;
 		}
-
-		public bool IsTag(string tag) { return Animator.StringToHash(tag) == stateTagHash; }
 	}
 
 	public class Animator : Behaviour
@@ -79,8 +75,6 @@ namespace UnityEngine
 			EngineLoop.BeforeUpdate += Tick;
 			EngineLoop.Resetting += () => ticking.Clear();
 		}
-
-		public int parameterCount { get { return Parameters.Length; } }
 
 		public AnimatorControllerParameter GetParameter(int index) { return Parameters[index]; }
 

@@ -41,13 +41,11 @@ namespace UnityEngine.AI
 	{
 		public float speed = 3.5f;
 		public float angularSpeed = 120f;
-		public float acceleration = 8f;
 		public float stoppingDistance;
 		public bool updateRotation = true;
 
 		[NonSerialized] Vector3 target;
 		[NonSerialized] bool pathSet;
-		[NonSerialized] bool stopped;
 		[NonSerialized] Vector3 currentVelocity;
 
 		static readonly List<NavMeshAgent> agents = new List<NavMeshAgent>();
@@ -58,20 +56,8 @@ namespace UnityEngine.AI
 			EngineLoop.Resetting += () => agents.Clear();
 		}
 
-		public bool isOnNavMesh { get { return true; } }
 		public bool pathPending { get { return false; } }
-		public bool hasPath { get { return pathSet; } }
 		public Vector3 velocity { get { return currentVelocity; } }
-
-		public bool isStopped
-		{
-			get { return stopped; }
-			set
-			{
-				stopped = value;
-				if (stopped) currentVelocity = Vector3.zero;
-			}
-		}
 
 		public Vector3 destination
 		{
@@ -98,13 +84,6 @@ namespace UnityEngine.AI
 			currentVelocity = Vector3.zero;
 		}
 
-		public bool Warp(Vector3 newPosition)
-		{
-			transform.position = newPosition;
-			ResetPath();
-			return true;
-		}
-
 		static void Tick(float deltaTime)
 		{
 			agents.RemoveAll(agent => agent == null);
@@ -119,7 +98,7 @@ namespace UnityEngine.AI
 		void Walk(float deltaTime)
 		{
 			currentVelocity = Vector3.zero;
-			if (!pathSet || stopped) return;
+			if (!pathSet) return;
 			Vector3 position = transform.position;
 			Vector3 toTarget = target - position;
 			float distance = toTarget.magnitude;
@@ -138,6 +117,5 @@ namespace UnityEngine.AI
 
 	public class NavMeshObstacle : Behaviour
 	{
-		public bool carving;
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: particle systems (playing state, emission switch, particles emitted; nothing is drawn).
+// Stand-in for the Unity engine: particle systems (playing state, emission switch; nothing is drawn).
 using System;
 
 namespace UnityEngine
@@ -23,15 +23,10 @@ namespace UnityEngine
 
 		[NonSerialized] bool playing;
 		[NonSerialized] bool paused;
-		[NonSerialized] int emitted;
 
 		public EmissionModule emission { get { return new EmissionModule(this); } }
 
 		public bool isPlaying { get { return playing && !paused; } }
-		public bool isEmitting { get { return isPlaying && emissionEnabled; } }
-
-		// The particles emitted since the last Clear (they are not aged or killed here).
-		public int particleCount { get { return emitted; } }
 
 		public void Play() { Play(true); }
 
@@ -67,13 +62,10 @@ namespace UnityEngine
 
 		public void Clear(bool withChildren)
 		{
-			foreach (ParticleSystem system in Systems(withChildren))
-				system.emitted = 0;
 		}
 
 		public void Emit(int count)
 		{
-			if (count > 0) emitted += count;
 		}
 
 		ParticleSystem[] Systems(bool withChildren)

@@ -20,19 +20,6 @@ namespace elbeRo.StateMachine.Actions
 		}
 	}
 
-	[Serializable]
-	public class SetTriggerParameter : SerializedAction, IStateMachineAction
-	{
-		[SerializeField]
-		private TriggerParameter trigger = new TriggerParameter();
-
-		public override void OnStateEnter()
-		{
-			base.OnStateEnter();
-			trigger.Value = true;
-		}
-	}
-
 	// Adds the amount to an int parameter (a counter, e.g. the index of the current trick).
 	[Serializable]
 	public class AddIntParameter : SerializedAction, IStateMachineAction

@@ -15,11 +15,6 @@ namespace elbeRo.UI.Transition
 
 		private GoTween tween;
 
-		public bool IsTweening
-		{
-			get { return tween != null; }
-		}
-
 		public void TweenIn(Action<AbstractTransition> onShow = null)
 		{
 			Run(true, onShow);

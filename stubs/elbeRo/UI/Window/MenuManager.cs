@@ -12,11 +12,6 @@ namespace elbeRo.UI.Window
 		// The menu a dialog hid while it is shown (HideCurrentMenu).
 		private Menu menuHiddenByDialog;
 
-		public Menu CurrentMenu
-		{
-			get { return currentMenu; }
-		}
-
 		public bool IsPendingTransition
 		{
 			get

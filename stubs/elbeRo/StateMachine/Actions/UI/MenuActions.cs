@@ -1,4 +1,4 @@
-// Replacement for the maker's framework (elbeRo): actions opening and closing menus by name.
+// Replacement for the maker's framework (elbeRo): actions opening menus by name.
 using System;
 using UnityEngine;
 using elbeRo.UI.Window;
@@ -20,20 +20,6 @@ namespace elbeRo.StateMachine.Actions.UI
 		{
 			base.OnStateEnter();
 			MenuManager.Instance.ActivateMenu(menuName);
-		}
-	}
-
-	[Serializable]
-	public class DeactivateMenu : AbstractMenuAction
-	{
-		public override void OnStateEnter()
-		{
-			base.OnStateEnter();
-			var menu = MenuManager.Instance.GetMenu(menuName);
-			if (menu)
-			{
-				MenuManager.Instance.DeactivateMenu(menu);
-			}
 		}
 	}
 }
