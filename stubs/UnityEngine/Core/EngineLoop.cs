@@ -106,12 +106,6 @@ namespace UnityEngine
 			Resetting?.Invoke();
 		}
 
-		internal static void CallOnAll(string message, object argument)
-		{
-			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (!b.isDestroyed && b.owner.activeInHierarchy) Lifecycle.CallMessage(b, message, argument);
-		}
-
 		static void Raise(Action<float> handlers, float deltaTime)
 		{
 			if (handlers == null) return;

@@ -21,8 +21,6 @@ namespace UnityEngine.EventSystems
 			data = PointerInput.GetPointerData(id);
 			return false;
 		}
-
-		protected PointerEventData GetLastPointerEventData(int id) { return PointerInput.GetPointerData(id); }
 	}
 
 	// The mouse and the touches; PointerInput sends their events as the host moves the pointer.

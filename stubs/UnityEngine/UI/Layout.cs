@@ -131,8 +131,7 @@ namespace UnityEngine.UI
 		public enum ScaleMode
 		{
 			ConstantPixelSize,
-			ScaleWithScreenSize,
-			ConstantPhysicalSize
+			ScaleWithScreenSize
 		}
 
 		[SerializeField]

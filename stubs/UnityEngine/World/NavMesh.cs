@@ -78,12 +78,6 @@ namespace UnityEngine.AI
 			return true;
 		}
 
-		public void ResetPath()
-		{
-			pathSet = false;
-			currentVelocity = Vector3.zero;
-		}
-
 		static void Tick(float deltaTime)
 		{
 			agents.RemoveAll(agent => agent == null);
