@@ -42,7 +42,7 @@ namespace HorseHotel.Debugging
             builder.Append("rosebud - 1000 credits\n");
             builder.Append("playerprefs - playerprefs commands\n");
             builder.Append("screenshot - screen shot commands\n");
-            builder.Append("achievements - achievements commands\n");
+            builder.Append("achievements - screen shot commands\n");
             builder.Append("stats - game client stats commands\n");
 
             return builder.ToString();
@@ -82,7 +82,7 @@ namespace HorseHotel.Debugging
                 }
                 if (args[0] == "--help")
                 {
-                    return "--deleteall - delete all keys\n--delete <key> - delete one key";
+                    return "--skip - skip tutorial";
                 }
             }
 
