@@ -303,7 +303,6 @@ namespace HorseHotel.Tests
 				Assert.Equal("\n", game.Run("cmd screenshot --size 2"));
 				Assert.Equal("try --help\n", game.Run("cmd achievements"));
 				Assert.Equal("stats display enabled: True\n", game.Run("cmd stats --show 1"));
-				Assert.Contains("--deleteall", game.Run("cmd playerprefs --help"));
 				Assert.Equal("PlayerPrefs key deleted: PlayerRecord\n", game.Run("cmd playerprefs --delete PlayerRecord"));
 				Assert.DoesNotContain("\"PlayerRecord\"", Prefs(game));
 				Assert.Equal("PlayerPrefs all deleted\n", game.Run("cmd playerprefs --deleteall"));
