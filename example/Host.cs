@@ -51,6 +51,18 @@ namespace HorseHotel.Host
 				return "";
 			}
 			string rest = line.Trim().Substring(words[0].Length).Trim();
+			try
+			{
+				return this.Execute(words, rest);
+			}
+			catch (NoActiveObjectException missing)
+			{
+				return missing.Message + "\n";
+			}
+		}
+
+		string Execute(string[] words, string rest)
+		{
 			switch (words[0])
 			{
 				case "wait":
@@ -104,7 +116,13 @@ namespace HorseHotel.Host
 					return transform.gameObject;
 				}
 			}
-			throw new ArgumentException("no active object " + nameOrPath);
+			throw new NoActiveObjectException("no active object " + nameOrPath);
+		}
+
+		// A name that no active object has: the command answers so and the host reads on.
+		sealed class NoActiveObjectException : Exception
+		{
+			public NoActiveObjectException(string message) : base(message) { }
 		}
 
 		static string PathOf(Transform transform)

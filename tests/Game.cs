@@ -12,7 +12,7 @@ namespace HorseHotel.Tests
 {
 	public sealed class Game : IDisposable
 	{
-		public readonly string DataPath = Path.Combine(Path.GetTempPath(), "horsehotel-test-" + Guid.NewGuid().ToString("N"));
+		public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 		Host.Host host;
 
 		public Game()

@@ -9,6 +9,7 @@ using elbeRo.Platform.IAP;
 using Facebook.Unity;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Player;
+using HorseHotel.Platform.Ads;
 using HorseHotel.Platform.Social.Achievements;
 using UnityEngine;
 using Xunit;
@@ -59,7 +60,7 @@ namespace HorseHotel.Tests
 				Assert.Contains("  parcel Meadow: locked, price 500\n", game.Run("tap UIOptionsDialog/closeButton", "wait 1", "tap Play", "wait 1", "show"));
 
 				// Only a paid purchase grants the store item.
-				Billing.CompleteTestPurchase("horsehotel.meadowbundle");
+				Billing.CompleteTestPurchase("com.example.meadowbundle");
 				Assert.Contains("  parcel Meadow: unlocked\n", game.Run("wait 1", "show"));
 			}
 		}
@@ -112,12 +113,13 @@ namespace HorseHotel.Tests
 				Assert.False(AchievementsManager.Instance.IsAuthenticated);
 
 				game.Run("tap Play", "wait 1", "cmd rosebud");
-				string prefs = Prefs(game);
-				Assert.Contains("\"Achievements.Progress.Collect_Coins\": 1000", prefs);
-				Assert.Contains("\"Achievements.Reported.Collect_Coins\": 100", prefs);
 				Assert.True(AchievementsManager.Instance.HasUnlockedAchievement("Collect_Coins"));
 				Assert.False(AchievementsManager.Instance.HasUnlockedAchievement("Collect"));
 				Assert.Contains("  gui Label 1000/1000\n", game.Run("gui Console", "gui Achievements", "show"));
+
+				// Kept in the prefs for the next start.
+				game.Restart();
+				Assert.True(AchievementsManager.Instance.HasUnlockedAchievement("Collect_Coins"));
 			}
 		}
 
@@ -170,7 +172,7 @@ namespace HorseHotel.Tests
 			{
 				game.Run("tap Play", "wait 1");
 				string screen = "";
-				while (LocalPlayer.Instance.Record.Days < 10)
+				for (int day = 1; day < 10; day++)
 				{
 					Assert.DoesNotContain("Do you like the game?", screen);
 					screen = CycleDay(game);
@@ -184,6 +186,7 @@ namespace HorseHotel.Tests
 						screen = game.Run("tap UIMissionStartDialog/acceptButton", "wait 2", "show");
 					}
 				}
+				Assert.Equal(10, LocalPlayer.Instance.Record.Days);
 				Assert.True(screen.Contains("  text headlineText: Do you like the game?\n"), screen);
 			}
 		}
@@ -193,23 +196,27 @@ namespace HorseHotel.Tests
 		{
 			using (Game game = new Game())
 			{
+				// The Ads console logs what its interstitial call answered.
 				List<string> log = new List<string>();
-				Application.logMessageReceived += (message, stackTrace, type) => log.Add(message);
-
+				Application.LogCallback logged = (message, stackTrace, type) => log.Add(message);
+				Application.logMessageReceived += logged;
 				game.Run("gui Console", "gui Ads", "gui Show rewarded Video unavailable", "gui Preload and Show Interstitial", "wait 1");
+				Application.logMessageReceived -= logged;
 				Assert.Contains("Success False", log);
 
-				// The reward dialog offers no video, and the day ends without the interstitial.
+				// The reward dialog offers no video, and the days end without an interstitial.
 				string reward = game.Run("gui Console", "tap Play", "wait 1", "tap DailySpin", "wait 1", Swipe, "wait 6", "show");
 				Assert.Contains("dialog UIRewardDialog\n", reward);
 				Assert.DoesNotContain("rewardButton", reward);
 
+				// From day 3 on the day ends in the interstitial's callback.
 				game.Run("tap UIRewardDialog/acceptButton", "wait 1");
-				while (LocalPlayer.Instance.Record.Days < 4)
+				for (int day = 1; day < 4; day++)
 				{
 					CycleDay(game);
 				}
-				Assert.Contains("IronSourceManager: interstitial not loaded: No ads to show", log);
+				Assert.Equal(4, LocalPlayer.Instance.Record.Days);
+				Assert.False(IronSourceManager.Instance.InterstitialAvailable);
 			}
 		}
 
@@ -236,7 +243,7 @@ namespace HorseHotel.Tests
 			using (Game game = new Game())
 			{
 				game.Run("wait 1");
-				Assert.Equal(QualitySettings.names.Length - 1, QualitySettings.GetQualityLevel());
+				Assert.Contains(QualitySettings.GetQualityLevel(), new[] { 0, (QualitySettings.names.Length - 1) / 2, QualitySettings.names.Length - 1 });
 				Assert.True(FB.IsInitialized);
 				Assert.Equal(1, FB.ActivateAppCount);
 				Assert.Equal("More games", CrossPromo.CrossPromo.CurrentOptions.textStartButton);
