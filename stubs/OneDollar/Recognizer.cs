@@ -18,7 +18,6 @@ namespace OneDollar
 		{
 			public string Name;
 			public List<Vector2> Points;
-			public float[] Vector;
 		}
 
 		private readonly List<Template> templates = new List<Template>();
@@ -33,10 +32,10 @@ namespace OneDollar
 		public void AddGesture<TPoint>(string name, List<TPoint> points)
 		{
 			List<Vector2> normalized = Normalize(points);
-			templates.Add(new Template { Name = name, Points = normalized, Vector = UnistrokeUtils.Vectorize(normalized) });
+			templates.Add(new Template { Name = name, Points = normalized });
 		}
 
-		// protractor: compare by Protractor's cosine distance instead of $1's path distance.
+		// The game asks for $1's path distance only (protractor false).
 		public NBestList Recognize<TPoint>(List<TPoint> points, bool protractor)
 		{
 			NBestList result = new NBestList();
@@ -45,20 +44,10 @@ namespace OneDollar
 				return result;
 			}
 			List<Vector2> candidate = Normalize(points);
-			float[] vector = protractor ? UnistrokeUtils.Vectorize(candidate) : null;
 			foreach (Template template in templates)
 			{
-				float score;
-				if (protractor)
-				{
-					score = 1f / UnistrokeUtils.OptimalCosineDistance(template.Vector, vector);
-				}
-				else
-				{
-					float distance = UnistrokeUtils.DistanceAtBestAngle(candidate, template.Points, -AngleRange, AngleRange, AnglePrecision);
-					score = 1f - distance / HalfDiagonal;
-				}
-				result.AddResult(template.Name, score);
+				float distance = UnistrokeUtils.DistanceAtBestAngle(candidate, template.Points, -AngleRange, AngleRange, AnglePrecision);
+				result.AddResult(template.Name, 1f - distance / HalfDiagonal);
 			}
 			return result;
 		}

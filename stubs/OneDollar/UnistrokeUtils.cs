@@ -1,4 +1,4 @@
-// Stand-in for the $1 unistroke gesture recognizer: the steps of the $1 algorithm (Wobbrock, Wilson and Li, 2007) and Protractor (Li, 2010).
+// Stand-in for the $1 unistroke gesture recognizer: the steps of the $1 algorithm (Wobbrock, Wilson and Li, 2007).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -180,40 +180,6 @@ namespace OneDollar
 				}
 			}
 			return Math.Min(f1, f2);
-		}
-
-		// Protractor: the points as one unit-length vector.
-		internal static float[] Vectorize(List<Vector2> points)
-		{
-			float[] vector = new float[points.Count * 2];
-			float sum = 0f;
-			for (int i = 0; i < points.Count; i++)
-			{
-				vector[2 * i] = points[i].x;
-				vector[2 * i + 1] = points[i].y;
-				sum += points[i].x * points[i].x + points[i].y * points[i].y;
-			}
-			float magnitude = (float)Math.Sqrt(sum);
-			for (int i = 0; i < vector.Length; i++)
-			{
-				vector[i] /= magnitude;
-			}
-			return vector;
-		}
-
-		// Protractor: the angular distance between two vectors at the rotation that fits best, in closed form.
-		internal static float OptimalCosineDistance(float[] v1, float[] v2)
-		{
-			double a = 0.0;
-			double b = 0.0;
-			for (int i = 0; i < v1.Length; i += 2)
-			{
-				a += v1[i] * v2[i] + v1[i + 1] * v2[i + 1];
-				b += v1[i] * v2[i + 1] - v1[i + 1] * v2[i];
-			}
-			double angle = Math.Atan(b / a);
-			double cosine = a * Math.Cos(angle) + b * Math.Sin(angle);
-			return (float)Math.Acos(Math.Max(-1.0, Math.Min(1.0, cosine)));
 		}
 	}
 }
