@@ -110,54 +110,95 @@ namespace HorseHotel.Tests
 			}
 		}
 
+		// The horse's step: the tutorial dialog over the horse, with the finger on it.
+		const string HorseStep = "  text message: Here is your first guest. Tap the horse to look after it.\n";
+		const string StableStep = "  text message: Your guest needs food, water and a clean stable. Tap the stable.\n";
+
+		// Skipped or finished: the stable, the parcels and the horses take taps, and the day starts missions.
+		static void AssertTutorialLeftNothingOff()
+		{
+			Assert.True(LocalPlayer.Instance.TutorialFinished);
+			Assert.True(GameLogic.Missions.MissionManager.StartMissionsOnDayCycle);
+			Assert.True(GameLogic.World.Buildings.Stable.StableController.Instance.StableCollider.enabled);
+			Assert.All(LocalPlayer.Instance.Record.Parcels, parcel => Assert.True(parcel.Controller.Parcel.IsInteractable));
+			Assert.All(LocalPlayer.Instance.Record.Horses, horse => Assert.True(horse.HorseController.IsInteractable));
+		}
+
 		[Fact]
-		public void J27_TheTutorialRunsOnANewGameResumesAfterARestartAndFinishes()
+		public void J27_TheTutorialWalksANewGameThroughItsStepsResumesAfterARestartAndFinishes()
 		{
 			using (Game game = new Game())
 			{
-				string welcome = game.Run("tap Play", "wait 1", "show");
-				Assert.Contains("  text messageText: Welcome to your horse hotel! Tap to go on.\n", welcome);
+				Assert.Contains("  text messageText: Welcome to your horse hotel! Tap to go on.\n", game.Run("tap Play", "wait 1", "show"));
+				Assert.False(LocalPlayer.Instance.TutorialFinished);
+				Assert.Contains("dialog UIMissionStartDialog\n", game.Run("tap UITutorialMessage/background", "wait 1", "show"));
+
+				string horse = game.Run("tap acceptButton", "wait 2", "show");
+				Assert.Contains("dialog UITutorialDialog\n", horse);
+				Assert.Contains(HorseStep, horse);
+				Assert.Contains("dialog UITutorialFinger\n", horse);
+
+				// The horse opens the close-up; the apple the guest brought goes onto the horse.
+				Assert.StartsWith("menu MinigameCloseUp\n", game.Run("tap okButton", "wait 1", "tap Horse(Clone)", "wait 4", "show"));
+				string stable = game.Run("tap okButton", "wait 1", "tap TreatButton", "wait 1", "drag TreatItem(Clone) Horse(Clone) Horse(Clone)", "wait 1", "show");
+				Assert.Contains(StableStep, stable);
+				Assert.Empty(LocalPlayer.Instance.Record.Items);
+
+				game.Restart();
+				Assert.Contains(StableStep, game.Run("tap Play", "wait 1", "show"));
+				Assert.False(LocalPlayer.Instance.Record.Horses.First().HorseController.IsInteractable);
+
+				// The stable's own tutorial: the food starter, then the swipe finger on the lever.
+				string lever = game.Run("tap okButton", "wait 1", "tap Stable", "wait 2", "tap okButton", "wait 1", "tap StartFood", "wait 1", "show");
+				Assert.StartsWith("menu MinigameStableGiveFood\n", lever);
+				Assert.Contains("dialog UITutorialFinger\n", lever);
+				Assert.Contains("  text message: Swipe the lever down to fill the trough.\n", lever);
+				string countdown = game.Run("tap okButton", "wait 1", "path 500,600 500,300", "wait 1", "tap okButton", "wait 1", "tap GoToWater", "wait 1", "tap WaterLever",
+					"wait 1", "tap GoToDirt", "wait 1", "path 300,400 700,400", "wait 4", "show");
+
+				// The countdown waits while the message is up, and runs on once it is tapped.
+				Assert.Contains("  text secondsRemainingText: 3\n", countdown);
+				Assert.Contains("  text messageText: A countdown runs before the night. It waits while you read this. Tap to go on.\n", countdown);
+				Assert.Contains("  text secondsRemainingText: 1\n", game.Run("tap UITutorialMessage/background", "wait 2", "show"));
+				Assert.Contains("  text message: At night your guests rest. Tap the day button to end the day.\n", game.Run("wait 3", "show"));
+				Assert.Contains("dialog UIDayCycleDialog\n", game.Run("tap okButton", "wait 1", "tap CycleDay", "wait 1", "show"));
+
+				string parcels = game.Run("wait 5", "show");
+				Assert.Contains("  text message: More meadows hold more guests. Tap the locked meadow to see its price.\n", parcels);
+				Assert.Contains("dialog UITutorialFinger\n", parcels);
+				Assert.Contains("dialog UnlockParcelDialog\n", game.Run("tap okButton", "wait 1", "tap Meadow", "wait 1", "show"));
+
+				// Two coins finish the first quest: the one in the paddock, then one more as if the clock moved on.
+				game.Run("tap UnlockParcelDialog/closeButton", "wait 1", "tap okButton", "wait 1", "tap Coin(Clone)", "wait 1");
+				LocalPlayer.Instance.Record.NextCollectibleSpawn = DateTime.Now.AddMinutes(-10);
+				Assert.Contains("  text message: Your quests are under the quest button. Finish them for rewards!\n", game.Run("wait 1", "tap Coin(Clone)", "wait 2", "show"));
 				Assert.False(LocalPlayer.Instance.TutorialFinished);
 
-				string mission = game.Run("tap UITutorialMessage/background", "wait 1", "show");
-				Assert.Contains("dialog UIMissionStartDialog\n", mission);
-				string horse = game.Run("tap acceptButton", "wait 2", "show");
-				Assert.Contains("dialog UITutorialFinger\n", horse);
-				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", horse);
-				Assert.Single(LocalPlayer.Instance.Record.Horses);
+				game.Run("tap okButton", "wait 1", "tap Quests", "wait 1", "tap Quest1/finishQuestButton", "wait 2");
+				AssertTutorialLeftNothingOff();
 
 				game.Restart();
-				string resumed = game.Run("tap Play", "wait 1", "show");
-				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", resumed);
-				Assert.Single(LocalPlayer.Instance.Record.Horses);
-
-				game.Run("tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1");
-				Assert.True(LocalPlayer.Instance.TutorialFinished);
-				Assert.Equal(3, LocalPlayer.Instance.Record.Quests.Count);
-
-				game.Restart();
-				string finished = game.Run("tap Play", "wait 1", "show");
-				Assert.DoesNotContain("dialog UITutorialMessage", finished);
-				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				Assert.DoesNotContain("dialog UITutorial", game.Run("tap Play", "wait 1", "show"));
+				AssertTutorialLeftNothingOff();
 			}
 		}
 
 		[Fact]
-		public void J27_AfterHomeAndPlayTheTutorialGoesOnAndItsEndIsSaved()
+		public void J27_AfterHomeAndPlayTheTutorialGoesOnAndSkipTurnsEverythingBackOn()
 		{
 			using (Game game = new Game())
 			{
-				game.Run("tap Play", "wait 1", "tap UITutorialMessage/background", "wait 1", "tap acceptButton", "wait 2", "tap Home", "wait 2");
-				string again = game.Run("tap Play", "wait 2", "show");
-				Assert.Contains("  text messageText: Here is your first guest. Tap the horse to look after it.\n", again);
+				game.Run("tap Play", "wait 1", "tap UITutorialMessage/background", "wait 1", "tap acceptButton", "wait 2", "tap okButton", "wait 1", "tap Horse(Clone)", "wait 4",
+					"tap okButton", "wait 1", "tap TreatButton", "wait 1", "drag TreatItem(Clone) Horse(Clone) Horse(Clone)", "wait 1", "tap Home", "wait 2");
+				Assert.Contains(StableStep, game.Run("tap Play", "wait 2", "show"));
+				Assert.False(LocalPlayer.Instance.Record.Horses.First().HorseController.IsInteractable);
 
-				// The message shown before Home, the horse's again, the quests'.
-				game.Run("tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1", "tap UITutorialMessage/background", "wait 1");
-				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				game.Run("gui Console", "gui Player", SkipTutorial, "gui Console", "wait 1");
+				AssertTutorialLeftNothingOff();
 
 				game.Restart();
-				Assert.DoesNotContain("dialog UITutorialMessage", game.Run("tap Play", "wait 1", "show"));
-				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				Assert.DoesNotContain(StableStep, game.Run("tap Play", "wait 1", "show"));
+				AssertTutorialLeftNothingOff();
 			}
 		}
 
@@ -168,7 +209,7 @@ namespace HorseHotel.Tests
 			{
 				game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "wait 1");
 
-				Assert.True(LocalPlayer.Instance.TutorialFinished);
+				AssertTutorialLeftNothingOff();
 				Assert.Equal(3, LocalPlayer.Instance.Record.Quests.Count);
 				Assert.Empty(LocalPlayer.Instance.Record.Horses);
 			}

@@ -63,7 +63,7 @@ namespace HorseHotel.GameLogic.Player
 		}
 
 		public bool					TutorialFinished {
-			get { return TutorialRuntimeManager.Current.Record.GetBool("TutorialFinished"); }
+			get { return Record.Tutorials.FirstOrDefault().GetBool("TutorialFinished"); }
 		}
 		
 		public PlayerRecord 		Initialize(PlayerRecord record)

@@ -308,6 +308,7 @@ namespace HorseHotel.GameLogic.Player
             if (result)
             {
                 result = collectibles.Remove(collectible);
+                numCollectedItems++;
             }
 
             return result;

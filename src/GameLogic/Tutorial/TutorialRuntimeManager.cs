@@ -226,11 +226,10 @@ namespace HorseHotel.GameLogic.Tutorial
 
 				if (tutorial)
 				{
-					TutorialRuntimeManager.StartTutorial(tutorial);
+					TutorialRuntime runtime = TutorialRuntimeManager.StartTutorial(tutorial);
 					var parameterMapping = MenuManager.Instance.cachedGameObject.GetComponent<TutorialParameterMapping>();
-					// Current is the tutorial just started here, because none was running before
-					// this call.
-					TutorialRuntimeManager.Current.Tutorial.SynchronizeParameters(parameterMapping.ParameterList);
+					// The runtime just started here; a tutorial that exits at once is no longer Current.
+					runtime.Tutorial.SynchronizeParameters(parameterMapping.ParameterList);
 				}
 
 			}
