@@ -129,7 +129,7 @@ namespace HorseHotel.Tests
 		{
 			using (Game game = new Game())
 			{
-				Assert.Contains("  text messageText: Welcome to your horse hotel! Tap to go on.\n", game.Run("tap Play", "wait 1", "show"));
+				Assert.Contains("  text messageText: Welcome! Tap to go on.\n", game.Run("tap Play", "wait 1", "show"));
 				Assert.False(LocalPlayer.Instance.TutorialFinished);
 				Assert.Contains("dialog UIMissionStartDialog\n", game.Run("tap UITutorialMessage/background", "wait 1", "show"));
 
