@@ -46,14 +46,49 @@ namespace HorseHotel.Tests
 
 				string after = game.Run("tap Quest2/finishQuestButton", "wait 2", "show");
 				Assert.Equal(10010 + 50, LocalPlayer.Instance.Record.Credits);
-				Assert.Equal("CollectCoins,FinishDay,UnlockParcel", QuestNames());
-				Assert.Contains("  text descriptionText: Finish a day.\n", after);
+				Assert.Equal("CollectCoins,GiveWater,UnlockParcel", QuestNames());
+				Assert.Contains("  text descriptionText: Give your horses water.\n", after);
 				Assert.Equal(1, SavedPref(game, "Achievements.Progress.Quest_Complete").GetDouble());
 
 				game.Restart();
 				game.Run("tap Play", "wait 1");
-				Assert.Equal("CollectCoins,FinishDay,UnlockParcel", QuestNames());
+				Assert.Equal("CollectCoins,GiveWater,UnlockParcel", QuestNames());
 				Assert.Equal(3, LocalPlayer.Instance.Record.LastQuestChainIndex);
+			}
+		}
+
+		[Fact]
+		public void J24_StableMissionMinigameAndTreatQuestsAdvanceFromTheGameAndPayTheirReward()
+		{
+			using (Game game = new Game())
+			{
+				const string Horse = " Horse(Clone)";
+				string[] descriptions = { "Give your horses water.", "Take in a guest horse.", "Brush a horse.", "Feed a horse an apple." };
+				string[][] steps =
+				{
+					new[] { "tap Stable", "wait 1", "tap GoToWater", "wait 1", "tap WaterLever", "wait 1", "tap Back" },
+					new[] { "tap CycleDay", "wait 3", "tap acceptButton" },
+					new[] { "tap" + Horse, "wait 4", "tap BrushButton", "wait 1", "drag BrushItem" + string.Concat(new[] { "Body", "Mane", "Face", "Tail" }.SelectMany(zone => Enumerable.Repeat(Horse + "/" + zone, 3))) },
+					new[] { "gui Console", "gui Inventory", "gui Apple", "gui Console", "tap" + Horse, "wait 4", "tap TreatButton", "wait 1", "drag TreatItem(Clone)" + Horse + Horse }
+				};
+				const string FinishQuest2 = "tap Quest2/finishQuestButton";
+				game.Run("tap Play", "wait 1", "gui Console", "gui Player", SkipTutorial, "gui Add 10.000 Credits", "gui Console", "tap UITutorialMessage/background", "wait 4");
+
+				// Finishing the credits quest hands out the stable quest; each one finished pays and hands out the next kind.
+				string quests = game.Run("tap Quests", "wait 1", FinishQuest2, "wait 2", "show");
+				for (int quest = 0; quest < steps.Length; quest++)
+				{
+					Assert.Contains("  text descriptionText: " + descriptions[quest] + "\n  text valueText: 0/1\n", quests);
+					string popup = game.Run("tap UIQuestsDialog/closeButton", "wait 1") + game.Run(steps[quest]) + game.Run("wait 1", "show");
+					Assert.Contains("dialog UIQuestUpdateDialog\n  button blocker\n  button closeButton\n  text descriptionText: " + descriptions[quest] + "\n  text valueText: 1/1\n", popup);
+
+					int credits = LocalPlayer.Instance.Record.Credits;
+					Assert.Contains("  text descriptionText: " + descriptions[quest] + "\n  text valueText: 1/1\n", game.Run("wait 4", "tap Quests", "wait 1", "show"));
+					quests = game.Run(FinishQuest2, "wait 2", "show");
+					Assert.Equal(credits + 50, LocalPlayer.Instance.Record.Credits);
+				}
+
+				Assert.Equal("CollectCoins,FinishDay,UnlockParcel", QuestNames());
 			}
 		}
 
