@@ -227,6 +227,10 @@ namespace HorseHotel.Tests
 				game.Run("gui Console", "gui Player", "gui German", "gui Console", "tap IAPShopDialog/closeButton", "wait 1", "tap Shop", "wait 1");
 				Assert.Equal("German", Localizer.CurrentLanguage);
 				Assert.Contains("  text titleText: Apfelkorb\n", game.Run("show"));
+
+				// A new horse in German gets a name from the German table.
+				game.Run("tap IAPShopDialog/closeButton", "wait 1", "gui Console", "gui Horses", "gui Add Horse with new type", "gui Console");
+				Assert.DoesNotContain("Horse.Name", LocalPlayer.Instance.Record.Horses.Single().GetLocalizedName());
 			}
 		}
 
