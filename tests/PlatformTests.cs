@@ -6,6 +6,7 @@ using System.Linq;
 using CrossPromo;
 using elbeRo.Localization;
 using elbeRo.Platform.IAP;
+using elbeRo.Platform.Tracking;
 using Facebook.Unity;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Player;
@@ -248,6 +249,11 @@ namespace HorseHotel.Tests
 
 				game.Run("tap MoreGames");
 				Assert.Equal(State.MoreGames, CrossPromo.CrossPromo.CurrentState);
+
+				// The free build's tracking: the analytics session runs and the shop's click is logged.
+				game.Run("tap Shop", "wait 1", "tap buyButton", "wait 1");
+				Assert.True(GoogleAnalytics.IsSessionStarted);
+				Assert.Equal("IAP Klick", FlurryTracking.Instance.LoggedEvents.Single(logged => logged.Name == "IAP_Interaction_AppleBasket").Parameters.Keys.Single());
 			}
 		}
 

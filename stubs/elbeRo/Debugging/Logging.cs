@@ -10,6 +10,16 @@ namespace elbeRo.Debugging.Logging
 
 		private static event LogHandler onLogCallback;
 
+		static LogCallback()
+		{
+			// A new start is a new process: the last one's handlers go.
+			EngineLoop.Resetting += () =>
+			{
+				if (onLogCallback != null) Application.logMessageReceived -= Forward;
+				onLogCallback = null;
+			};
+		}
+
 		public static event LogHandler OnLogCallback
 		{
 			add
