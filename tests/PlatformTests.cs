@@ -6,6 +6,7 @@ using System.Linq;
 using CrossPromo;
 using elbeRo.Localization;
 using elbeRo.Platform.IAP;
+using elbeRo.Platform.Tracking;
 using Facebook.Unity;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Player;
@@ -234,6 +235,10 @@ namespace HorseHotel.Tests
 				game.Run("gui Console", "gui Player", "gui German", "gui Console", "tap IAPShopDialog/closeButton", "wait 1", "tap Shop", "wait 1");
 				Assert.Equal("German", Localizer.CurrentLanguage);
 				Assert.Contains("  text titleText: Apfelkorb\n", game.Run("show"));
+
+				// A new horse in German gets a name from the German table.
+				game.Run("tap IAPShopDialog/closeButton", "wait 1", "gui Console", "gui Horses", "gui Add Horse with new type", "gui Console");
+				Assert.DoesNotContain("Horse.Name", LocalPlayer.Instance.Record.Horses.Single().GetLocalizedName());
 			}
 		}
 
@@ -251,6 +256,11 @@ namespace HorseHotel.Tests
 
 				game.Run("tap MoreGames");
 				Assert.Equal(State.MoreGames, CrossPromo.CrossPromo.CurrentState);
+
+				// The free build's tracking: the analytics session runs and the shop's click is logged.
+				game.Run("tap Shop", "wait 1", "tap buyButton", "wait 1");
+				Assert.True(GoogleAnalytics.IsSessionStarted);
+				Assert.Equal("IAP Klick", FlurryTracking.Instance.LoggedEvents.Single(logged => logged.Name == "IAP_Interaction_AppleBasket").Parameters.Keys.Single());
 			}
 		}
 
