@@ -257,7 +257,8 @@ namespace HorseHotel.Tests
 				game.Run("tap MoreGames");
 				Assert.Equal(State.MoreGames, CrossPromo.CrossPromo.CurrentState);
 
-				// The free build's tracking: the analytics session runs and the shop's click is logged.
+				// The free build's tracking: the analytics session runs, the start screen's buttons and the shop's click are logged.
+				Assert.Equal("MoreGames", FlurryTracking.Instance.LoggedEvents.Single(logged => logged.Name == "Startscreen Button").Parameters.Keys.Single());
 				game.Run("tap Shop", "wait 1", "tap buyButton", "wait 1");
 				Assert.True(GoogleAnalytics.IsSessionStarted);
 				Assert.Equal("IAP Klick", FlurryTracking.Instance.LoggedEvents.Single(logged => logged.Name == "IAP_Interaction_AppleBasket").Parameters.Keys.Single());

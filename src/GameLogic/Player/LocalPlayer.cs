@@ -205,6 +205,7 @@ namespace HorseHotel.GameLogic.Player
 			
 			if(ret == MissionAcceptResult.Ok)
 			{
+				Platform.Tracking.LogMissionStart(missionRecord);
 				Save();
 			}
 			
@@ -315,6 +316,7 @@ namespace HorseHotel.GameLogic.Player
 				{
 					OnTreatConsumed(treat);
 				}
+				Platform.Tracking.LogTreatUsed(treat.ItemSettings);
 				
 				return true;
 			}
@@ -709,6 +711,7 @@ namespace HorseHotel.GameLogic.Player
 			// The next spin time is based on local device time.
 			Record.NextSpinTime = DateTime.Now + GameSettings.DailySpinInterval;
 			AchievementsManager.TrackAchievement ("Wheel_Spin");
+			Platform.Tracking.LogDailySpin();
 			Save();
 		}
 	}

@@ -150,7 +150,9 @@ namespace HorseHotel.UI.Dialogs
 
 				// The video offer doubles the reward through the mission's multiplier before the
 				// mission is finished.
-				if (IronSourceManager.Instance && IronSourceManager.Instance.RewardedVideoAvailable)
+				bool rewardedVideo = IronSourceManager.Instance && IronSourceManager.Instance.RewardedVideoAvailable;
+				Platform.Tracking.LogMissionFinished(rewardedVideo, GetSuccess(mission.Horse));
+				if (rewardedVideo)
 				{
 					UIRewardedVideoDialog.Instance.Show(mission, done);
 				}

@@ -167,6 +167,7 @@ namespace HorseHotel.UI.Menus.MainMenu
 		#region Buttons
 		private void HandlePlayButtonClickEvent(GameObject button)
 		{
+			Platform.Tracking.LogStartscreenButtonEvent(button.name);
 			// Disabled at once so repeated taps cannot start a second transition.
 			this.SetInteractable(false);
 
@@ -189,12 +190,14 @@ namespace HorseHotel.UI.Menus.MainMenu
 
 		private void HandleOptionsButtonClickEvent(GameObject go)
 		{
+			Platform.Tracking.LogStartscreenButtonEvent(go.name);
 			UIOptionsDialog.Instance.Show();
 		}
 		#region shop button
 
 		private void HandleShopButtonClickEvent(GameObject go)
 		{
+			Platform.Tracking.LogStartscreenButtonEvent(go.name);
 			bool noInternet = Application.internetReachability == NetworkReachability.NotReachable;
 
 			if (IAPManager.Instance.IsConnected && !noInternet || Application.isEditor)
@@ -215,6 +218,7 @@ namespace HorseHotel.UI.Menus.MainMenu
 		#region Achievements Button
 		private void HandleAchievementsButtonClickEvent(GameObject button)
 		{
+			Platform.Tracking.LogStartscreenButtonEvent(button.name);
 			if (AchievementsManager.Instance.IsAuthenticated)
 			{
 				AchievementsManager.Instance.ShowDefaultAchievementsOverlay();
@@ -239,6 +243,7 @@ namespace HorseHotel.UI.Menus.MainMenu
 		#region More Games Button
 		private void HandleMoreGamesButtonClickEvent(GameObject button)
 		{
+			Platform.Tracking.LogStartscreenButtonEvent(button.name);
 			CrossPromo.CrossPromo.SetState(CrossPromo.State.MoreGames);
 		}
 		#endregion
