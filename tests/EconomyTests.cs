@@ -180,6 +180,14 @@ namespace HorseHotel.Tests
 				energy.AddRemoveValueClamped(-energy.Value);
 				game.Run("wait 4");
 				Assert.Equal("Sleep", AiState());
+				// A tap wakes it for the close-up (its sleep effect goes); back in the paddock it sleeps on.
+				UnityEngine.Transform agent = horse.HorseController.HorseAgent.transform;
+				int shown = Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf);
+				game.Run("tap " + Horse, "wait 1");
+				Assert.Equal("Hold", AiState());
+				Assert.Equal(shown - 1, Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf));
+				game.Run("key escape", "wait 2");
+				Assert.Equal("Sleep", AiState());
 				game.Run("gui Console", "gui Horses", "gui +", "gui Console", "wait 1");
 				Assert.NotEqual("Sleep", AiState());
 

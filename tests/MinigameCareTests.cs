@@ -42,19 +42,32 @@ namespace HorseHotel.Tests
 		{
 			using (Game game = GameWithHorse())
 			{
-				string closeUp = game.Run("tap " + Horse, "wait 4", "show");
+				// A second horse makes room: it flees from the one in the close-up, which holds still.
+				game.Run("gui Console", "gui Horses", "gui Add Horse with new type", "gui Console", "wait 1");
+				UnityEngine.Transform camera = HorseHotel.Camera.CameraController.Instance.cachedTransform;
+				UnityEngine.Vector3 paddockView = camera.position;
+				game.Run("tap " + Horse, "wait 1");
+				var states = LocalPlayer.Instance.Record.Horses.Select(horse => horse.HorseController.HorseAgent.GetComponent<elbeRo.GameObjectStateMachine.GameObjectRuntime>().Runtime.CurrentState.UniqueName);
+				Assert.Equal(new[] { "Flee", "Hold" }, states.OrderBy(state => state));
+				// The camera moves to the horse's close-up point.
+				HorseController target = (HorseController)MinigameRuntimeManager.Current.Target;
+				AbstractHorseAgent agent = target.HorseAgent;
+				Assert.True(agent.transform.position + agent.CloseUpCamera.transform.localPosition == camera.position);
+
+				string closeUp = game.Run("wait 3", "show");
 
 				Assert.StartsWith("menu MinigameCloseUp\n", closeUp);
 				foreach (string button in new[] { "Back", "BrushButton", "TreatButton", "MedicineButton", "DressageButton", "LungeButton", "JumpingButton", "PetButton", "HorseFileButton" })
 				{
 					Assert.Contains("  button " + button + "\n", closeUp);
 				}
-				Assert.Contains("  text HorseName: " + TheHorse().GetLocalizedName() + "\n", closeUp);
+				Assert.Contains("  text HorseName: " + target.HorseRecord.GetLocalizedName() + "\n", closeUp);
 
 				string paddock = game.Run("key escape", "wait 1", "show");
 
 				Assert.StartsWith("menu HUD\n", paddock);
 				Assert.Null(MinigameRuntimeManager.Current);
+				Assert.True(paddockView == camera.position);
 			}
 		}
 

@@ -99,9 +99,13 @@ namespace HorseHotel.Tests
 				HorseRecord horse = Start(game, "JumpingButton");
 				int strength = Value(horse, HorseAttributeType.Strength), energy = Value(horse, HorseAttributeType.Energy);
 				Assert.Contains("dialog UICountdownDialog\n", game.Run("show"));
+				// The horse's AI holds it at the start through the countdown.
+				Vector3 start = horse.HorseController.HorseAgent.transform.position;
+				game.Run("wait 2");
+				Assert.Equal(start, horse.HorseController.HorseAgent.transform.position);
 
 				// The horse runs the course (z -32 to -10) past two obstacles (at -26 and -14); a jump near each clears it.
-				game.Run("wait 8", "tap Jump", "wait 8", "tap Jump", "wait 5");
+				game.Run("wait 6", "tap Jump", "wait 8", "tap Jump", "wait 5");
 
 				Assert.Equal(strength + 10, Value(horse, HorseAttributeType.Strength));
 				Assert.Equal(energy - 20, Value(horse, HorseAttributeType.Energy));
