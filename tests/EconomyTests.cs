@@ -9,6 +9,7 @@ using HorseHotel.GameLogic.Missions;
 using HorseHotel.GameLogic.Player;
 using HorseHotel.GameLogic.Quests.Goals;
 using HorseHotel.GameLogic.Quests.Records;
+using HorseHotel.GameLogic.World.Buildings.Stable;
 using Xunit;
 
 namespace HorseHotel.Tests
@@ -241,8 +242,13 @@ namespace HorseHotel.Tests
 		{
 			using (Game game = Start())
 			{
+				UnityEngine.Transform camera = HorseHotel.Camera.CameraController.Instance.cachedTransform;
+				UnityEngine.Vector3 paddockView = camera.position;
 				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Stable", "wait 1", "show"));
+				StableController stable = (StableController)MinigameRuntimeManager.Current.Target;
+				Assert.True(stable.CloseUpCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStableGiveFood\n", game.Run("tap GoToFood", "wait 1", "show"));
+				Assert.True(stable.FoodCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Back", "wait 1", "show"));
 				Assert.False(LocalPlayer.Instance.HasFood);
 
@@ -254,6 +260,7 @@ namespace HorseHotel.Tests
 				Assert.StartsWith("menu HUD\n", screen);
 				Assert.Contains("  stable water yes, food yes, clean yes\n", screen);
 				Assert.Null(MinigameRuntimeManager.Current);
+				Assert.True(paddockView == camera.position);
 
 				game.Restart();
 				Assert.Contains("  stable water yes, food yes, clean yes\n", game.Run("tap Play", "wait 1", "show"));
