@@ -9,7 +9,7 @@ namespace HorseHotel.Tests
 {
 	public class MinigameCareTests
 	{
-		// The horse as the host finds it. Each close-up waits 4 s: the horse's AI holds it still once a graze, shake or visit runs out.
+		// The horse as the host finds it. Each close-up waits 4 s; the camera has reached the horse after half a second.
 		const string Horse = "Horse(Clone)";
 
 		// A game in the paddock with one horse from a mission (the Horses console), the tutorial skipped and its message closed.
