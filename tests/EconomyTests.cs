@@ -9,6 +9,7 @@ using HorseHotel.GameLogic.Missions;
 using HorseHotel.GameLogic.Player;
 using HorseHotel.GameLogic.Quests.Goals;
 using HorseHotel.GameLogic.Quests.Records;
+using HorseHotel.GameLogic.World.Buildings.Stable;
 using Xunit;
 
 namespace HorseHotel.Tests
@@ -180,6 +181,14 @@ namespace HorseHotel.Tests
 				energy.AddRemoveValueClamped(-energy.Value);
 				game.Run("wait 4");
 				Assert.Equal("Sleep", AiState());
+				// A tap wakes it for the close-up (its sleep effect goes); back in the paddock it sleeps on.
+				UnityEngine.Transform agent = horse.HorseController.HorseAgent.transform;
+				int shown = Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf);
+				game.Run("tap " + Horse, "wait 1");
+				Assert.Equal("Hold", AiState());
+				Assert.Equal(shown - 1, Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf));
+				game.Run("key escape", "wait 2");
+				Assert.Equal("Sleep", AiState());
 				game.Run("gui Console", "gui Horses", "gui +", "gui Console", "wait 1");
 				Assert.NotEqual("Sleep", AiState());
 
@@ -233,8 +242,13 @@ namespace HorseHotel.Tests
 		{
 			using (Game game = Start())
 			{
+				UnityEngine.Transform camera = HorseHotel.Camera.CameraController.Instance.cachedTransform;
+				UnityEngine.Vector3 paddockView = camera.position;
 				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Stable", "wait 1", "show"));
+				StableController stable = (StableController)MinigameRuntimeManager.Current.Target;
+				Assert.True(stable.CloseUpCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStableGiveFood\n", game.Run("tap GoToFood", "wait 1", "show"));
+				Assert.True(stable.FoodCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Back", "wait 1", "show"));
 				Assert.False(LocalPlayer.Instance.HasFood);
 
@@ -246,6 +260,7 @@ namespace HorseHotel.Tests
 				Assert.StartsWith("menu HUD\n", screen);
 				Assert.Contains("  stable water yes, food yes, clean yes\n", screen);
 				Assert.Null(MinigameRuntimeManager.Current);
+				Assert.True(paddockView == camera.position);
 
 				game.Restart();
 				Assert.Contains("  stable water yes, food yes, clean yes\n", game.Run("tap Play", "wait 1", "show"));
