@@ -87,11 +87,13 @@ namespace HorseHotel.Tests
 				Assert.StartsWith("menu HUD\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "tap Back", "wait 1", "show"));
 				Assert.Equal(care, Value(HorseAttributeType.Care));
 
-				game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1");
+				// The progress dialog shows the zones brushed.
+				Assert.Contains("dialog UIProgressDialog\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "show"));
 				string result = game.Run("drag BrushItem" + Zones("Body", "Mane", "Face", "Tail"), "show");
 
 				Assert.StartsWith("menu HUD\n", result);
 				Assert.Contains("dialog UIMinigameResultDialog\n", result);
+				Assert.DoesNotContain("dialog UIProgressDialog\n", result);
 				Assert.Contains("  text deltaText: +10\n", result);
 				Assert.Equal(care + 10, Value(HorseAttributeType.Care));
 				Assert.Equal(energy - 10, Value(HorseAttributeType.Energy));

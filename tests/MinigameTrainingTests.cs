@@ -101,7 +101,10 @@ namespace HorseHotel.Tests
 				Assert.Contains("dialog UICountdownDialog\n", game.Run("show"));
 
 				// The horse runs the course (z -32 to -10) past two obstacles (at -26 and -14); a jump near each clears it.
-				game.Run("wait 8", "tap Jump", "wait 8", "tap Jump", "wait 5");
+				// The camera follows the horse's run.
+				game.Run("wait 8");
+				Assert.True(Vector3.Distance(UnityEngine.Camera.main.transform.position, horse.HorseController.HorseAgent.transform.position) < 8);
+				game.Run("tap Jump", "wait 8", "tap Jump", "wait 5");
 
 				Assert.Equal(strength + 10, Value(horse, HorseAttributeType.Strength));
 				Assert.Equal(energy - 20, Value(horse, HorseAttributeType.Energy));
@@ -135,7 +138,9 @@ namespace HorseHotel.Tests
 				int trust = Value(horse, HorseAttributeType.Trust), energy = Value(horse, HorseAttributeType.Energy);
 				Assert.Contains("menu MinigamePet\n", game.Run("show"));
 
-				string shown = game.Run("path 300,800 500,800 700,800", "wait 0.1", "show");
+				// A swipe beside the horse is no stroke; one over it is.
+				Assert.Contains("menu MinigamePet\n", game.Run("path 300,800 500,800 700,800", "wait 0.1", "show"));
+				string shown = game.Run("path Horse(Clone)/Tail Horse(Clone)/Body Horse(Clone)/Face", "wait 0.1", "show");
 
 				Assert.Contains("  text deltaText: +5\n", shown);
 				Assert.Equal(trust + 5, Value(horse, HorseAttributeType.Trust));

@@ -35,4 +35,20 @@ namespace elbeRo.StateMachine.Actions
 			target.Value = target.Value + amount;
 		}
 	}
+
+	// Adds the amount to a float parameter (e.g. the brush zones done, for the progress dialog).
+	[Serializable]
+	public class AddFloatParameter : SerializedAction, IStateMachineAction
+	{
+		[SerializeField]
+		private FloatParameter target = new FloatParameter();
+		[SerializeField]
+		private float amount = 1f;
+
+		public override void OnStateEnter()
+		{
+			base.OnStateEnter();
+			target.Value = target.Value + amount;
+		}
+	}
 }
