@@ -3,6 +3,7 @@ using System.Linq;
 using HorseHotel.GameLogic.Horses;
 using HorseHotel.GameLogic.Minigames;
 using HorseHotel.GameLogic.Player;
+using UnityEngine;
 using Xunit;
 
 namespace HorseHotel.Tests
@@ -31,10 +32,10 @@ namespace HorseHotel.Tests
 			return TheHorse().Attributes.GetAttribute(type).Value;
 		}
 
-		static string Zones(params string[] zones)
+		static string[] Brush(params string[] zones)
 		{
-			// Three frames on each zone: the state is entered, the input is seen, the zone is passed.
-			return string.Join("", zones.Select(zone => string.Concat(Enumerable.Repeat(" " + Horse + "/" + zone, 3))));
+			// A second for the camera to step to the zone, then a stroke of three frames on it (the state is entered, the input is seen, the zone is passed).
+			return zones.SelectMany(zone => new[] { "wait 1", "drag BrushItem" + string.Concat(Enumerable.Repeat(" " + Horse + "/" + zone, 3)) }).ToArray();
 		}
 
 		[Fact]
@@ -87,9 +88,12 @@ namespace HorseHotel.Tests
 				Assert.StartsWith("menu HUD\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "tap Back", "wait 1", "show"));
 				Assert.Equal(care, Value(HorseAttributeType.Care));
 
-				// The progress dialog shows the zones brushed.
-				Assert.Contains("dialog UIProgressDialog\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "show"));
-				string result = game.Run("drag BrushItem" + Zones("Body", "Mane", "Face", "Tail"), "show");
+				// The progress dialog shows the zones brushed; the camera steps from zone to zone and goes back.
+				game.Run("tap " + Horse, "wait 4");
+				Vector3 view = UnityEngine.Camera.main.transform.position;
+				Assert.Contains("dialog UIProgressDialog\n", game.Run("tap BrushButton", "wait 1", "show"));
+				Assert.True(Vector3.Distance(view, UnityEngine.Camera.main.transform.position) > 1);
+				string result = game.Run(Brush("Body", "Mane", "Face", "Tail").Concat(new[] { "show" }).ToArray());
 
 				Assert.StartsWith("menu HUD\n", result);
 				Assert.Contains("dialog UIMinigameResultDialog\n", result);
@@ -98,6 +102,8 @@ namespace HorseHotel.Tests
 				Assert.Equal(care + 10, Value(HorseAttributeType.Care));
 				Assert.Equal(energy - 10, Value(HorseAttributeType.Energy));
 				Assert.Null(MinigameRuntimeManager.Current);
+				game.Run("wait 1");
+				Assert.True(Vector3.Distance(view, UnityEngine.Camera.main.transform.position) < 0.01f);
 			}
 		}
 
