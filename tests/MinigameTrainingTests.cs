@@ -1,4 +1,5 @@
 // J20-J23: dressage, lunge, jumping and pet, each started from the close-up as a player does.
+using System;
 using System.Globalization;
 using System.Linq;
 using elbeRo.StateMachine;
@@ -7,6 +8,7 @@ using HorseHotel.GameLogic.Minigames;
 using HorseHotel.GameLogic.Minigames.Dressage;
 using HorseHotel.GameLogic.Player;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace HorseHotel.Tests
@@ -140,7 +142,8 @@ namespace HorseHotel.Tests
 
 				// A swipe beside the horse is no stroke; one over it is.
 				Assert.Contains("menu MinigamePet\n", game.Run("path 300,800 500,800 700,800", "wait 0.1", "show"));
-				string shown = game.Run("path Horse(Clone)/Tail Horse(Clone)/Body Horse(Clone)/Face", "wait 0.1", "show");
+				Vector2 body = PointerInput.ScreenPositionOf(GameObject.Find("Horse(Clone)/Body"));
+				string shown = game.Run(FormattableString.Invariant($"path {body.x - 100},{body.y} {body.x},{body.y} {body.x + 100},{body.y}"), "wait 0.1", "show");
 
 				Assert.Contains("  text deltaText: +5\n", shown);
 				Assert.Equal(trust + 5, Value(horse, HorseAttributeType.Trust));
