@@ -1,4 +1,5 @@
 // J20-J23: dressage, lunge, jumping and pet, each started from the close-up as a player does.
+using System;
 using System.Globalization;
 using System.Linq;
 using elbeRo.StateMachine;
@@ -7,6 +8,7 @@ using HorseHotel.GameLogic.Minigames;
 using HorseHotel.GameLogic.Minigames.Dressage;
 using HorseHotel.GameLogic.Player;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace HorseHotel.Tests
@@ -105,7 +107,10 @@ namespace HorseHotel.Tests
 				Assert.Equal(start, horse.HorseController.HorseAgent.transform.position);
 
 				// The horse runs the course (z -32 to -10) past two obstacles (at -26 and -14); a jump near each clears it.
-				game.Run("wait 6", "tap Jump", "wait 8", "tap Jump", "wait 5");
+				// The camera follows the horse's run.
+				game.Run("wait 6");
+				Assert.True(Vector3.Distance(UnityEngine.Camera.main.transform.position, horse.HorseController.HorseAgent.transform.position) < 8);
+				game.Run("tap Jump", "wait 8", "tap Jump", "wait 5");
 
 				Assert.Equal(strength + 10, Value(horse, HorseAttributeType.Strength));
 				Assert.Equal(energy - 20, Value(horse, HorseAttributeType.Energy));
@@ -139,7 +144,10 @@ namespace HorseHotel.Tests
 				int trust = Value(horse, HorseAttributeType.Trust), energy = Value(horse, HorseAttributeType.Energy);
 				Assert.Contains("menu MinigamePet\n", game.Run("show"));
 
-				string shown = game.Run("path 300,800 500,800 700,800", "wait 0.1", "show");
+				// A swipe beside the horse is no stroke; one over it is.
+				Assert.Contains("menu MinigamePet\n", game.Run("path 300,800 500,800 700,800", "wait 0.1", "show"));
+				Vector2 body = PointerInput.ScreenPositionOf(GameObject.Find("Horse(Clone)/Body"));
+				string shown = game.Run(FormattableString.Invariant($"path {body.x - 100},{body.y} {body.x},{body.y} {body.x + 100},{body.y}"), "wait 0.1", "show");
 
 				Assert.Contains("  text deltaText: +5\n", shown);
 				Assert.Equal(trust + 5, Value(horse, HorseAttributeType.Trust));
