@@ -101,7 +101,8 @@ namespace HorseHotel.Tests
 				Assert.StartsWith("menu HUD\n", game.Run("tap " + Horse, "wait 4", "tap BrushButton", "wait 1", "tap Back", "wait 1", "show"));
 				Assert.Equal(care, Value(HorseAttributeType.Care));
 
-				// The progress dialog shows the zones brushed; the camera steps from zone to zone and goes back.
+				// The progress dialog shows the zones brushed; the camera steps from zone to zone and goes back to the paddock.
+				Vector3 paddock = UnityEngine.Camera.main.transform.position;
 				game.Run("tap " + Horse, "wait 4");
 				Vector3 view = UnityEngine.Camera.main.transform.position;
 				Assert.Contains("dialog UIProgressDialog\n", game.Run("tap BrushButton", "wait 1", "show"));
@@ -116,7 +117,7 @@ namespace HorseHotel.Tests
 				Assert.Equal(energy - 10, Value(HorseAttributeType.Energy));
 				Assert.Null(MinigameRuntimeManager.Current);
 				game.Run("wait 1");
-				Assert.True(Vector3.Distance(view, UnityEngine.Camera.main.transform.position) < 0.01f);
+				Assert.True(Vector3.Distance(paddock, UnityEngine.Camera.main.transform.position) < 0.01f);
 			}
 		}
 

@@ -145,8 +145,8 @@ namespace HorseHotel.Tests
 				Assert.Contains("menu MinigamePet\n", game.Run("show"));
 
 				// A swipe beside the horse is no stroke; one over it is.
-				Assert.Contains("menu MinigamePet\n", game.Run("path 300,800 500,800 700,800", "wait 0.1", "show"));
 				Vector2 body = PointerInput.ScreenPositionOf(GameObject.Find("Horse(Clone)/Body"));
+				Assert.Contains("menu MinigamePet\n", game.Run(FormattableString.Invariant($"path {body.x - 100},1900 {body.x},1900 {body.x + 100},1900"), "wait 0.1", "show"));
 				string shown = game.Run(FormattableString.Invariant($"path {body.x - 100},{body.y} {body.x},{body.y} {body.x + 100},{body.y}"), "wait 0.1", "show");
 
 				Assert.Contains("  text deltaText: +5\n", shown);
