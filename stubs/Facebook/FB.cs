@@ -14,7 +14,7 @@ namespace Facebook.Unity
 		public static int ActivateAppCount { get; private set; }
 
 		// Price and currency of each logged purchase.
-		public static readonly List<KeyValuePair<float, string>> LoggedPurchases = new List<KeyValuePair<float, string>>();
+		private static readonly List<KeyValuePair<float, string>> loggedPurchases = new List<KeyValuePair<float, string>>();
 
 		public static void Init(Action onInitComplete)
 		{
@@ -37,14 +37,14 @@ namespace Facebook.Unity
 
 		public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
 		{
-			LoggedPurchases.Add(new KeyValuePair<float, string>(logPurchase, currency));
+			loggedPurchases.Add(new KeyValuePair<float, string>(logPurchase, currency));
 		}
 
 		private static void Reset()
 		{
 			IsInitialized = false;
 			ActivateAppCount = 0;
-			LoggedPurchases.Clear();
+			loggedPurchases.Clear();
 			EngineLoop.Resetting -= Reset;
 			hooked = false;
 		}

@@ -12,17 +12,12 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = unscaledTime = unscaledDeltaTime = 0f;
 			frameCount = 0;
-			timeScale = 1f;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
@@ -33,6 +28,8 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
 		static float fixedTimeLeft;
+		// Unity's default fixed timestep.
+		const float FixedDeltaTime = 0.02f;
 
 		public static event Action Resetting;
 		// Per-frame work of other stand-ins (tweens, agents, the UI...), given the frame's scaled deltaTime.
@@ -61,8 +58,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.unscaledDeltaTime = deltaTime;
 			Time.unscaledTime += deltaTime;
-			Time.realtimeSinceStartup += deltaTime;
-			Time.deltaTime = deltaTime * Time.timeScale;
+			Time.deltaTime = deltaTime;
 			Time.time += Time.deltaTime;
 
 			Raise(BeforeUpdate, Time.deltaTime);
@@ -70,10 +66,10 @@ namespace UnityEngine
 
 			fixedTimeLeft += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
-			while (Time.fixedDeltaTime > 0f && fixedTimeLeft >= Time.fixedDeltaTime)
+			while (fixedTimeLeft >= FixedDeltaTime)
 			{
-				fixedTimeLeft -= Time.fixedDeltaTime;
-				Time.deltaTime = Time.fixedDeltaTime;
+				fixedTimeLeft -= FixedDeltaTime;
+				Time.deltaTime = FixedDeltaTime;
 				CallOnRunning("FixedUpdate");
 			}
 			Time.deltaTime = frameDelta;

@@ -16,7 +16,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke()
 		{
@@ -31,7 +30,6 @@ namespace UnityEngine.Events
 
 		public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 		public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke(T0 arg0)
 		{
@@ -44,18 +42,5 @@ namespace UnityEngine.Assertions
 {
 	public static class Assert
 	{
-		public static void IsTrue(bool condition) { IsTrue(condition, null); }
-
-		public static void IsTrue(bool condition, string message)
-		{
-			if (!condition) Debug.LogError("Assertion failed. " + (message ?? "Value was False"));
-		}
-
-		public static void IsNotNull(object value) { IsNotNull(value, null); }
-
-		public static void IsNotNull(object value, string message)
-		{
-			if (value == null || (value is Object o && !o)) Debug.LogError("Assertion failed. " + (message ?? "Value was Null"));
-		}
 	}
 }

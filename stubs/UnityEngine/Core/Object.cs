@@ -67,10 +67,6 @@ namespace UnityEngine
 			EngineLoop.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj) { Lifecycle.DestroyNow(obj); }
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { Lifecycle.DestroyNow(obj); }
-
 		public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, null, null); }
 		public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, null, null); }
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null); }

@@ -13,14 +13,11 @@ namespace UnityEngine.SceneManagement
 
 	public class SceneManager
 	{
-		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-
 		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
 			Debug.Log("LoadScene: " + sceneName + " (" + mode + ")");
-			sceneLoaded?.Invoke(new Scene { sceneName = sceneName }, mode);
 		}
 	}
 }

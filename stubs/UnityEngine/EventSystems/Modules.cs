@@ -6,9 +6,6 @@ namespace UnityEngine.EventSystems
 	public abstract class BaseInputModule : UIBehaviour
 	{
 		protected EventSystem eventSystem { get { return GetComponent<EventSystem>(); } }
-
-		// Unity's EventSystem calls this each frame; here PointerInput sends the pointer's events as the host moves it.
-		public virtual void Process() { }
 	}
 
 	public abstract class PointerInputModule : BaseInputModule

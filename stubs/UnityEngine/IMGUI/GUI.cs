@@ -76,8 +76,6 @@ namespace UnityEngine
 		}
 
 		public static Color color { get; set; } = Color.white;
-		public static Color backgroundColor { get; set; } = Color.white;
-		public static Color contentColor { get; set; } = Color.white;
 		public static bool enabled { get; set; } = true;
 		public static bool changed { get; set; }
 		public static int depth { get; set; }
@@ -86,8 +84,6 @@ namespace UnityEngine
 		internal static void ResetState()
 		{
 			color = Color.white;
-			backgroundColor = Color.white;
-			contentColor = Color.white;
 			enabled = true;
 			changed = false;
 			matrix = Matrix4x4.identity;

@@ -27,12 +27,6 @@ namespace UnityEngine
 
 		public static bool Toggle(bool value, string text, params GUILayoutOption[] options) { return GUIHost.Control("Toggle", text) ? !value : value; }
 
-		public static string TextField(string text, params GUILayoutOption[] options)
-		{
-			GUIHost.Record("TextField", text);
-			return text;
-		}
-
 		// The cell the host presses becomes the selection; otherwise the selection stays.
 		public static int SelectionGrid(int selected, string[] texts, int xCount, params GUILayoutOption[] options)
 		{
@@ -65,13 +59,7 @@ namespace UnityEngine
 		public static void EndScrollView() { }
 
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
 		public static GUILayoutOption MinWidth(float minWidth) { return new GUILayoutOption("MinWidth", minWidth); }
-		public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption("MaxWidth", maxWidth); }
-		public static GUILayoutOption MinHeight(float minHeight) { return new GUILayoutOption("MinHeight", minHeight); }
-		public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption("MaxHeight", maxHeight); }
-		public static GUILayoutOption ExpandWidth(bool expand) { return new GUILayoutOption("ExpandWidth", expand); }
-		public static GUILayoutOption ExpandHeight(bool expand) { return new GUILayoutOption("ExpandHeight", expand); }
 
 		public class HorizontalScope : GUI.Scope
 		{
@@ -85,14 +73,6 @@ namespace UnityEngine
 			public VerticalScope(params GUILayoutOption[] options) { }
 			public VerticalScope(GUIStyle style, params GUILayoutOption[] options) { }
 			protected override void CloseScope() { EndVertical(); }
-		}
-
-		public class ScrollViewScope : GUI.Scope
-		{
-			public Vector2 scrollPosition { get; private set; }
-			public ScrollViewScope(Vector2 scrollPosition, params GUILayoutOption[] options) { this.scrollPosition = scrollPosition; }
-			public ScrollViewScope(Vector2 scrollPosition, bool alwaysShowHorizontal, bool alwaysShowVertical, params GUILayoutOption[] options) { this.scrollPosition = scrollPosition; }
-			protected override void CloseScope() { EndScrollView(); }
 		}
 	}
 }

@@ -32,7 +32,6 @@ namespace UnityEngine
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -74,7 +73,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
 		public static int touchCount { get { return touchList.Count; } }
-		public static Touch[] touches { get { return touchList.ToArray(); } }
 
 		public static Touch GetTouch(int index)
 		{
@@ -112,7 +110,7 @@ namespace UnityEngine
 		{
 			Hook();
 			int index = touchList.FindIndex(t => t.fingerId == fingerId);
-			Touch touch = index >= 0 ? touchList[index] : new Touch { fingerId = fingerId, position = position, tapCount = 1 };
+			Touch touch = index >= 0 ? touchList[index] : new Touch { fingerId = fingerId, position = position };
 			touch.deltaPosition = phase == TouchPhase.Began ? Vector2.zero : touch.deltaPosition + (position - touch.position);
 			touch.position = position;
 			touch.deltaTime = Time.deltaTime;

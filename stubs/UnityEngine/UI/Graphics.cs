@@ -54,11 +54,6 @@ namespace UnityEngine.UI
 		public virtual void SetNativeSize() { }
 
 		// Tints the canvas renderer toward the color over the duration (at once for a zero duration).
-		public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-		{
-			CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
-		}
-
 		public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
 		{
 			if (!useRGB && !useAlpha) return;

@@ -70,11 +70,6 @@ namespace UnityEngine.UI
 		public override void SetLayout() { Place(false); }
 	}
 
-	public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
-	{
-		public override void SetLayout() { Place(true); }
-	}
-
 	public class GridLayoutGroup : LayoutGroup
 	{
 		public enum Constraint

@@ -223,15 +223,6 @@ namespace UnityEngine
 			StartTicking();
 		}
 
-		public void ResetTrigger(string name) { ResetTrigger(StringToHash(name)); }
-
-		public void ResetTrigger(int id)
-		{
-			EnsureValues();
-			if (bools.ContainsKey(id)) bools[id] = false;
-			setTriggers.Remove(id);
-		}
-
 		#endregion
 		#region States
 

@@ -3,8 +3,6 @@ using System;
 
 namespace elbeRo.StateMachine
 {
-	public delegate void StateChangeHandler(IStateMachineRuntime runtime, IState state, IState otherState);
-
 	public interface IState
 	{
 		string Name { get; }

@@ -8,9 +8,6 @@ namespace elbeRo.StateMachine
 {
 	public class StateMachineRuntime : IStateMachineRuntime, IDisposable
 	{
-		public event StateChangeHandler OnStateEnterEvent;
-		public event StateChangeHandler OnStateExitEvent;
-
 		private StateMachineController controller;
 		private SerializedState currentState;
 		// Counts state changes, so a change made from inside a hook stops the hooks of the state left.
@@ -125,14 +122,6 @@ namespace elbeRo.StateMachine
 			{
 				return;
 			}
-			if (OnStateEnterEvent != null)
-			{
-				OnStateEnterEvent(this, next, previous);
-				if (changes != stateChanges || disposed)
-				{
-					return;
-				}
-			}
 
 			var actions = next.Actions;
 			for (int i = 0; i < actions.Count; i++)
@@ -205,10 +194,6 @@ namespace elbeRo.StateMachine
 						conditions[j].OnStateExit();
 					}
 				}
-			}
-			if (OnStateExitEvent != null)
-			{
-				OnStateExitEvent(this, state, next);
 			}
 		}
 

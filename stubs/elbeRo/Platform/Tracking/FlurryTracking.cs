@@ -1,4 +1,4 @@
-// Replacement for the maker's framework (elbeRo): Flurry analytics tracking; keeps the events it is given and sends nothing.
+// Stand-in for the Flurry analytics service, in the maker's framework (elbeRo): keeps the events it is given and sends nothing.
 using System.Collections.Generic;
 using elbeRo.Singleton;
 

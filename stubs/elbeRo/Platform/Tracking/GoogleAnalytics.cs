@@ -1,4 +1,4 @@
-// Replacement for the maker's framework (elbeRo): Google Analytics; keeps the sessions and hits it is given and sends nothing.
+// Stand-in for the Google Analytics service, in the maker's framework (elbeRo): keeps the sessions and hits it is given and sends nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,23 +14,13 @@ namespace elbeRo.Platform.Tracking
 			{
 				hits.Clear();
 				IsSessionStarted = false;
-				TrackingId = null;
 			};
 		}
 
 		public static bool IsSessionStarted { get; private set; }
 
-		public static string TrackingId { get; private set; }
-
-		// What was logged, in order, as text.
-		public static IList<string> Hits
-		{
-			get { return hits; }
-		}
-
 		public static void SessionStart(string trackingId)
 		{
-			TrackingId = trackingId;
 			IsSessionStarted = true;
 			hits.Add("session start");
 		}
