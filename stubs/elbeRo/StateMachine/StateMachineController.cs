@@ -56,11 +56,6 @@ namespace elbeRo.StateMachine
 			GetOrAddParameter(name, ParameterType.Trigger).ObjectValue = true;
 		}
 
-		public void ResetTrigger(string name)
-		{
-			GetOrAddParameter(name, ParameterType.Trigger).ObjectValue = false;
-		}
-
 		public void SetBool(string name, bool value)
 		{
 			GetOrAddParameter(name, ParameterType.Bool).ObjectValue = value;
