@@ -149,9 +149,17 @@ namespace HorseHotel.Tests
 		const string HorseStep = "  text message: Here is your first guest. Tap the horse to look after it.\n";
 		const string StableStep = "  text message: Your guest needs food, water and a clean stable. Tap the stable.\n";
 
-		// Skipped or finished: the stable, the parcels and the horses take taps, and the day starts missions.
+		// The main camera's raycaster: the world takes taps while it is enabled.
+		static UnityEngine.EventSystems.PhysicsRaycaster WorldInput()
+		{
+			return HorseHotel.Camera.CameraController.Instance.GetComponent<UnityEngine.EventSystems.PhysicsRaycaster>();
+		}
+
+		// Skipped or finished: the world, the HUD, the stable, the parcels and the horses take taps, and the day starts missions.
 		static void AssertTutorialLeftNothingOff()
 		{
+			Assert.True(WorldInput().enabled);
+			Assert.All(elbeRo.UI.Window.MenuManager.Instance.GetMenu("HUD").GetComponentsInChildren<elbeRo.UI.UGUI.UGUIEventListener>(true), button => Assert.True(button.Interactable));
 			Assert.True(LocalPlayer.Instance.TutorialFinished);
 			Assert.True(GameLogic.Missions.MissionManager.StartMissionsOnDayCycle);
 			Assert.True(GameLogic.World.Buildings.Stable.StableController.Instance.StableCollider.enabled);
@@ -173,8 +181,8 @@ namespace HorseHotel.Tests
 				Assert.Contains(HorseStep, horse);
 				Assert.Contains("dialog UITutorialFinger\n", horse);
 
-				// The horse opens the close-up; the apple the guest brought goes onto the horse.
-				Assert.StartsWith("menu MinigameCloseUp\n", game.Run("tap okButton", "wait 1", "tap Horse(Clone)", "wait 4", "show"));
+				// The horse opens the close-up, where only the treat button takes a tap; the apple the guest brought goes onto the horse.
+				Assert.StartsWith("menu MinigameCloseUp\n", game.Run("tap okButton", "wait 1", "tap Horse(Clone)", "wait 4", "tap BrushButton", "wait 1", "show"));
 				string stable = game.Run("tap okButton", "wait 1", "tap TreatButton", "wait 1", "drag TreatItem(Clone) Horse(Clone) Horse(Clone)", "wait 1", "show");
 				Assert.Contains(StableStep, stable);
 				Assert.Empty(LocalPlayer.Instance.Record.Items);
@@ -195,8 +203,10 @@ namespace HorseHotel.Tests
 				Assert.Contains("  text secondsRemainingText: 3\n", countdown);
 				Assert.Contains("  text messageText: A countdown runs before the night. It waits while you read this. Tap to go on.\n", countdown);
 				Assert.Contains("  text secondsRemainingText: 1\n", game.Run("tap UITutorialMessage/background", "wait 2", "show"));
+				Assert.False(WorldInput().enabled);
 				Assert.Contains("  text message: At night your guests rest. Tap the day button to end the day.\n", game.Run("wait 3", "show"));
-				Assert.Contains("dialog UIDayCycleDialog\n", game.Run("tap okButton", "wait 1", "tap CycleDay", "wait 1", "show"));
+				// The day button is the one button of the HUD that takes a tap.
+				Assert.Contains("dialog UIDayCycleDialog\n", game.Run("tap okButton", "wait 1", "tap Home", "wait 1", "tap CycleDay", "wait 1", "show"));
 
 				string parcels = game.Run("wait 5", "show");
 				Assert.Contains("  text message: More meadows hold more guests. Tap the locked meadow to see its price.\n", parcels);
