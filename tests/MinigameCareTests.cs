@@ -32,7 +32,7 @@ namespace HorseHotel.Tests
 			return TheHorse().Attributes.GetAttribute(type).Value;
 		}
 
-		static string[] Brush(params string[] zones)
+		internal static string[] Brush(params string[] zones)
 		{
 			// A second for the camera to step to the zone, then a stroke of three frames on it (the state is entered, the input is seen, the zone is passed).
 			return zones.SelectMany(zone => new[] { "wait 1", "drag BrushItem" + string.Concat(Enumerable.Repeat(" " + Horse + "/" + zone, 3)) }).ToArray();

@@ -68,7 +68,7 @@ namespace HorseHotel.Tests
 				{
 					new[] { "tap Stable", "wait 1", "tap GoToWater", "wait 1", "tap WaterLever", "wait 1", "tap Back" },
 					new[] { "tap CycleDay", "wait 3", "tap acceptButton" },
-					new[] { "tap" + Horse, "wait 4", "tap BrushButton" }.Concat(new[] { "Body", "Mane", "Face", "Tail" }.SelectMany(zone => new[] { "wait 1", "drag BrushItem" + string.Concat(Enumerable.Repeat(Horse + "/" + zone, 3)) })).ToArray(),
+					new[] { "tap" + Horse, "wait 4", "tap BrushButton" }.Concat(MinigameCareTests.Brush("Body", "Mane", "Face", "Tail")).ToArray(),
 					new[] { "gui Console", "gui Inventory", "gui Apple", "gui Console", "tap" + Horse, "wait 4", "tap TreatButton", "wait 1", "drag TreatItem(Clone)" + Horse + Horse }
 				};
 				const string FinishQuest2 = "tap Quest2/finishQuestButton";
