@@ -1,4 +1,4 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): initializes at once and keeps what it is given; sends nothing.
+// Stand-in for the Facebook SDK (Facebook.Unity): initializes at once, counts app activations; sends nothing.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,9 +12,6 @@ namespace Facebook.Unity
 		public static bool IsInitialized { get; private set; }
 
 		public static int ActivateAppCount { get; private set; }
-
-		// Price and currency of each logged purchase.
-		private static readonly List<KeyValuePair<float, string>> loggedPurchases = new List<KeyValuePair<float, string>>();
 
 		public static void Init(Action onInitComplete)
 		{
@@ -37,14 +34,12 @@ namespace Facebook.Unity
 
 		public static void LogPurchase(float logPurchase, string currency, Dictionary<string, object> parameters)
 		{
-			loggedPurchases.Add(new KeyValuePair<float, string>(logPurchase, currency));
 		}
 
 		private static void Reset()
 		{
 			IsInitialized = false;
 			ActivateAppCount = 0;
-			loggedPurchases.Clear();
 			EngineLoop.Resetting -= Reset;
 			hooked = false;
 		}
