@@ -181,10 +181,12 @@ namespace HorseHotel.Tests
 				energy.AddRemoveValueClamped(-energy.Value);
 				game.Run("wait 4");
 				Assert.Equal("Sleep", AiState());
-				// A tap wakes it for the close-up (its sleep effect goes); back in the paddock it sleeps on.
+				// A finger on it wakes it for the close-up (its sleep effect goes), though it faces the camera and its signifier stands
+				// over it; back in the paddock it sleeps on.
 				UnityEngine.Transform agent = horse.HorseController.HorseAgent.transform;
 				int shown = Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf);
-				game.Run("tap " + Horse, "wait 1");
+				agent.rotation = UnityEngine.Quaternion.Euler(0, 180, 0);
+				game.Run("wait 1", "path " + Horse, "wait 1");
 				Assert.Equal("Hold", AiState());
 				Assert.Equal(shown - 1, Enumerable.Range(0, agent.childCount).Count(i => agent.GetChild(i).gameObject.activeSelf));
 				game.Run("key escape", "wait 2");
@@ -244,17 +246,21 @@ namespace HorseHotel.Tests
 			{
 				UnityEngine.Transform camera = HorseHotel.Camera.CameraController.Instance.cachedTransform;
 				UnityEngine.Vector3 paddockView = camera.position;
-				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Stable", "wait 1", "show"));
+				// A finger on the stable, and inside it on the starters and the water lever.
+				Assert.StartsWith("menu MinigameStable\n", game.Run("path Stable", "wait 1", "show"));
 				StableController stable = (StableController)MinigameRuntimeManager.Current.Target;
 				Assert.True(stable.CloseUpCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStableGiveFood\n", game.Run("tap GoToFood", "wait 1", "show"));
 				Assert.True(stable.FoodCamera.transform.position == camera.position);
 				Assert.StartsWith("menu MinigameStable\n", game.Run("tap Back", "wait 1", "show"));
 				Assert.False(LocalPlayer.Instance.HasFood);
+				// Back in the paddock the stable takes its tap again.
+				Assert.StartsWith("menu HUD\n", game.Run("tap Back", "wait 1", "show"));
+				Assert.StartsWith("menu MinigameStable\n", game.Run("path Stable", "wait 1", "show"));
 
-				game.Run("tap GoToFood", "wait 1", "path 500,600 500,300", "wait 1");
+				game.Run("path StartFood", "wait 1", "path 500,600 500,300", "wait 1");
 				Assert.True(LocalPlayer.Instance.HasFood);
-				game.Run("tap GoToWater", "wait 1", "tap WaterLever", "wait 1", "tap GoToDirt", "wait 1", "path 300,400 700,400", "wait 1");
+				game.Run("path StartWater", "wait 1", "path WaterLever", "wait 1", "path StartDirt", "wait 1", "path 300,400 700,400", "wait 1");
 
 				string screen = game.Run("show");
 				Assert.StartsWith("menu HUD\n", screen);

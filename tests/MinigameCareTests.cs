@@ -107,7 +107,10 @@ namespace HorseHotel.Tests
 				Vector3 view = UnityEngine.Camera.main.transform.position;
 				Assert.Contains("dialog UIProgressDialog\n", game.Run("tap BrushButton", "wait 1", "show"));
 				Assert.True(Vector3.Distance(view, UnityEngine.Camera.main.transform.position) > 1);
-				string result = game.Run(Brush("Body", "Mane", "Face", "Tail").Concat(new[] { "show" }).ToArray());
+				game.Run(Brush("Body"));
+				// The mane is brushed from the side it falls on.
+				Assert.Equal(TheHorse().IsRightMane ? "RightMane" : "LeftMane", MinigameRuntimeManager.Current.CurrentState.UniqueName);
+				string result = game.Run(Brush("Mane", "Face", "Tail").Concat(new[] { "show" }).ToArray());
 
 				Assert.StartsWith("menu HUD\n", result);
 				Assert.Contains("dialog UIMinigameResultDialog\n", result);

@@ -106,7 +106,8 @@ namespace HorseHotel.Tests
 				Assert.Equal(3, screen.Split('\n').Count(line => line == "  collectible Coin"));
 				Assert.Equal(3, LocalPlayer.Instance.Record.Collectibles.Count);
 
-				screen = game.Run("tap Coin(Clone)", "wait 2", "show");
+				// A finger on a coin picks it up, wherever it lies.
+				screen = game.Run("path Coin(Clone)", "wait 2", "show");
 				Assert.Equal(2, screen.Split('\n').Count(line => line == "  collectible Coin"));
 				Assert.Contains("  player credits 10,", screen);
 				Assert.Equal(1, SavedPref(game, "Achievements.Progress.Collect").GetDouble());
@@ -115,6 +116,8 @@ namespace HorseHotel.Tests
 				screen = game.Run("tap Play", "wait 1", "show");
 				Assert.Equal(2, screen.Split('\n').Count(line => line == "  collectible Coin"));
 				Assert.Equal(10, LocalPlayer.Instance.Record.Credits);
+				game.Run("path Coin(Clone)", "wait 2", "path Coin(Clone)", "wait 2");
+				Assert.Equal(30, LocalPlayer.Instance.Record.Credits);
 			}
 		}
 
@@ -182,7 +185,7 @@ namespace HorseHotel.Tests
 				Assert.Contains("dialog UITutorialFinger\n", horse);
 
 				// The horse opens the close-up, where only the treat button takes a tap; the apple the guest brought goes onto the horse.
-				Assert.StartsWith("menu MinigameCloseUp\n", game.Run("tap okButton", "wait 1", "tap Horse(Clone)", "wait 4", "tap BrushButton", "wait 1", "show"));
+				Assert.StartsWith("menu MinigameCloseUp\n", game.Run("tap okButton", "wait 1", "path Horse(Clone)", "wait 4", "tap BrushButton", "wait 1", "show"));
 				string stable = game.Run("tap okButton", "wait 1", "tap TreatButton", "wait 1", "drag TreatItem(Clone) Horse(Clone) Horse(Clone)", "wait 1", "show");
 				Assert.Contains(StableStep, stable);
 				Assert.Empty(LocalPlayer.Instance.Record.Items);
@@ -192,12 +195,12 @@ namespace HorseHotel.Tests
 				Assert.False(LocalPlayer.Instance.Record.Horses.First().HorseController.IsInteractable);
 
 				// The stable's own tutorial: the food starter, then the swipe finger on the lever.
-				string lever = game.Run("tap okButton", "wait 1", "tap Stable", "wait 2", "tap okButton", "wait 1", "tap StartFood", "wait 1", "show");
+				string lever = game.Run("tap okButton", "wait 1", "path Stable", "wait 2", "tap okButton", "wait 1", "path StartFood", "wait 1", "show");
 				Assert.StartsWith("menu MinigameStableGiveFood\n", lever);
 				Assert.Contains("dialog UITutorialFinger\n", lever);
 				Assert.Contains("  text message: Swipe the lever down to fill the trough.\n", lever);
-				string countdown = game.Run("tap okButton", "wait 1", "path 500,600 500,300", "wait 1", "tap okButton", "wait 1", "tap GoToWater", "wait 1", "tap WaterLever",
-					"wait 1", "tap GoToDirt", "wait 1", "path 300,400 700,400", "wait 4", "show");
+				string countdown = game.Run("tap okButton", "wait 1", "path 500,600 500,300", "wait 1", "tap okButton", "wait 1", "path StartWater", "wait 1", "path WaterLever",
+					"wait 1", "path StartDirt", "wait 1", "path 300,400 700,400", "wait 4", "show");
 
 				// The countdown waits while the message is up, and runs on once it is tapped.
 				Assert.Contains("  text secondsRemainingText: 3\n", countdown);
@@ -211,15 +214,15 @@ namespace HorseHotel.Tests
 				string parcels = game.Run("wait 5", "show");
 				Assert.Contains("  text message: More meadows hold more guests. Tap the locked meadow to see its price.\n", parcels);
 				Assert.Contains("dialog UITutorialFinger\n", parcels);
-				Assert.Contains("dialog UnlockParcelDialog\n", game.Run("tap okButton", "wait 1", "tap Meadow", "wait 1", "show"));
-
-				// Two coins finish the first quest: the one in the paddock, then one more as if the clock moved on.
-				game.Run("tap UnlockParcelDialog/closeButton", "wait 1", "tap okButton", "wait 1", "tap Coin(Clone)", "wait 1");
+				// The coin in the paddock is picked before the meadow is tapped; more come as if the clock moved on.
+				Assert.Contains("dialog UnlockParcelDialog\n", game.Run("tap okButton", "wait 1", "path Coin(Clone)", "wait 2", "path Meadow", "wait 1", "show"));
 				LocalPlayer.Instance.Record.NextCollectibleSpawn = DateTime.Now.AddMinutes(-10);
-				Assert.Contains("  text message: Your quests are under the quest button. Finish them for rewards!\n", game.Run("wait 1", "tap Coin(Clone)", "wait 2", "show"));
+				Assert.Contains("  text message: Your quests are under the quest button. Finish them for rewards!\n",
+					game.Run("tap UnlockParcelDialog/closeButton", "wait 1", "tap okButton", "wait 1", "path Coin(Clone)", "wait 2", "show"));
 				Assert.False(LocalPlayer.Instance.TutorialFinished);
 
-				game.Run("tap okButton", "wait 1", "tap Quests", "wait 1", "tap Quest1/finishQuestButton", "wait 2");
+				// The first quest still takes two coins of its own: the world takes the second.
+				game.Run("tap okButton", "wait 1", "path Coin(Clone)", "wait 2", "tap Quests", "wait 1", "tap Quest1/finishQuestButton", "wait 2");
 				AssertTutorialLeftNothingOff();
 
 				game.Restart();
