@@ -110,11 +110,12 @@ namespace HorseHotel.GameLogic.Minigames
 					gameObject.transform.parent = Instance.cachedTransform;
 
 					var runtime = gameObject.AddComponent<MinigameRuntimeBehaviour>();
-					// Read before Add, so this is the earliest running minigame and never the one
+					// Read before Add, so this is the newest running minigame and never the one
 					// being created.
-					var currentMinigame = Instance.minigameRuntimes.FirstOrDefault();
+					var currentMinigame = Instance.minigameRuntimes.LastOrDefault();
 					Instance.minigameRuntimes.Add(runtime);
 					runtime.Initialize(minigame, target);
+					minigameRuntime = runtime.Runtime;
 
 					if (OnMinigameStarted != null)
 					{
@@ -194,8 +195,8 @@ namespace HorseHotel.GameLogic.Minigames
 				Destroy(minigameRuntime.cachedGameObject);
 			}
 
-			// Resumes the first remaining runtime in start order, which may not be the newest.
-			var currentMinigame = Instance.minigameRuntimes.FirstOrDefault();
+			// Resumes the newest remaining runtime, the one Current now returns.
+			var currentMinigame = Instance.minigameRuntimes.LastOrDefault();
 			if (currentMinigame)
 			{
 				currentMinigame.enabled = true;
