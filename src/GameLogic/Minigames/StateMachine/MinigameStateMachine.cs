@@ -1,3 +1,4 @@
+using System.Linq;
 using HorseHotel.GameLogic.Minigames.StateMachine.States;
 using elbeRo.Graphs;
 using elbeRo.StateMachine;
@@ -8,14 +9,13 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine
 	public sealed class MinigameStateMachine : SerializedStateMachine
 	{
 		/// <summary>
-		/// The cast throws if any node is not a MinigameState, including start, finish and cancel
-		/// states, because array casts check the element type.
+		/// Only the MinigameState nodes; start, finish and cancel states are left out.
 		/// </summary>
 		public States.MinigameState[] States
 		{
 			get
 			{
-				return (States.MinigameState[]) (object) this.nodes.ToArray();
+				return this.nodes.OfType<States.MinigameState>().ToArray();
 			}
 		}
 

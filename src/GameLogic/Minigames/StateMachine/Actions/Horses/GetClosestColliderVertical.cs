@@ -42,7 +42,14 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 		/// </summary>
 		private void GetClosestCollider()
 		{
-			AbstractHorseAgent horseAgent = HorseController.Agent as AbstractHorseAgent;
+			var horseController = HorseController;
+			AbstractHorseAgent horseAgent = horseController ? horseController.Agent as AbstractHorseAgent : null;
+			if (!horseAgent)
+			{
+				result.Value = null;
+				return;
+			}
+
 			UnityEngine.Camera camera = UnityEngine.Camera.main;
 
 			// Distance to the horse is used as screen depth, so the pointer point lands at about

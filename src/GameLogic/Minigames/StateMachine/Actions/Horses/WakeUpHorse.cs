@@ -32,7 +32,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 			bool isTired = false;
 			// Tiredness is checked only when not forced; with force on, the horse always wakes if
 			// it has an animator and a record.
-			if (!force.Value)
+			if (!force.Value && horse && horse.Record is HorseRecord)
 			{
 				var horseRecord = horse.Record as HorseRecord;
 				isTired = horseRecord.IsTired;

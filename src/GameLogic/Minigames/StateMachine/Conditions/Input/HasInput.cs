@@ -32,6 +32,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Input
 		{
 			base.OnStateEntered();
 			this.isValid = false;
+			this.inputTime = 0f;
 		}
 
 		public override void OnStateUpdated()
