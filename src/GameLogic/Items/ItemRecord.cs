@@ -30,7 +30,7 @@ namespace HorseHotel.GameLogic.Items
         [IgnoreDataMember]
     	public string ItemSettingsId { get { return this.itemSettingsId; } }
         [IgnoreDataMember]
-        public UnityEngine.Sprite Icon { get { return this.cachedItem ? this.cachedItem.Image : null; } }
+        public UnityEngine.Sprite Icon { get { return this.ItemSettings ? this.ItemSettings.Image : null; } }
         [IgnoreDataMember]
         public int Price { set { this.attributes.price = value; } get { return this.attributes.price; }  }
         [IgnoreDataMember]

@@ -94,7 +94,7 @@ namespace HorseHotel.GameLogic.Missions
             int duration = missionSettings.Duration.RandomRange();
             MissionRecord missionRecord = new MissionRecord(missionSettings, horseRecord, ownerRecord, ownerNewRecord, duration);
             // Links the horse back to its mission.
-            if(missionRecord)
+            if(missionRecord && horseRecord)
                 horseRecord.Mission = missionRecord;
             return missionRecord;
         }
