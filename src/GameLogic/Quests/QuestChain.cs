@@ -97,7 +97,7 @@ public sealed class QuestChain : ScriptableObject, IIdAsset
         }
       }
     }
-    while (index < this.quests.Count && index != LocalPlayer.Instance.Record.LastQuestChainIndex);
+    while (index < this.quests.Count && index != LocalPlayer.Instance.Record.LastQuestChainIndex % this.quests.Count);
     return (QuestSettings) null;
   }
 

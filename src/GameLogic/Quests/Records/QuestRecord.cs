@@ -189,7 +189,8 @@ namespace HorseHotel.GameLogic.Quests.Records
 		}
 
 		/// <summary>
-		/// Always returns a record: an existing one, or a new one made with cycles 0 and appended.
+		/// Returns an existing record, or a new one made with cycles 0 and appended; a falsy new
+		/// record is returned but not appended, as in the constructor.
 		/// </summary>
 		public QuestGoalRecord CreateOrLoadGoalRecord(AbstractQuestGoal goal)
 		{
@@ -200,7 +201,11 @@ namespace HorseHotel.GameLogic.Quests.Records
 				// Creates goal from quest settings if goal record does not exist yet.
 				// Needed for imported records.
 				record = goal.CreateRecord(this, 0);
-				this.questGoals.Add(record);
+
+				if(record)
+				{
+					this.questGoals.Add(record);
+				}
 			}
 
 			return record;
