@@ -27,7 +27,13 @@ namespace HorseHotel.Database
         [OptionalField(VersionAdded = 2)]
         private Dictionary<string, int> questRepetitions = new Dictionary<string, int>();
         
-        public QuestRuntimeDatabase(QuestRuntimeDatabase rhs) : base(rhs) { }
+        public QuestRuntimeDatabase(QuestRuntimeDatabase rhs) : base(rhs)
+        {
+            if (rhs != null)
+            {
+                this.questRepetitions = new Dictionary<string, int>(rhs.questRepetitions);
+            }
+        }
 
         public QuestRuntimeDatabase() : base() { }
 

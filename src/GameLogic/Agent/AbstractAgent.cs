@@ -40,13 +40,13 @@ namespace HorseHotel.GameLogic.Agent
 
         protected virtual void OnDestroy()
         {
-            // The controller is cleared first, so the Record read below is always null and the
-            // record's controller link is not cleared here.
+            // The record is read before the controller is cleared, since it is reached through it.
+            var record = Record;
             Controller = null;
 
-            if(Record != null)
+            if(record != null)
             {
-                Record.Controller = null;
+                record.Controller = null;
             }
         }
 

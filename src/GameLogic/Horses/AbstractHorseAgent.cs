@@ -442,10 +442,10 @@ namespace HorseHotel.GameLogic.Horses
 		{
 			if (show)
 			{
-				if (highlightFX)
+				if (highlightFX && !highlightInstance)
 				{
-					// Each show call spawns another instance; only the last one is tracked and
-					// returned on hide.
+					// One instance at a time: a show while one is shown keeps it, and hide returns
+					// it.
 					highlightInstance = GameObjectPool.Instantiate(highlightFX, cachedTransform,
 						cachedTransform.position + highlightOffset);
 				}

@@ -7,5 +7,6 @@ namespace HorseHotel.GameLogic.Missions
 	{
 		None			= 0,
 		AlreadyFinished	= 1 << 0,
+		NotFinished		= 1 << 1,
 	}
 }

@@ -143,7 +143,7 @@ namespace HorseHotel.GameLogic.Missions
             // A positive DaysLeft sets the flag, so the mission can finish only once no days are
             // left.
             if (DaysLeft > 0)
-                error |= MissionFinishError.AlreadyFinished;
+                error |= MissionFinishError.NotFinished;
 
             return error;
         }
