@@ -227,6 +227,9 @@ namespace HorseHotel.Tests
 				game.Run("tap background", "wait 1", "tap Stable", "wait 1", "tap GoToWater", "wait 1", "tap WaterLever", "wait 1", "tap Back", "wait 1");
 				Assert.Contains("  text messageText: The horses need food.\n", game.Run("tap CycleDay", "wait 1", "show"));
 				Assert.Equal(day, Record.Days);
+				// Fed at once: the next refusal replaces the message still on screen.
+				Assert.Contains("  text messageText: The stable needs cleaning.\n", game.Run("tap Stable", "wait 0.3", "tap GoToFood", "wait 0.3",
+					"path 500,600 500,300", "wait 0.3", "tap Back", "wait 0.3", "tap CycleDay", "wait 0.5", "show"));
 
 				game.Run("tap background", "wait 1");
 				game.Run(StableCare);

@@ -97,14 +97,15 @@ namespace HorseHotel.UI.Dialogs
             });
             
             // Cancelling kills the queue runner and hides the current hint before clearing, so the
-            // new message becomes the only one waiting.
+            // new message becomes the only one waiting; the hint is hidden even when the runner
+            // has already finished.
             if(cancelAll == true)
             {
                 if(this.updateQueueCoroutine != null)
                 {
                     this.updateQueueCoroutine.KillCoroutine();
-                    Hide();
                 }
+                Hide();
 
                 this.messageQueue.Clear();
             }
