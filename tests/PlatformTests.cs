@@ -89,6 +89,9 @@ namespace HorseHotel.Tests
 				string wheel = game.Run("tap Play", "wait 1", "tap DailySpin", "wait 1", "show");
 				Assert.Contains("dialog UIDailySpinDialog\n", wheel);
 				Assert.Equal(4, wheel.Split("  text countText: ").Length - 1);
+				// A slow drag across the wheel's left side does not spin it.
+				game.Run("path 500,975 500,963 500,957 500,963");
+				Assert.False(UnityEngine.Object.FindObjectOfType<HorseHotel.UI.Dialogs.UISpinningWheel>().IsSpinning);
 
 				string reward = game.Run(Swipe, "wait 6", "show");
 				Assert.DoesNotContain("dialog UIDailySpinDialog", reward);

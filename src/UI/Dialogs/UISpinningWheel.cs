@@ -232,7 +232,7 @@ namespace HorseHotel.UI.Dialogs
                 this.transform.rotation = Quaternion.AngleAxis(newAngle, Vector3.forward);
                 // Velocity comes only from the last drag frame, so a pause before letting go gives
                 // a slow release.
-                this.velocity = (newAngle - this.lastAngle) / Time.deltaTime;
+                this.velocity = Mathf.DeltaAngle(this.lastAngle, newAngle) / Time.deltaTime;
                 this.lastAngle = newAngle;
             }
         }

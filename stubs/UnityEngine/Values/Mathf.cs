@@ -52,6 +52,15 @@ namespace UnityEngine
 
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+		// The shortest turn from current to target, in degrees (-180..180].
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = (target - current) % 360f;
+			if (delta < 0f) delta += 360f;
+			if (delta > 180f) delta -= 360f;
+			return delta;
+		}
+
 		public static float InverseLerp(float a, float b, float value)
 		{
 			if (a != b) return Clamp01((value - a) / (b - a));
