@@ -213,7 +213,7 @@ namespace HorseHotel.UI.Dialogs
                 offset -= this.cachedRectTransform.position;
                 this.baseAngle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg;
                 this.baseAngle -= Mathf.Atan2(this.transform.right.y, this.transform.right.x) * Mathf.Rad2Deg;
-                this.lastAngle = this.baseAngle;
+                this.lastAngle = Mathf.Atan2(offset.y, offset.x) * Mathf.Rad2Deg - this.baseAngle;
                 this.velocity = 0;
                 if (cachedRigidbody)
                 {
