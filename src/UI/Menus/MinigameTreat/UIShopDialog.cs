@@ -108,8 +108,8 @@ namespace HorseHotel.UI.Menus.MinigameTreat
         }
 
         /// <summary>
-        /// When a bundle is passed in, the dialog stores it but is not shown; ShowInternal runs
-        /// only on the branch that looks up a bundle.
+        /// A bundle passed in is offered as it is; otherwise the first bundle in the database is
+        /// looked up.
         /// </summary>
         public void Show(ItemSettings item, ItemSettings bundleItem = null)
         {
@@ -127,10 +127,9 @@ namespace HorseHotel.UI.Menus.MinigameTreat
                     // order of the database decides which bundle is offered.
                     this.bundleItem = itemSettingsDatabase.FindFirst(e => e.GetComponent<ItemBundleComponent>() != null);
                 }
-
-                this.ShowInternal();
             }
-           
+
+            this.ShowInternal();
         }
 
 
@@ -188,7 +187,7 @@ namespace HorseHotel.UI.Menus.MinigameTreat
         {
             // Credits for the whole bundle are taken at once, and the items are then added over
             // time by a coroutine.
-            if (LocalPlayer.Instance.CanAfford(bundleItem.Price))
+            if (this.bundleItem != null && LocalPlayer.Instance.CanAfford(bundleItem.Price))
             {
                 if (LocalPlayer.Instance.RemoveCredits(bundleItem.Price))
                 {
