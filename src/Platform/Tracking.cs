@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using System.Collections.Generic;
 using Facebook.Unity;
@@ -188,7 +189,7 @@ namespace HorseHotel.Platform
 			{
 				float price = 0.0f;
 				// A price that does not parse is logged as 0, not skipped.
-				float.TryParse(iapData.priceValue, out price);
+				float.TryParse(iapData.priceValue, NumberStyles.Float, CultureInfo.InvariantCulture, out price);
 				
 				// The sku is sent as both item name and code.
 				GoogleAnalytics.LogItemHit(sku, sku, price, transactionId, iapData.currencyCode);
@@ -207,7 +208,7 @@ namespace HorseHotel.Platform
 				float price = 0f;
 				// Skips logging when the currency code is empty or the price does not parse, so
 				// Facebook never gets a zero price.
-				if (!string.IsNullOrEmpty(iapData.currencyCode) && float.TryParse(iapData.priceValue, out price))
+				if (!string.IsNullOrEmpty(iapData.currencyCode) && float.TryParse(iapData.priceValue, NumberStyles.Float, CultureInfo.InvariantCulture, out price))
 				{
 					FB.LogPurchase(
 						price,
