@@ -173,7 +173,7 @@ namespace HorseHotel.UI.Dialogs
             // for the tween and pause.
             while (iterations == -1 || currentIteration >= 0)
             {
-                if(iterations > 0)
+                if(iterations >= 0)
                 {
                     currentIteration--;
                 }
