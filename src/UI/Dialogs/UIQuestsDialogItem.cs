@@ -111,12 +111,10 @@ namespace HorseHotel.UI.Dialogs
             var goal = questRecord.Settings.GetGoal<AbstractQuestGoal>();
             questRecord.TryGetGoalRecord(goal, out QuestGoalRecord goalRecord);
 
-            // Visited is set just before it is tested, so the "In" trigger below never fires and
-            // the slot always goes to Idle.
-            questRecord.Visited = true;
             this.Quest = questRecord;
             bool isSucceeded = this.Quest.GetIsSucceeded();
 
+            // A quest not yet visited plays the "In" animation once; then it counts as visited.
             if (!questRecord.Visited)
             {
                 this.cachedAnimator.SetTrigger("In");
@@ -125,6 +123,7 @@ namespace HorseHotel.UI.Dialogs
             {
                 this.cachedAnimator.Play("Idle");
             }
+            questRecord.Visited = true;
 
             // Removing before adding keeps repeated refreshes from stacking handlers, which would
             // finish the quest several times per click.
