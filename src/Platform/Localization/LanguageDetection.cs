@@ -45,10 +45,12 @@ namespace HorseHotel.Platform.Localization
 			{
 				// Reads the default Java locale through JNI; outside Android this throws and ends
 				// in the catch below.
-				AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale");
-				AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>("getDefault");
-				string language = defaultLocale.Call<string>("toString");
-				return language;
+				using (AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale"))
+				using (AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>("getDefault"))
+				{
+					string language = defaultLocale.Call<string>("toString");
+					return language;
+				}
 			}
 			catch (Exception)
 			{

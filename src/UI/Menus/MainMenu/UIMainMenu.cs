@@ -155,9 +155,11 @@ namespace HorseHotel.UI.Menus.MainMenu
 			// suspend the app (send it to the background) on android devices, rather than ending the app
 			if (!Application.isEditor)
 			{
-				AndroidJavaClass  unityClass       = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-				AndroidJavaObject unityActivity    = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
-				bool              backButtonWorked = unityActivity.Call<bool>("moveTaskToBack", true);
+				using (AndroidJavaClass  unityClass       = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				using (AndroidJavaObject unityActivity    = unityClass.GetStatic<AndroidJavaObject>("currentActivity"))
+				{
+					bool              backButtonWorked = unityActivity.Call<bool>("moveTaskToBack", true);
+				}
 			}
 		}
 
