@@ -68,11 +68,13 @@ namespace HorseHotel.UI.Menus.MinigameDressage
         }
 
         /// <summary>
-        /// Resets all trick icons to the unplayed look so the next session starts clean.
+        /// Stops the gesture preview and resets all trick icons to the unplayed look so the next
+        /// session starts clean.
         /// </summary>
         private void OnDisable()
         {
             AbstractSingleton<EventSystem>.Instance.RemoveListener<DressageTrickEvent>(HandleDressageTrickEvent);
+            StopDrawingGesturePreview();
 
             gestureIcon.enabled = false;
             trickCheckMarks.ForEach(e => e.gameObject.SetActive(false));
@@ -210,11 +212,12 @@ namespace HorseHotel.UI.Menus.MinigameDressage
 
         private void StopDrawingGesturePreview()
         {
-            // Disables drawing and the input trail, then destroys the gesture tween so its
-            // callbacks stop.
+            // Disables drawing, the input trail and the gesture trail, then destroys the gesture
+            // tween so its callbacks stop.
             allowDrawingInput = false;
             var emission = inputTrail.emission;
             emission.enabled = false;
+            gestureTrail.EnableEmission(false);
             if (trailTween != null)
             {
                 trailTween.destroy();
