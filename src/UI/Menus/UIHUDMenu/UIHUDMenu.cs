@@ -129,9 +129,9 @@ namespace HorseHotel.UI.Menus.UIHUDMenu
 			// Uses local time, so a value of zero or below means the daily spin is available now.
 			TimeSpan remainingTime = Player.LocalPlayer.Instance.Record.NextSpinTime - DateTime.Now;
 
-			// The clock shows only while at least one whole second remains; once it hides, the
-			// spin effect shows instead.
-			clock.gameObject.SetActive(remainingTime.TotalSeconds >= 1);
+			// The clock shows while any time remains; once it hides, the spin effect shows instead
+			// and the spin button takes a tap.
+			clock.gameObject.SetActive(remainingTime.TotalSeconds > 0);
 		  dailySpinEffect.SetActive(!clock.gameObject.activeSelf);
 			// The countdown text is only rewritten while it is visible in the hierarchy.
 			if (dailySpinTimerText.gameObject.activeInHierarchy) dailySpinTimerText.text = remainingTime.ToDynamicTimeString();
