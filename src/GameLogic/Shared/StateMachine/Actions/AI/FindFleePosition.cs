@@ -49,8 +49,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
 
         /// <summary>
         /// Aims fleeDistance straight away from fleeFrom. If that point is off the mesh, it keeps
-        /// turning the point about the world origin, not about this object, adding 10 more degrees
-        /// on each pass.
+        /// turning the point about this object, adding 10 more degrees on each pass.
         /// </summary>
         Vector3 GetFleePosition(Vector3 fleeFrom)
         {
@@ -65,7 +64,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
             while(!NavMesh.SamplePosition(fleeTo, out hit, 1f, NavMesh.AllAreas) && iterations < 20)
             {
                 rotation += 10;
-                fleeTo = Quaternion.AngleAxis(rotation, Vector3.up) * fleeTo;
+                fleeTo = fleeFromPosition + Quaternion.AngleAxis(rotation, Vector3.up) * (fleeTo - fleeFromPosition);
                 Debug.DrawLine(fleeFromPosition, fleeTo, Color.yellow, 5f);
                 iterations++;
             }
