@@ -14,7 +14,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Horses
     {
         [SerializeField] private InstanceParameter horse;
         /// <summary>
-        /// Never reset, so after one click this stays true on later entries of the same state.
+        /// Reset on each entry, so a click from an earlier visit of the same state does not count.
         /// </summary>
         private bool isValid;
         
@@ -26,6 +26,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Horses
         public override void OnStateEntered()
         {
             base.OnStateEntered();
+            isValid = false;
             if (horse.Value is HorseRecord)
             {
                 var record = horse.Value as HorseRecord;

@@ -11,8 +11,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Items
         [SerializeField] private bool equals = true;
         
         /// <summary>
-        /// Set by any QuestFinished event and never reset, so a later entry reuses an earlier
-        /// finish.
+        /// Set by any QuestFinished event while the state is active; reset on each entry.
         /// </summary>
         private bool questFinished;
         
@@ -25,6 +24,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Items
         {
             base.OnStateEntered();
             // Listens only while the state is active, so quests finished earlier are not seen.
+            this.questFinished = false;
             AbstractSingleton<EventSystem>.Instance.AddListener<QuestFinished>(HandleQuestFinished);
         }
         

@@ -15,13 +15,14 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Items
         [SerializeField] private bool equals = true;
         
         /// <summary>
-        /// Not reset on entry, so a treat consumed during an earlier visit still counts.
+        /// Reset on entry, so a treat consumed during an earlier visit does not count.
         /// </summary>
         private bool matchingTreatConsumed;
         
         public override void OnStateEntered()
         {
             base.OnStateEntered();
+            matchingTreatConsumed = false;
             LocalPlayer.OnTreatConsumed += HandleTreatConsumed;
         }
         
