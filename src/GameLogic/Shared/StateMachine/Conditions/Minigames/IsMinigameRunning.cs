@@ -21,9 +21,9 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Minigames
                 return isRunning == equals.Value;
             }
 
-            // With no configured minigame, true only when no minigame runtime is active; equals is
-            // ignored here.
-            return !minigame && !((StateMachineRuntime) MinigameRuntimeManager.Current);
+            // A configured minigame is not running when no runtime is active. With no configured
+            // minigame, true only when no minigame runtime is active; equals is ignored here.
+            return minigame ? !equals.Value : !((StateMachineRuntime) MinigameRuntimeManager.Current);
         }
     }
 }
