@@ -38,14 +38,14 @@ namespace HorseHotel.GameLogic.World
             // The record must be set before Collect can run, since Collect reads it.
             CollectibleRecord = collectibleRecord;
 
-            // Auto-collect fires Collect when the three second wait job completes, including when
+            // Auto-collect fires Collect when the three second wait job completes, but not when
             // the job is killed.
             if ( collectibleRecord.AutoCollect )
             {
                 collectCoroutine = Coroutine.Create( WaitAndCollect( 3.0f ), true );
-                // Because the handler runs on kill too, OnReturnedToPool clears the record before
-                // killing.
-                collectCoroutine.OnJobComplete += (wasKilled) => Collect();
+                // The handler runs on kill too, after OnReturnedToPool cleared the record, so a
+                // killed job collects nothing.
+                collectCoroutine.OnJobComplete += (wasKilled) => { if ( !wasKilled ) Collect(); };
             }
         }
 
