@@ -14,7 +14,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
 {
     /// <summary>
     /// Samples a random reachable point within maxDistance of the horse; the result is left
-    /// unchanged when the horse is missing.
+    /// unchanged when the horse is missing or every sample misses.
     /// </summary>
     [AddComponentMenu("HorseHotel/Shared/AI/Get Random Position")]
     public class GetRandomTargetPosition : SerializedAction, IStateMachineAction
@@ -58,8 +58,11 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.AI
                 }
 
                 // If every try misses, hit.position is whatever the failed sample left there, not
-                // a valid point.
-                result.Value = hit.position;
+                // a valid point, so it is not written.
+                if(hit.hit)
+                {
+                    result.Value = hit.position;
+                }
             }
         }
     }
