@@ -17,14 +17,13 @@ namespace HorseHotel.GameLogic.World.Buildings
         private GameObject highlightInstance = null;
 
 		/// <summary>
-		/// Calling show twice spawns a second instance and loses the reference to the first, so
-		/// only the latest one can be returned.
+		/// Calling show twice keeps the first instance and spawns no second one.
 		/// </summary>
 		public void ShowHighlight(bool show)
 		{
 			if(show)
 			{
-				if(highlightFX)
+				if(highlightFX && !this.highlightInstance)
 				{
 					// The instance is parented to this dirt and placed at its position plus
 					// highlightOffset.

@@ -106,11 +106,12 @@ namespace HorseHotel.GameLogic.World.Paddock
 			// Missing record counts as locked.
 			var model = ( Record != null && Record.IsUnlocked ) ? unlockedPrefab : lockedPrefab;
 
-			// The old model is pooled before the new one is made; modelInstance is not cleared, so
-			// with no prefab it keeps a pooled object.
+			// The old model is pooled before the new one is made; modelInstance is cleared, so
+			// with no prefab it keeps no pooled object.
 			if ( modelInstance )
 			{
 				GameObjectPool.ReturnToPool ( modelInstance );
+				modelInstance = null;
 			}
 
 			if ( model )

@@ -66,6 +66,9 @@ namespace HorseHotel.GameLogic.World.Paddock
 		// --------------------------------------------
 		public void Initialize( ParcelRecord record, Parcel parcel )
 		{
+			// Initialized again, the links and interactable controllers of before go first.
+			Dispose ();
+
 			// Links in both directions; Dispose undoes each of these links.
 			Parcel = parcel;
 

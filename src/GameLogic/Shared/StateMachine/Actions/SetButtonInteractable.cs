@@ -27,9 +27,8 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions {
         public override void OnStateEnter() {
             base.OnStateEnter();
 
-            // Runs before the button null check, so forcing the window with an unset button
-            // throws.
-            if (forceWindowInteractable.Value) {
+            // Forcing the window needs a button; an unset or destroyed one changes nothing.
+            if (forceWindowInteractable.Value && button.Value) {
                 var windows = button.Value.GetComponentsInParent<IWindow>(true);
                 if (windows.Length > 0) {
                     // Changes only the nearest enclosing window, which is the first result of

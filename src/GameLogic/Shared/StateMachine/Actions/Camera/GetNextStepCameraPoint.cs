@@ -23,10 +23,10 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.Camera
         {
             base.OnStateEnter();
 
-            // The minigame target is cast to a horse controller and read without a null check, so
-            // this action assumes the running minigame targets a horse.
+            // The minigame target is cast to a horse controller; a target that is no horse gives no
+            // agent unless the horse agent parameter supplies one.
             var horse = MinigameRuntimeManager.Current.Target as HorseController;
-            AbstractHorseAgent agent = horse.HorseAgent;
+            AbstractHorseAgent agent = horse != null ? horse.HorseAgent : null;
 
             // When set, the agent comes from the horse agent parameter instead of the minigame
             // target.

@@ -49,13 +49,13 @@ namespace HorseHotel.GameLogic.Shared.Tutorial.Actions.Minigames
 
         /// <summary>
         /// With everyFrame set, the value is reapplied every update, so later changes to the enable
-        /// parameter take effect while the state is active.
+        /// parameter take effect while the state is active. An instance that is no Collider is skipped.
         /// </summary>
         public override void OnStateUpdated()
         {
             base.OnStateUpdated();
 
-            if(everyFrame && this.colliderInstance.Value != null)
+            if(everyFrame && this.colliderInstance.Value is Collider)
             {
                 var collider = this.colliderInstance.Value as Collider;
                 collider.enabled = this.enable.Value;
