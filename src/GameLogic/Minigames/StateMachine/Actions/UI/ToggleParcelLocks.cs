@@ -22,7 +22,7 @@ namespace HorseHotel.GameLogic.Minigames.Statemachine.Actions.UI
 		{
 			base.OnStateEnter();
 			
-			var player = LocalPlayer.Instance as LocalPlayer;
+			var player = LocalPlayer.Instance;
 			
 			// Unlocked parcels are never touched, so their lock visuals keep whatever active state
 			// they already had.

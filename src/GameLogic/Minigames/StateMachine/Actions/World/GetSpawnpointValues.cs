@@ -30,7 +30,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.World
 			var spawn = spawnpoint.Value as Spawnpoint;
             // When the spawnpoint is missing or not a Spawnpoint, both target parameters keep
             // their previous values.
-            if ((SerializedUnique) spawn)
+            if (spawn)
             {
                 position.Value = spawn.position;
                 rotation.Value = spawn.rotation;

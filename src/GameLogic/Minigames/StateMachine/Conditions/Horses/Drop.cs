@@ -35,7 +35,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					// Every subscription made on entry must be removed in OnStateExit, or a
 					// handler stays attached after the state is left.
@@ -49,7 +49,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					horseRecord.HorseController.HorseAgent.OnDrop -= HandleDropEvent;
 				}

@@ -33,7 +33,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					// The handler must be removed in OnStateExit, or it stays attached after the
 					// state is left.
@@ -47,7 +47,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					horseRecord.HorseController.HorseAgent.OnPointerEnter -= HandlePointerEnter;
 				}

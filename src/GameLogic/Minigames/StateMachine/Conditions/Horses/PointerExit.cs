@@ -31,7 +31,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					// Listening to enter as well lets a return to the horse reset the flag, so
 					// exit then enter gives false.
@@ -46,7 +46,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Conditions.Horses
 			if (horse.Value is HorseRecord)
 			{
 				var horseRecord = horse.Value as HorseRecord;
-				if ((SerializedUnique) horseRecord && horseRecord.HorseController)
+				if (horseRecord && horseRecord.HorseController)
 				{
 					// Both handlers are removed together, which keeps them paired with the two
 					// additions on entry.
