@@ -18,7 +18,6 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Minigames
         {
             base.OnStateEnter();
 
-            MinigameRuntime runtime = Runtime;
             // Read from the property directly; the target may be null or of any type.
             result.Value = Runtime.Target;
         }
