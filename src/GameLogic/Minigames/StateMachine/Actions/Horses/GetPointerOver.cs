@@ -27,7 +27,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 			{
 				// Mobile reads touch 0; elsewhere pointer id -1, the left mouse button in Unity's
 				// input modules.
-				int pointerIndex = Application.isMobilePlatform ? 0 : -1;
+				int pointerIndex = Application.isMobilePlatform ? 0 : AdvancedInputModule.kMouseLeftId;
 				var pointerEventData = AdvancedInputModule.Current.GetLastPointerEventDataPublic(pointerIndex);
 
 				over.Value = pointerEventData != null ? pointerEventData.hovered.Contains(horseController.HorseAgent.cachedGameObject) : false;

@@ -67,7 +67,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Minigames
         private void PerformAction(Animator animator)
         {
             // Mobile reads the first touch, id 0. Desktop reads the mouse pointer, id -1.
-            var pointerId = Application.isMobilePlatform ? 0 : -1;
+            var pointerId = Application.isMobilePlatform ? 0 : AdvancedInputModule.kMouseLeftId;
 
             // get the pointer for the global input module pointer setup.
             var mouse = AdvancedInputModule.Current.GetLastPointerEventDataPublic(pointerId);
