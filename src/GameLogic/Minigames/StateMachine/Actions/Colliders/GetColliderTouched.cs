@@ -30,7 +30,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Colliders
             base.OnStateEnter();
             cachedCollider = givenCollider.Value as Collider;
 
-            GetClosestCollider(cachedCollider);
+            CheckColliderTouched(cachedCollider);
         }
 
         public override void OnStateUpdated()
@@ -39,11 +39,11 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Colliders
 
             if(everyFrame)
             {
-                GetClosestCollider(cachedCollider);
+                CheckColliderTouched(cachedCollider);
             }
         }
 
-        private void GetClosestCollider(Collider collider)
+        private void CheckColliderTouched(Collider collider)
         {
             Ray ray = UnityEngine.Camera.main.ScreenPointToRay(InputHelper.GetInputScreenPosition());
             result.Value = RaycastTarget(ray, collider);
