@@ -81,7 +81,7 @@ public sealed class QuestChain : ScriptableObject, IIdAsset
     int index = LocalPlayer.Instance.Record.LastQuestChainIndex;
     if (index == -1)
     {
-      return (QuestSettings) null;
+      return null;
     }
     do
     {
@@ -90,7 +90,7 @@ public sealed class QuestChain : ScriptableObject, IIdAsset
       if (index < this.quests.Count)
       {
         QuestSettings quest = this.quests[index];
-        if ((bool) (Object) quest && quest.GetIsValid() && !LocalPlayer.Instance.HasQuest(quest))
+        if (quest && quest.GetIsValid() && !LocalPlayer.Instance.HasQuest(quest))
         {
           LocalPlayer.Instance.Record.LastQuestChainIndex = index;
           return quest;
@@ -98,7 +98,7 @@ public sealed class QuestChain : ScriptableObject, IIdAsset
       }
     }
     while (index < this.quests.Count && index != LocalPlayer.Instance.Record.LastQuestChainIndex % this.quests.Count);
-    return (QuestSettings) null;
+    return null;
   }
 
   /// <summary>
@@ -107,6 +107,6 @@ public sealed class QuestChain : ScriptableObject, IIdAsset
   public QuestSettings GetPreviousQuest(QuestSettings quest)
   {
     int index = this.quests.IndexOf(quest);
-    return index > 0 ? this.quests[index - 1] : (QuestSettings) null;
+    return index > 0 ? this.quests[index - 1] : null;
   }
 }

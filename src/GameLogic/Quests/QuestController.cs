@@ -27,8 +27,8 @@ public class QuestController : IDisposable
     this.Record.Controller = this;
     for (int index = 0; index < questRecord.Settings.Goals.Count; ++index)
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) questRecord.Settings.Goals[index];
-      if ((bool) (UnityEngine.Object) goal)
+      AbstractQuestGoal goal = questRecord.Settings.Goals[index];
+      if (goal)
       {
         IQuestGoalController controller = goal.CreateController(questRecord, questRecord.CreateOrLoadGoalRecord(goal));
         this.goalControllers.Add(controller);
@@ -55,9 +55,9 @@ public class QuestController : IDisposable
     int index = this.goalControllers.Count;
     while (--index >= 0)
       this.goalControllers.RemoveAt(index);
-    if (!(bool) this.Record)
+    if (!this.Record)
       return;
-    this.Record.Controller = (QuestController) null;
+    this.Record.Controller = null;
   }
 
   /// <summary>

@@ -22,10 +22,10 @@ public sealed class QuestDatabase : AbstractGenericObjectDatabase<QuestSettings>
   /// </summary>
   public static QuestSettings GetQuestAt(int index)
   {
-    AbstractGenericObjectDatabase<QuestSettings> database = (AbstractGenericObjectDatabase<QuestSettings>) null;
+    AbstractGenericObjectDatabase<QuestSettings> database;
     RuntimeDatabaseManager.TryGetDatabase<QuestSettings>(out database);
     QuestDatabase questDatabase = (QuestDatabase) database;
-    return index >= 0 && index < questDatabase.questChain.Count ? questDatabase.questChain[index] : (QuestSettings) null;
+    return index >= 0 && index < questDatabase.questChain.Count ? questDatabase.questChain[index] : null;
   }
 
   public static QuestSettings GetNextQuest()

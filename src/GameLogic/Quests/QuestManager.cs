@@ -38,7 +38,7 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
 
   public static bool AddQuest(QuestRecord questRecord)
   {
-    return (bool) QuestManager.CreateController(questRecord);
+    return QuestManager.CreateController(questRecord);
   }
 
   public static bool RemoveQuest(QuestController controller)
@@ -61,7 +61,7 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
       QuestController questController = QuestManager.questControllers[index];
       progressResult |= questController.ReportProgress(progress);
     }
-    ObjectPoolManager.ReturnObject((IPoolObject) progress);
+    ObjectPoolManager.ReturnObject(progress);
     return progressResult;
   }
 
@@ -78,7 +78,7 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
       for (int index = 0; index < 3; ++index)
       {
         QuestSettings questAt = QuestDatabase.GetQuestAt(index);
-        if ((bool) (UnityEngine.Object) questAt)
+        if (questAt)
         {
           flag = player.AcceptQuest(new QuestRecord(questAt, 0));
           LocalPlayer.Instance.Record.LastQuestChainIndex = index;
@@ -93,7 +93,7 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
   /// </summary>
   private static QuestController CreateController(QuestRecord record)
   {
-    QuestController questController = (QuestController) null;
+    QuestController questController = null;
     if (record.Controller == null)
     {
       questController = new QuestController(record);

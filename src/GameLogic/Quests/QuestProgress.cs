@@ -52,7 +52,7 @@ public class QuestProgress : IPoolObject
 
   public void OnReturnedToPool()
   {
-    this.goalType = (Type) null;
+    this.goalType = null;
     this.parameters.Clear();
     this.progress = 0;
   }

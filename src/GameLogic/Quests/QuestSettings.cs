@@ -146,11 +146,11 @@ public sealed class QuestSettings : IdAsset
     int count = this.Goals.Count;
     for (int index = 0; index < count; ++index)
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) this.Goals[index];
-      if ((bool) (UnityEngine.Object) goal && type.IsAssignableFrom(goal.GetType()))
+      AbstractQuestGoal goal = this.Goals[index];
+      if (goal && type.IsAssignableFrom(goal.GetType()))
         return goal;
     }
-    return (AbstractQuestGoal) null;
+    return null;
   }
 
   public T GetGoal<T>() where T : AbstractQuestGoal
@@ -158,11 +158,11 @@ public sealed class QuestSettings : IdAsset
     int count = this.Goals.Count;
     for (int index = 0; index < count; ++index)
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) this.Goals[index];
-      if ((bool) (UnityEngine.Object) goal && typeof (T).IsAssignableFrom(goal.GetType()))
-        return (object) goal as T;
+      AbstractQuestGoal goal = this.Goals[index];
+      if (goal && typeof (T).IsAssignableFrom(goal.GetType()))
+        return goal as T;
     }
-    return (T) null;
+    return null;
   }
 
   /// <summary>
@@ -173,8 +173,8 @@ public sealed class QuestSettings : IdAsset
     int count = this.Goals.Count;
     for (int index = 0; index < count; ++index)
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) this.Goals[index];
-      if ((bool) (UnityEngine.Object) goal && type.IsAssignableFrom(goal.GetType()))
+      AbstractQuestGoal goal = this.Goals[index];
+      if (goal && type.IsAssignableFrom(goal.GetType()))
         results.Add(goal);
     }
   }
@@ -186,9 +186,9 @@ public sealed class QuestSettings : IdAsset
     int count = this.Goals.Count;
     for (int index = 0; index < count; ++index)
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) this.Goals[index];
-      if ((bool) (UnityEngine.Object) goal && typeof (T).IsAssignableFrom(goal.GetType()))
-        results.Add((object) goal as T);
+      AbstractQuestGoal goal = this.Goals[index];
+      if (goal && typeof (T).IsAssignableFrom(goal.GetType()))
+        results.Add(goal as T);
     }
   }
 
@@ -197,7 +197,7 @@ public sealed class QuestSettings : IdAsset
   /// </summary>
   public bool TryGetGuestGoal(string id, out AbstractQuestGoal goal)
   {
-    goal = (AbstractQuestGoal) null;
+    goal = null;
     int count = this.goals.Count;
     for (int index = 0; index < count; ++index)
     {

@@ -30,7 +30,7 @@ public sealed class CollectibleGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new CollectibleGoalController(questRecord, this, record);
+    return new CollectibleGoalController(questRecord, this, record);
   }
 
   /// <summary>

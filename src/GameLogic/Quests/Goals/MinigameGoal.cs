@@ -62,7 +62,7 @@ public sealed class MinigameGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new MinigameGoalController(questRecord, this, record);
+    return new MinigameGoalController(questRecord, this, record);
   }
 
   public override QuestGoalRecord CreateRecord(QuestRecord questRecord, int cycles = 0)

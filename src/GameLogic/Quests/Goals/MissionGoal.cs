@@ -27,7 +27,7 @@ public sealed class MissionGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new MissionGoalController(questRecord, this, record);
+    return new MissionGoalController(questRecord, this, record);
   }
 
   public override QuestGoalRecord CreateRecord(QuestRecord questRecord, int cycles = 0)

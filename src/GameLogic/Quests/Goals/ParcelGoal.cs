@@ -1,4 +1,3 @@
-using System;
 using HorseHotel.GameLogic.Player;
 using HorseHotel.GameLogic.Quests.Controller;
 using HorseHotel.GameLogic.Quests.Records;
@@ -30,7 +29,7 @@ public sealed class ParcelGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new PaddockElementGoalController(questRecord, this, record);
+    return new PaddockElementGoalController(questRecord, this, record);
   }
 
   public override QuestGoalRecord CreateRecord(QuestRecord questRecord, int cycles = 0)
@@ -44,6 +43,6 @@ public sealed class ParcelGoal : AbstractQuestGoal
   /// </summary>
   public override bool GetIsValid()
   {
-    return LocalPlayer.Instance.Record.Parcels.CountAll((Predicate<ParcelRecord>) (p => p.IsUnlocked)) < ParcelDatabase.GetMaximumParcelCount();
+    return LocalPlayer.Instance.Record.Parcels.CountAll(p => p.IsUnlocked) < ParcelDatabase.GetMaximumParcelCount();
   }
 }

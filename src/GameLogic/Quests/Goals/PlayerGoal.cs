@@ -25,7 +25,7 @@ public sealed class PlayerGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new PlayerGoalController(questRecord, this, record);
+    return new PlayerGoalController(questRecord, this, record);
   }
 
   public override QuestGoalRecord CreateRecord(QuestRecord questRecord, int cycles = 0)

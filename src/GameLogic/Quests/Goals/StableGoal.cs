@@ -27,7 +27,7 @@ public sealed class StableGoal : AbstractQuestGoal
     QuestRecord questRecord,
     QuestGoalRecord record)
   {
-    return (IQuestGoalController) new StableGoalController(questRecord, this, record);
+    return new StableGoalController(questRecord, this, record);
   }
 
   public override QuestGoalRecord CreateRecord(QuestRecord questRecord, int cycles = 0)

@@ -72,7 +72,7 @@ public class QuestGoalRecord : SerializedUnique
   {
     get
     {
-      AbstractQuestGoal goal = (AbstractQuestGoal) null;
+      AbstractQuestGoal goal;
       if (!this.Quest.Settings.TryGetGuestGoal(this.assetId, out goal))
         return 0;
       float num = goal.Value;
