@@ -66,9 +66,9 @@ public class QuestController : IDisposable
   /// </summary>
   public ReportProgressResult ReportProgress(QuestProgress progress)
   {
-    ReportProgressResult reportProgressResult1 = ReportProgressResult.None;
+    ReportProgressResult result = ReportProgressResult.None;
     if (this.Record.GetIsSucceeded())
-      return reportProgressResult1;
+      return result;
     for (int index = 0; index < this.goalControllers.Count; ++index)
     {
       IQuestGoalController goalController = this.goalControllers[index];
@@ -76,20 +76,19 @@ public class QuestController : IDisposable
       {
         goalController.Record.ReportProgress(progress.Progress);
         // Flags accumulate across goals; GoalFinished is set if any matching goal is now finished.
-        ReportProgressResult reportProgressResult2 = reportProgressResult1 | ReportProgressResult.Reported;
+        result |= ReportProgressResult.Reported;
         if (goalController.Record.GetIsFinished())
-          reportProgressResult2 |= ReportProgressResult.GoalFinished;
-        reportProgressResult1 = reportProgressResult2;
+          result |= ReportProgressResult.GoalFinished;
       }
     }
     // Events and the update dialog fire only when at least one goal matched.
-    if ((int) reportProgressResult1 != 0)
+    if (result != ReportProgressResult.None)
     {
       AbstractSingleton<EventSystem>.Instance.SendEvent<QuestChangedEvent>(@event => @event.Quest = this.Record);
       if (this.Record.GetIsSucceeded())
         AbstractSingleton<EventSystem>.Instance.SendEvent<QuestSucceeded>(@event => @event.Quest = this.Record);
       MonoBehaviourSingleton<UIQuestUpdateDialog>.Instance.Show(this.Record);
     }
-    return reportProgressResult1;
+    return result;
   }
 }

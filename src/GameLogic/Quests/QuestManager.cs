@@ -71,7 +71,7 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
   /// </summary>
   public static bool StartQuestChain(IPlayer player)
   {
-    bool flag = false;
+    bool accepted = false;
     QuestRuntimeDatabase quests = player.Record.Quests;
     if (quests != null && quests.Count < 3)
     {
@@ -80,12 +80,12 @@ public sealed class QuestManager : AbstractSingleton<QuestManager>
         QuestSettings questAt = QuestDatabase.GetQuestAt(index);
         if (questAt)
         {
-          flag = player.AcceptQuest(new QuestRecord(questAt, 0));
+          accepted = player.AcceptQuest(new QuestRecord(questAt, 0));
           LocalPlayer.Instance.Record.LastQuestChainIndex = index;
         }
       }
     }
-    return flag;
+    return accepted;
   }
 
   /// <summary>

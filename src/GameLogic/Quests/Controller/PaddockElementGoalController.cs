@@ -19,10 +19,10 @@ namespace HorseHotel.GameLogic.Quests.Controller
 		public PaddockElementGoalController(QuestRecord questRecord, ParcelGoal questGoal, QuestGoalRecord questGoalRecord)
 		        : base(questRecord, questGoal, questGoalRecord)
 		{
-            int num = LocalPlayer.Instance.Record.Parcels.CountAll((ParcelRecord p) => p.IsUnlocked) - 1;
-            if (questGoalRecord.Progress != num)
+            int unlocks = LocalPlayer.Instance.Record.Parcels.CountAll((ParcelRecord p) => p.IsUnlocked) - 1;
+            if (questGoalRecord.Progress != unlocks)
             {
-                questGoalRecord.ReportProgress(num - questGoalRecord.Progress);
+                questGoalRecord.ReportProgress(unlocks - questGoalRecord.Progress);
             }
         }
 

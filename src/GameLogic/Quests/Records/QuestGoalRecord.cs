@@ -75,11 +75,11 @@ public class QuestGoalRecord : SerializedUnique
       AbstractQuestGoal goal;
       if (!this.Quest.Settings.TryGetGuestGoal(this.assetId, out goal))
         return 0;
-      float num = goal.Value;
+      float scaledValue = goal.Value;
       int cycles = this.Quest.Cycles;
       while (this.Quest.Settings.Repeat && --cycles >= 0)
-        num *= this.Quest.Settings.Multiplier;
-      return Mathf.RoundToInt(num);
+        scaledValue *= this.Quest.Settings.Multiplier;
+      return Mathf.RoundToInt(scaledValue);
     }
   }
 
