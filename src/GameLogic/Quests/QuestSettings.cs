@@ -195,7 +195,7 @@ public sealed class QuestSettings : IdAsset
   /// <summary>
   /// Linear search by goal id; used by goal records to find their goal.
   /// </summary>
-  public bool TryGetGuestGoal(string id, out AbstractQuestGoal goal)
+  public bool TryGetQuestGoal(string id, out AbstractQuestGoal goal)
   {
     goal = null;
     int count = this.goals.Count;

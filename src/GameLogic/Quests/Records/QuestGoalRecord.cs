@@ -73,7 +73,7 @@ public class QuestGoalRecord : SerializedUnique
     get
     {
       AbstractQuestGoal goal;
-      if (!this.Quest.Settings.TryGetGuestGoal(this.assetId, out goal))
+      if (!this.Quest.Settings.TryGetQuestGoal(this.assetId, out goal))
         return 0;
       float scaledValue = goal.Value;
       int cycles = this.Quest.Cycles;
