@@ -464,15 +464,15 @@ namespace HorseHotel.GameLogic.Horses
 		{
 			// The flag comes from IsRightMane: true shows the right mane. With no controller the
 			// right mane is shown.
-			bool isLeftMane = true;
+			bool isRightMane = true;
 
 			if (Controller != null)
 			{
-				isLeftMane = (Controller.Record as HorseRecord).IsRightMane;
+				isRightMane = (Controller.Record as HorseRecord).IsRightMane;
 			}
 
-			rightMane.SetActive(isLeftMane);
-			leftMane.SetActive(!isLeftMane);
+			rightMane.SetActive(isRightMane);
+			leftMane.SetActive(!isRightMane);
 		}
 
 		private void SetUnicornHorn()

@@ -23,12 +23,12 @@ namespace HorseHotel.GameLogic.Items
         public override void Redeem(ItemRecord itemRecord)
         {
             // Reads the bundle list through the item's settings, not from this instance.
-            ItemBundleComponent myItemAttributes = Item.GetComponent<ItemBundleComponent>();
-            for (int i = 0; i < myItemAttributes.BundleItems.Count; i++)
+            ItemBundleComponent itemBundle = Item.GetComponent<ItemBundleComponent>();
+            for (int i = 0; i < itemBundle.BundleItems.Count; i++)
             {
                 // Each bundled settings entry becomes a fresh record; a reference entry resolves
                 // to its target.
-                ItemRecord addedRecord = new ItemRecord(myItemAttributes.BundleItems[i]);
+                ItemRecord addedRecord = new ItemRecord(itemBundle.BundleItems[i]);
                 LocalPlayer.Instance.Record.Items.Add(addedRecord);
                 // One ItemAddedEvent goes out per added record; the passed itemRecord itself is
                 // never added.

@@ -588,12 +588,12 @@ namespace HorseHotel.GameLogic.Player
 				bool tutorialFinished = TutorialFinished;
 				// This is true from day 3 onward. Interstitials are offered once either this or
 				// the tutorial flag holds.
-				bool earlyGame = Record.Days > 2;
+				bool pastEarlyGame = Record.Days > 2;
 
 				// Watching a rewarded video during the day skips the interstitial.
 				if(!WatchedRewardedVideo)
 				{
-					if (tutorialFinished || earlyGame)
+					if (tutorialFinished || pastEarlyGame)
 					{
 						// The day ends in the callback whether or not the ad succeeded. Setting
 						// the flag lets StartDayInternal skip its 2-second wait.
