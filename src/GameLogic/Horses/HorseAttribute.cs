@@ -57,7 +57,7 @@ namespace HorseHotel.GameLogic.Horses
 			Debug.Log("Add " + delta + " to " + type);
 			if (value + delta >= 0)
 			{
-				value = Mathf.Clamp(value + delta, 0, 100);
+				value = Mathf.Clamp(value + delta, HorseAttributes.MinAttributeValue, HorseAttributes.MaxAttributeValue);
 				return true;
 			}
 			else
