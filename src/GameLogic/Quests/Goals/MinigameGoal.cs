@@ -43,18 +43,18 @@ public sealed class MinigameGoal : AbstractQuestGoal
   {
     get
     {
-      string str = string.Empty;
+      string names = string.Empty;
       foreach (HorseType type in Enum.GetValues(typeof (HorseType)))
       {
         // A zero-valued enum member can never match this test, so it is never listed.
         if ((this.horseType & type) != (HorseType) 0)
         {
-          if (!string.IsNullOrEmpty(str))
-            str += ", ";
-          str += Localizer.Get("IAPItem.Name.Horse_" + type.ToString(), null);
+          if (!string.IsNullOrEmpty(names))
+            names += ", ";
+          names += Localizer.Get("IAPItem.Name.Horse_" + type.ToString(), null);
         }
       }
-      return str;
+      return names;
     }
   }
 
