@@ -202,7 +202,7 @@ namespace HorseHotel.GameLogic.World
             var modelComponent = itemRecord.ItemSettings.GetComponent<ModelComponent>();
 
             // Items without a ModelComponent are saved but get no scene object.
-            if ( (bool)modelComponent )
+            if ( modelComponent )
             {
                 var go = GameObjectPool.Instantiate( modelComponent.Model, null, position, rotation );
                 // The pooled model prefab must carry a Collectible component.

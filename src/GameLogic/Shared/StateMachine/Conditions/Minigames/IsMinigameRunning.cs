@@ -15,7 +15,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Minigames
         {
             // A minigame is running when the current runtime exists; then its settings Id is
             // compared with the configured one.
-            if (minigame && ((StateMachineRuntime) MinigameRuntimeManager.Current))
+            if (minigame && MinigameRuntimeManager.Current)
             {
                 bool isRunning = MinigameRuntimeManager.Current.MinigameSettingsInstance.Id == minigame.Id;
                 return isRunning == equals.Value;
@@ -23,7 +23,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Conditions.Minigames
 
             // A configured minigame is not running when no runtime is active. With no configured
             // minigame, true only when no minigame runtime is active; equals is ignored here.
-            return minigame ? !equals.Value : !((StateMachineRuntime) MinigameRuntimeManager.Current);
+            return minigame ? !equals.Value : !MinigameRuntimeManager.Current;
         }
     }
 }
