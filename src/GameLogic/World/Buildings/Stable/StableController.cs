@@ -82,7 +82,7 @@ namespace HorseHotel.GameLogic.World.Buildings.Stable
         /// Passed to Animator.SetFloat by name, so it must match the float parameter name in every
         /// bowl and heap animator exactly.
         /// </summary>
-        private String setFillLevelHash = "SetFillLevel";
+        private String setFillLevelName = "SetFillLevel";
 
         /// <summary>
         /// Only the first StableController to wake becomes the instance; later ones are never
@@ -299,10 +299,10 @@ namespace HorseHotel.GameLogic.World.Buildings.Stable
         /// </summary>
         private void RefreshStableState()
         {
-            foodBowlAnimator.SetFloat( setFillLevelHash, LocalPlayer.Instance.HasFood ? 1 : 0 );
-            waterBowlAnimator.SetFloat( setFillLevelHash, LocalPlayer.Instance.HasWater ? 1 : 0 );
-            dirtHeapAnimator.SetFloat( setFillLevelHash, LocalPlayer.Instance.IsClean ? 0 : 1 );
-            hayHeapAnimator.SetFloat( setFillLevelHash, LocalPlayer.Instance.IsClean ? 1 : 0 );
+            foodBowlAnimator.SetFloat( setFillLevelName, LocalPlayer.Instance.HasFood ? 1 : 0 );
+            waterBowlAnimator.SetFloat( setFillLevelName, LocalPlayer.Instance.HasWater ? 1 : 0 );
+            dirtHeapAnimator.SetFloat( setFillLevelName, LocalPlayer.Instance.IsClean ? 0 : 1 );
+            hayHeapAnimator.SetFloat( setFillLevelName, LocalPlayer.Instance.IsClean ? 1 : 0 );
         }
 
         public override void HandleClickEvent( PointerEventData eventData )
