@@ -111,10 +111,10 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
             // was already given today; the click handler reads this same flag, so the image
             // doubles as the gate.
             medicineButtonBlocker.enabled = target.HorseRecord.Disease == HorseDisease.Healthy || target.HorseRecord.RecievedMedicineToday;
-            brushButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Care).Value >= 100;
-            lungeButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Trust).Value >= 100;
-            dressageButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Agility).Value >= 100;
-            jumpingButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Strength).Value >= 100;
+            brushButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Care).Value >= HorseAttributes.MaxAttributeValue;
+            lungeButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Trust).Value >= HorseAttributes.MaxAttributeValue;
+            dressageButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Agility).Value >= HorseAttributes.MaxAttributeValue;
+            jumpingButtonTick.enabled = target.HorseRecord.Attributes.GetAttribute(HorseAttributeType.Strength).Value >= HorseAttributes.MaxAttributeValue;
         }
 
         protected override void HandleEscapeEvent()
