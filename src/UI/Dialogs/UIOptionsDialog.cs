@@ -43,8 +43,8 @@ namespace HorseHotel.UI.Dialogs
 
             // Slider values are ignored by the lambdas; each handler reads the slider again when
             // it runs.
-            this.musicSlider.onValueChanged.AddListener((a) => this.HandleMusicSliderChangedEvent());
-            this.sfxSlider.onValueChanged.AddListener((a) => this.HandleSfxSliderChangedEvent());
+            this.musicSlider.onValueChanged.AddListener((value) => this.HandleMusicSliderChangedEvent());
+            this.sfxSlider.onValueChanged.AddListener((value) => this.HandleSfxSliderChangedEvent());
 
             UGUIEventListener.Get(this.restoreButton).onPointerClick += this.HandleRestoreButtonClickEvent;
             UGUIEventListener.Get(this.legalButton).onPointerClick += this.HandleLegalButtonClickEvent;

@@ -160,7 +160,7 @@ namespace HorseHotel.UI.Dialogs.IAP
 			boughtIndicator.SetActive(isBought);
 			newIndicator.SetActive(isNew);
 
-			string key		 = Localizer.Get(item.Name);
+			string title	 = Localizer.Get(item.Name);
 			string localized = Localizer.Get(item.Description);
 
 			string stringInCents = string.Empty;
@@ -168,7 +168,7 @@ namespace HorseHotel.UI.Dialogs.IAP
 
 			// Set default data from IAPItemDatabase
 			descriptionText.text	= localized;
-			titleText.text			= key;
+			titleText.text			= title;
 
 			// Disable all the buttons
 			buyButton.gameObject.SetActive(false);
@@ -186,7 +186,7 @@ namespace HorseHotel.UI.Dialogs.IAP
 			{
 				PlayerRecord record	 = LocalPlayer.Instance.IsInitialized ? LocalPlayer.Instance.Record : LocalPlayer.LoadRecord();
 
-				titleText.text		 = key;
+				titleText.text		 = title;
 				descriptionText.text = localized;
 				priceText.text		 = stringInCents;
                 // Coin price is formatted with grouping for the culture named by the "CultureInfo"

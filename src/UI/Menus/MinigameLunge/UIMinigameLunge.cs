@@ -113,12 +113,12 @@ namespace HorseHotel.UI.Menus.MinigameLunge
                 // The first callback returns the signifier to the pool and drops it from the
                 // tracked list, so back-button cleanup only touches signifiers that are still
                 // showing. The second callback passes the precision through to the caller.
-                signifier.Show(trick, input, bodyParts[input.bodyPartType], (UILungeTrickInputSignifier instance1) => {
-                    signifiers.Remove(instance1.cachedGameObject);
-                    GameObjectPool.ReturnToPool(instance1.cachedGameObject);
-                }, (instance1, precision) => {
+                signifier.Show(trick, input, bodyParts[input.bodyPartType], (UILungeTrickInputSignifier finishedSignifier) => {
+                    signifiers.Remove(finishedSignifier.cachedGameObject);
+                    GameObjectPool.ReturnToPool(finishedSignifier.cachedGameObject);
+                }, (finishedSignifier, precision) => {
 
-                    successCallback(instance1, precision);
+                    successCallback(finishedSignifier, precision);
                 });
             }
 
