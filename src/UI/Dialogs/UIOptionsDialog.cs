@@ -71,9 +71,7 @@ namespace HorseHotel.UI.Dialogs
             this.musicSlider.value = elbeRo.Audio.AudioManager.GetVolume(elbeRo.Audio.AudioManager.musicCategoryId);
             this.sfxSlider.value = elbeRo.Audio.AudioManager.GetVolume(elbeRo.Audio.AudioManager.sfxCategoryId);
 
-            bool loggedIn = false;
-
-            loggedIn = AchievementsManager.Instance.IsAuthenticated;
+            bool loggedIn = AchievementsManager.Instance.IsAuthenticated;
             // Sign-out is shown only while the achievements service reports an authenticated user.
             this.logOutButton.SetActive(loggedIn);
         }
