@@ -54,9 +54,9 @@ namespace HorseHotel.Database
         /// Returns the first record whose settings equal the given asset; records with missing
         /// settings are logged and skipped.
         /// </summary>
-        public bool TryGetByMissionSettings(QuestSettings questSetting, out QuestRecord missionRecord)
+        public bool TryGetByQuestSettings(QuestSettings questSetting, out QuestRecord questRecord)
         {
-            missionRecord = null;
+            questRecord = null;
 
             foreach (QuestRecord item in this)
             {
@@ -64,7 +64,7 @@ namespace HorseHotel.Database
                 {
                     if (item.Settings == questSetting)
                     {
-                        missionRecord = item;
+                        questRecord = item;
                         return true;
                     }
                 }

@@ -31,9 +31,9 @@ namespace HorseHotel.Database
 
         public TutorialRecord LoadOrCreateRecord(string settingsId)
         {
-            if (RuntimeDatabaseManager.TryGetAsset(settingsId, out TutorialStateMachineController parcelSettings))
+            if (RuntimeDatabaseManager.TryGetAsset(settingsId, out TutorialStateMachineController tutorial))
             {
-                return this.LoadOrCreateRecord(parcelSettings);
+                return this.LoadOrCreateRecord(tutorial);
             }
 
             // An unknown Id yields null and adds nothing.
