@@ -73,8 +73,8 @@ namespace HorseHotel.Input
             
             // Without a parent canvas the drag never starts. isDragging stays false, so OnDrag and
             // OnEndDrag do nothing for this item.
-            Canvas c = this.GetComponentInParent<Canvas>();
-			if (c == null)
+            Canvas canvas = this.GetComponentInParent<Canvas>();
+			if (canvas == null)
 			{
 				return;
 			}
@@ -94,7 +94,7 @@ namespace HorseHotel.Input
 			}
 			else
 			{
-				this.cachedTransform.SetParent(c.transform, false);
+				this.cachedTransform.SetParent(canvas.transform, false);
 			}
 			// As the last sibling, the item draws above everything else under the new parent.
 			this.cachedTransform.SetAsLastSibling();
@@ -105,7 +105,7 @@ namespace HorseHotel.Input
 			}
 			else
 			{
-				this.draggingPlane = c.transform as RectTransform;
+				this.draggingPlane = canvas.transform as RectTransform;
 			}
 
 			// The shared list must not hold the same item twice.
@@ -130,10 +130,10 @@ namespace HorseHotel.Input
 
 			if (this.parent)
 			{
-				LayoutGroup l = this.parent.GetComponentInParent<LayoutGroup>();
-				if (l)
+				LayoutGroup layoutGroup = this.parent.GetComponentInParent<LayoutGroup>();
+				if (layoutGroup)
 				{
-					LayoutRebuilder.MarkLayoutForRebuild(l.GetComponent<RectTransform>());
+					LayoutRebuilder.MarkLayoutForRebuild(layoutGroup.GetComponent<RectTransform>());
 				}
 			}
 
