@@ -36,8 +36,7 @@ namespace HorseHotel.Database
             }
             else
             {
-                bool success = base.Add(record);
-                return success;
+                return base.Add(record);
             }
         }
 

@@ -21,8 +21,7 @@ namespace HorseHotel.Platform.Localization
 		{
 			// GetLanguage returns a locale string such as "hi_IN", or "Error" when the Java call
 			// fails.
-			string language = string.Empty;
-			language = GetLanguage();
+			string language = GetLanguage();
 			Debug.Log("Found Language: " + language);
 
 			// Only a Hindi locale changes the language; every other result keeps the current
@@ -48,8 +47,7 @@ namespace HorseHotel.Platform.Localization
 				using (AndroidJavaClass localeClass = new AndroidJavaClass("java.util.Locale"))
 				using (AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>("getDefault"))
 				{
-					string language = defaultLocale.Call<string>("toString");
-					return language;
+					return defaultLocale.Call<string>("toString");
 				}
 			}
 			catch (Exception)

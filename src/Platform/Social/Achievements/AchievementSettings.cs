@@ -170,8 +170,7 @@ namespace HorseHotel.Platform.Social.Achievements
 			get
 			{
 				// Also keyed by event name, so achievements sharing an event share this flag.
-				bool result = PlayerPrefsManager.GetBool("Achievements.ReportPending." + EventName, false);
-				return result;
+				return PlayerPrefsManager.GetBool("Achievements.ReportPending." + EventName, false);
 			}
 
 			set

@@ -36,9 +36,8 @@ namespace HorseHotel.Platform.Social.Achievements
 
 		protected override void OnStart()
 		{
-			bool loginAutomatically = LoginOnAwake;
 			// The stored choice, defaulting to LoginOnAwake, is read before the check below.
-			loginAutomatically = PlayerPrefsManager.GetBool("GooglePlay.LogInAutomatically", LoginOnAwake);
+			bool loginAutomatically = PlayerPrefsManager.GetBool("GooglePlay.LogInAutomatically", LoginOnAwake);
 
 			// True when LoginOnAwake is set or the last sign-in succeeded; a failed sign-in clears
 			// only the stored flag.
