@@ -339,10 +339,10 @@ namespace UnityEngine
 			// An inline sub-asset.
 			Type actual = json["$type"] != null ? FindType((string)json["$type"]) : type;
 			if (actual == null || actual.IsAbstract || Placeholders.IsHierarchyType(actual)) return Serializer.Skip;
-			Object asset2 = (Object)Serializer.NewInstance(actual);
-			asset2.name = actual.Name;
-			FillAsset(asset2, json, context);
-			return asset2;
+			Object subAsset = (Object)Serializer.NewInstance(actual);
+			subAsset.name = actual.Name;
+			FillAsset(subAsset, json, context);
+			return subAsset;
 		}
 
 		static Object FindInPrefab(GameObject root, string path, Type type)
