@@ -66,8 +66,7 @@ namespace UnityEngine
 			string file = Path.Combine(Root, path + ".json");
 			if (!File.Exists(file)) return null;
 			JToken json = JToken.Parse(File.ReadAllText(file));
-			Object asset = JsonAssets.Create(json as JObject, path, requested, cache);
-			return asset;
+			return JsonAssets.Create(json as JObject, path, requested, cache);
 		}
 	}
 
