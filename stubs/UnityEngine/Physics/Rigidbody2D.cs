@@ -44,7 +44,7 @@ namespace UnityEngine
 		}
 
 		// As Box2D: a dynamic body's spin is damped by 1 / (1 + dt * drag), then every body turns by its spin (scaled time).
-		static void Step(float unscaledDeltaTime)
+		static void Step(float scaledDeltaTime)
 		{
 			float deltaTime = Time.deltaTime;
 			bodies.RemoveAll(body => body == null);
