@@ -126,9 +126,9 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
 
         private void HandleBackButtonClickEvent(GameObject go)
         {
-            // The cast to StateMachineRuntime is used as a truth test, so clicks do nothing when
+            // The current runtime is used as a truth test, so clicks do nothing when
             // no minigame runtime is current.
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 MinigameRuntimeManager.Current.CancelMinigame();
             }
@@ -136,7 +136,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
 
         private void HandleBrushButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartBrush");
@@ -144,7 +144,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         }
         private void HandleTreatButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartTreat");
@@ -154,7 +154,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         {
 			// Medicine is only started while the blocker image is hidden, keeping the rule in one
 			// place with UpdateTicks.
-			if ((StateMachineRuntime)MinigameRuntimeManager.Current && !medicineButtonBlocker.enabled) 
+			if (MinigameRuntimeManager.Current && !medicineButtonBlocker.enabled) 
             {
 				StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
 				controller.SetTrigger("StartMedicine");
@@ -162,7 +162,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         }
         private void HandleJumpingButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartJumping");
@@ -170,7 +170,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         }
         private void HandleLungeButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartLunge");
@@ -178,7 +178,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         }
         private void HandlePetButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartPet");
@@ -190,7 +190,7 @@ namespace HorseHotel.UI.Menus.MinigameCloseUp
         }
         private void HandleDressageButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("StartDressage");

@@ -129,7 +129,7 @@ namespace HorseHotel.UI.Menus.MinigameDressage
 
         private void HandleBackButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("BackButton");

@@ -62,7 +62,7 @@ namespace HorseHotel.UI.Menus.MinigameJumping
 
         private void HandleBackButtonClickEvent(GameObject go)
         {
-            if ((StateMachineRuntime)MinigameRuntimeManager.Current)
+            if (MinigameRuntimeManager.Current)
             {
                 StateMachineController controller = MinigameRuntimeManager.Current.Controller as StateMachineController;
                 controller.SetTrigger("BackButton");
