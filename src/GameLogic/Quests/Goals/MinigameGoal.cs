@@ -47,7 +47,7 @@ public sealed class MinigameGoal : AbstractQuestGoal
       foreach (HorseType type in Enum.GetValues(typeof (HorseType)))
       {
         // A zero-valued enum member can never match this test, so it is never listed.
-        if ((this.horseType & type) != (HorseType) 0)
+        if ((this.horseType & type) != 0)
         {
           if (!string.IsNullOrEmpty(names))
             names += ", ";
@@ -76,6 +76,6 @@ public sealed class MinigameGoal : AbstractQuestGoal
   /// </summary>
   public override bool GetIsValid()
   {
-    return (LocalPlayer.Instance.Record.UnlockedHorseTypes & this.horseType) != (HorseType) 0;
+    return (LocalPlayer.Instance.Record.UnlockedHorseTypes & this.horseType) != 0;
   }
 }
