@@ -72,10 +72,9 @@ namespace OneDollar
             Rect resultingBB = UnistrokeUtils.FindBoundingBox(sized);
 
             // Translate to the right place
-            List<Vector2> centered = new List<Vector2>();
             // The offset is half the sized box. The sized points span 0 to side on each axis, so
             // for a side of 540 the centre lies at 270,270.
-            centered = UnistrokeUtils.TranslateTo(
+            List<Vector2> centered = UnistrokeUtils.TranslateTo(
                 sized,
                 -new Vector2(
                     resultingBB.width / 2,

@@ -236,8 +236,7 @@ namespace HorseHotel.GameLogic.Missions
                 var possibleHorses = database.FindAll(horse => (!checkHorseType || player.Record.IsHorseUnlocked(horse as HorseSettings)) && ((horse as HorseSettings).HorseType & type) != 0);
                 if (possibleHorses.Count > 0)
                 {
-                    var horse = possibleHorses.RandomElement() as HorseSettings;
-                    return horse;
+                    return possibleHorses.RandomElement() as HorseSettings;
                 }
                 else
                 {

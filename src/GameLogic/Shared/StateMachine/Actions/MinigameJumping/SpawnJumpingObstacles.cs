@@ -119,8 +119,7 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.MinigameJumping {
             // Every obstacle is rotated 180 degrees about Y, whatever the course direction, and
             // parented under JumpingGround.
             GameObject instance = GameObjectPool.Instantiate(prefab, JumpingGround.Instance.ParentTransform, nextObstaclePosition, Quaternion.Euler(0, 180, 0));
-            JumpingObstacle obstacle = instance.GetComponent<JumpingObstacle>();
-            return obstacle;
+            return instance.GetComponent<JumpingObstacle>();
         }
         #endregion
     }
