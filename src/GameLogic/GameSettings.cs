@@ -137,8 +137,8 @@ namespace HorseHotel.GameLogic
 		public static ItemSettings GetRandomItem()
 		{
 			// A new weighted list is built on every call from the current collectibles.
-			WeightedRandomList<WeightedRandomItemSettings> maximizedList = new WeightedRandomList<WeightedRandomItemSettings>(Instance.collectibles);
-			return maximizedList.GetItem(UnityEngine.Random.value).ItemSettings;
+			WeightedRandomList<WeightedRandomItemSettings> weightedCollectibles = new WeightedRandomList<WeightedRandomItemSettings>(Instance.collectibles);
+			return weightedCollectibles.GetItem(UnityEngine.Random.value).ItemSettings;
 		}
 
 		public static Sprite GetIconForHorseAttribute(HorseAttributeType type)

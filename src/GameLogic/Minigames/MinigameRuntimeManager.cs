@@ -205,10 +205,10 @@ namespace HorseHotel.GameLogic.Minigames
 
 		public static bool StopMinigame(MinigameRuntime minigameRuntime)
 		{
-			MinigameRuntimeBehaviour currentMinigame;
-			if (TryGetMinigameRuntimeBehaviour(minigameRuntime, out currentMinigame))
+			MinigameRuntimeBehaviour behaviour;
+			if (TryGetMinigameRuntimeBehaviour(minigameRuntime, out behaviour))
 			{
-				StopMinigame(currentMinigame);
+				StopMinigame(behaviour);
 				return true;
 			}
 			else

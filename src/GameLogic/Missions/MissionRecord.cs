@@ -128,12 +128,12 @@ namespace HorseHotel.GameLogic.Missions
         /// </summary>
         public string GetLocalizedDebriefing(int success)
         {
-            string briefing = Localizer.Get(Settings.GetDebriefingLocaId(success));
-            briefing = briefing.Substitute("HORSENAME", Horse.GetLocalizedName());
-            briefing = briefing.Substitute("OWNERNAME", Localizer.Get(Owner.Name));
-            briefing = briefing.Substitute("DURATION", duration + " " + Localizer.Get(duration > 1 ? "Days" : "Day"));
-            briefing = briefing.Substitute("NEWOWNERNAME", Localizer.Get(NewOwner.Name));
-            return briefing;
+            string debriefing = Localizer.Get(Settings.GetDebriefingLocaId(success));
+            debriefing = debriefing.Substitute("HORSENAME", Horse.GetLocalizedName());
+            debriefing = debriefing.Substitute("OWNERNAME", Localizer.Get(Owner.Name));
+            debriefing = debriefing.Substitute("DURATION", duration + " " + Localizer.Get(duration > 1 ? "Days" : "Day"));
+            debriefing = debriefing.Substitute("NEWOWNERNAME", Localizer.Get(NewOwner.Name));
+            return debriefing;
         }
 
         public MissionFinishError CanFinish()
@@ -159,10 +159,10 @@ namespace HorseHotel.GameLogic.Missions
         /// </summary>
         public int GetReward()
         {
-            int xp = Duration * GameSettings.RewardPerDay;
+            int durationReward = Duration * GameSettings.RewardPerDay;
             int credits = Settings.UseDefaultReward ? RandomRewardCredits : Settings.RewardCredits;
             float multi = BonusMultiplier > 0f ? BonusMultiplier : 1f;
-            return Mathf.FloorToInt((xp + credits) * multi);
+            return Mathf.FloorToInt((durationReward + credits) * multi);
         }
     }
 }

@@ -34,8 +34,8 @@ namespace HorseHotel.Platform.PushNotifications
                         {
                             // The bundle identifier is the package id that the Play Store market
                             // URL expects.
-                            string appStoreLink = RuntimePlayerSettings.BundleIdentifier;
-                            Application.OpenURL(string.Format("market://details?id={0}", appStoreLink));
+                            string bundleIdentifier = RuntimePlayerSettings.BundleIdentifier;
+                            Application.OpenURL(string.Format("market://details?id={0}", bundleIdentifier));
                             // The flag is set only after the store is opened, so an exception from
                             // OpenURL would leave the dialog active.
                             PlayerPrefsManager.SetBool("Review.Done", true);

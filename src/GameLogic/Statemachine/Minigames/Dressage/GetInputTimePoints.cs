@@ -26,7 +26,7 @@ namespace HorseHotel.GameLogic.Statemachine.Minigames.Dressage
         private AudioObject inputSFX;
 
         private List<TimePoint> timePoints = new List<TimePoint>();
-        private int sufficientTimePointCount;
+        private int gesturePointCount;
 
         private AudioObjectComponent inputSFXInstance;
 
@@ -36,7 +36,7 @@ namespace HorseHotel.GameLogic.Statemachine.Minigames.Dressage
 
             // Sets the target length: half the point count of the trick's reference gesture.
             DressageTrickSettings trickGesture = (DressageTrickSettings) currentTrick.Value;
-            sufficientTimePointCount = trickGesture.Gesture.points.Count;
+            gesturePointCount = trickGesture.Gesture.points.Count;
             // Points and the flag from an earlier run are dropped so each attempt starts empty.
             timePoints.Clear();
             hasSufficientInput.Value = false;
@@ -57,7 +57,7 @@ namespace HorseHotel.GameLogic.Statemachine.Minigames.Dressage
 
                 // Example: a gesture of 32 points counts as sufficient once 16 samples are
                 // recorded.
-                if (timePoints.Count >= (sufficientTimePointCount * 0.5f))
+                if (timePoints.Count >= (gesturePointCount * 0.5f))
                 {
                     hasSufficientInput.Value = true;
                 }

@@ -21,7 +21,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 		/// <summary>
 		/// Starts empty, so the result stays null when no horse agent is found.
 		/// </summary>
-		private Collider[] cachedCollider = new Collider[0];
+		private Collider[] cachedColliders = new Collider[0];
 
 		public override void OnStateEnter()
 		{
@@ -36,11 +36,11 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 				{
 					// Colliders are collected once on enter; colliders added later are not
 					// checked.
-					cachedCollider = horseAgent.GetComponentsInChildren<Collider>();
+					cachedColliders = horseAgent.GetComponentsInChildren<Collider>();
 				}
 			}
 
-			GetClosestCollider(cachedCollider);
+			GetClosestCollider(cachedColliders);
 		}
 
 		public override void OnStateUpdated()
@@ -49,7 +49,7 @@ namespace HorseHotel.GameLogic.Minigames.StateMachine.Actions.Horses
 
 			if (everyFrame)
 			{
-				GetClosestCollider(cachedCollider);
+				GetClosestCollider(cachedColliders);
 			}
 		}
 

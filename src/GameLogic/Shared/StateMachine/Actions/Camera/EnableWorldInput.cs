@@ -20,11 +20,11 @@ namespace HorseHotel.GameLogic.Shared.StateMachine.Actions.Camera
             base.OnStateEnter();
 
             // Physics raycaster
-            var physEventSys = CameraController.Instance.GetComponent<PhysicsRaycaster>();
+            var physicsRaycaster = CameraController.Instance.GetComponent<PhysicsRaycaster>();
 
-            if (physEventSys)
+            if (physicsRaycaster)
             {
-                physEventSys.enabled = enable;
+                physicsRaycaster.enabled = enable;
             }
         }
     }
