@@ -1,5 +1,4 @@
 using HorseHotel.GameLogic.World.Buildings;
-using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using HorseHotel.GameLogic.Horses;
 using elbeRo.GameObjectStateMachine.Conditions;
-using elbeRo.Serialization;
 using elbeRo.StateMachine.Parameters;
 using UnityEngine;
 using UnityEngine.EventSystems;

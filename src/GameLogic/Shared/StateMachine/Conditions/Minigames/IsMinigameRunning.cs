@@ -1,5 +1,4 @@
 using HorseHotel.GameLogic.Minigames;
-using elbeRo.StateMachine;
 using elbeRo.StateMachine.Parameters;
 using UnityEngine;
 
